@@ -3,8 +3,8 @@ using Xunit;
 public class BuildTest
 {
     [Fact]
-    public void GameAssemblyLoads()
+    public void GameAssemblyBuilds()
     {
-        Assert.Equal("Game", typeof(BuildTest).Assembly.GetReferencedAssemblies().Length > 0 ? "Game" : "");
+        Assert.NotNull(typeof(IClear).Assembly);
     }
 }

@@ -1,0 +1,7 @@
+/// <summary>
+/// An item that AsynPhalanx lays out; it holds the data it shows.
+/// </summary>
+public interface IAsynPhalanxItem<TData>
+{
+    TData data { get; set; }
+}
