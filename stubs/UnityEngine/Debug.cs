@@ -1,28 +1,64 @@
-// Engine stand-in: UnityEngine.Debug writes to the console.
+// Engine stand-in: UnityEngine.Debug writes to the console and hands each message to Application's log callbacks.
 using System;
 
 namespace UnityEngine
 {
     public static class Debug
     {
-        public static void Log(object message)
-        {
-            Console.WriteLine(message);
-        }
+        public static bool isDebugBuild { get { return true; } }
 
-        public static void LogWarning(object message)
-        {
-            Console.WriteLine(message);
-        }
+        public static void Log(object message) { Write(message, LogType.Log, null); }
 
-        public static void LogError(object message)
-        {
-            Console.Error.WriteLine(message);
-        }
+        public static void Log(object message, Object context) { Write(message, LogType.Log, null); }
+
+        public static void LogFormat(string format, params object[] args) { Write(string.Format(format, args), LogType.Log, null); }
+
+        public static void LogWarning(object message) { Write(message, LogType.Warning, null); }
+
+        public static void LogWarning(object message, Object context) { Write(message, LogType.Warning, null); }
+
+        public static void LogWarningFormat(string format, params object[] args) { Write(string.Format(format, args), LogType.Warning, null); }
+
+        public static void LogError(object message) { Write(message, LogType.Error, null); }
+
+        public static void LogError(object message, Object context) { Write(message, LogType.Error, null); }
+
+        public static void LogErrorFormat(string format, params object[] args) { Write(string.Format(format, args), LogType.Error, null); }
 
         public static void LogException(Exception exception)
         {
-            Console.Error.WriteLine(exception);
+            Write(exception.GetType().Name + ": " + exception.Message, LogType.Exception, exception.StackTrace ?? "");
         }
+
+        public static void DrawLine(Vector3 start, Vector3 end) { }
+
+        public static void DrawLine(Vector3 start, Vector3 end, Color color) { }
+
+        public static void DrawLine(Vector3 start, Vector3 end, Color color, float duration) { }
+
+        public static void DrawRay(Vector3 start, Vector3 dir) { }
+
+        public static void DrawRay(Vector3 start, Vector3 dir, Color color) { }
+
+        public static void DrawRay(Vector3 start, Vector3 dir, Color color, float duration) { }
+
+        static void Write(object message, LogType type, string stackTrace)
+        {
+            string text = message == null ? "Null" : message.ToString();
+            if (type == LogType.Log || type == LogType.Warning)
+                Console.WriteLine(text);
+            else
+                Console.Error.WriteLine(text + (type == LogType.Exception ? "\n" + stackTrace : ""));
+            Application.Dispatch(text, stackTrace, type);
+        }
+    }
+
+    public enum LogType
+    {
+        Error = 0,
+        Assert = 1,
+        Warning = 2,
+        Log = 3,
+        Exception = 4
     }
 }

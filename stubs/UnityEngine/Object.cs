@@ -1,11 +1,15 @@
 // Engine stand-in: UnityEngine.Object, the base of every component and asset. A destroyed object equals null.
+using System;
+using System.Collections.Generic;
+
 namespace UnityEngine
 {
     public class Object
     {
         internal bool destroyed;
+        string _name;
 
-        public string name { get; set; }
+        public virtual string name { get { return _name; } set { _name = value; } }
 
         public HideFlags hideFlags { get; set; }
 
@@ -41,6 +45,104 @@ namespace UnityEngine
         public override string ToString()
         {
             return name + " (" + GetType().FullName + ")";
+        }
+
+        internal Object ShallowCopy()
+        {
+            return (Object)MemberwiseClone();
+        }
+
+        public static void Destroy(Object obj)
+        {
+            Destroy(obj, 0f);
+        }
+
+        // Destroyed at the end of the frame in which Time.time reaches now + t.
+        public static void Destroy(Object obj, float t)
+        {
+            if (obj != null)
+                FrameLoop.pendingDestroys.Add(new KeyValuePair<Object, float>(obj, Time.time + t));
+        }
+
+        public static void DestroyImmediate(Object obj)
+        {
+            FrameLoop.DestroyNow(obj);
+        }
+
+        public static void DestroyImmediate(Object obj, bool allowDestroyingAssets)
+        {
+            FrameLoop.DestroyNow(obj);
+        }
+
+        public static void DontDestroyOnLoad(Object obj)
+        {
+            GameObject go = obj as GameObject ?? (obj as Component)?.gameObject;
+            if (go != null)
+                go.transform.root.gameObject.dontDestroyOnLoad = true;
+        }
+
+        public static Object Instantiate(Object original)
+        {
+            return Cloner.Clone(original);
+        }
+
+        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
+        {
+            Object clone = Cloner.Clone(original);
+            Transform t = (clone as GameObject)?.transform ?? (clone as Component)?.transform;
+            if (t != null)
+            {
+                t.position = position;
+                t.rotation = rotation;
+            }
+            return clone;
+        }
+
+        public static T Instantiate<T>(T original) where T : Object
+        {
+            return (T)Cloner.Clone(original);
+        }
+
+        public static T FindObjectOfType<T>() where T : Object
+        {
+            foreach (Object o in FindAll(typeof(T)))
+                return (T)o;
+            return null;
+        }
+
+        public static T[] FindObjectsOfType<T>() where T : Object
+        {
+            List<T> list = new List<T>();
+            foreach (Object o in FindAll(typeof(T)))
+                list.Add((T)o);
+            return list.ToArray();
+        }
+
+        public static Object FindObjectOfType(Type type)
+        {
+            foreach (Object o in FindAll(type))
+                return o;
+            return null;
+        }
+
+        public static Object[] FindObjectsOfType(Type type)
+        {
+            return new List<Object>(FindAll(type)).ToArray();
+        }
+
+        // Active GameObjects of the scene and their components.
+        static IEnumerable<Object> FindAll(Type type)
+        {
+            foreach (GameObject go in FrameLoop.gameObjects.ToArray())
+            {
+                if (go.destroyed || !go.activeInHierarchy)
+                    continue;
+                if (type.IsInstanceOfType(go))
+                    yield return go;
+                foreach (Component c in go.components.ToArray())
+                    if (type.IsInstanceOfType(c) && !c.destroyed)
+                        yield return c;
+            }
         }
     }
 
