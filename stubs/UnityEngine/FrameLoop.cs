@@ -367,6 +367,9 @@ namespace UnityEngine
             {
                 co.done = true;
                 coroutines.Remove(co);
+                foreach (Coroutine waiting in coroutines.ToArray())
+                    if (waiting.wait == co && !waiting.done)
+                        Advance(waiting);
                 return;
             }
             object y = co.routine.Current;

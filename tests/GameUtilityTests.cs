@@ -2,7 +2,7 @@ using AlvaNia.Utils;
 using UnityEngine;
 using Xunit;
 
-public class UtilsTests : EngineFixture
+public class GameUtilityTests : EngineFixture
 {
     [Fact]
     public void FindChildSearchesDepthFirstAndAddChildResetsLocalsAndLayer()
