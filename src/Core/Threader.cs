@@ -32,8 +32,8 @@ namespace Core
         }
 
         /// <summary>
-        /// Aborts the shared worker and every dedicated thread. The next RunFunc creates a new
-        /// worker.
+        /// Stops the shared worker and lets go of the dedicated threads, which run to their end. The
+        /// next RunFunc creates a new worker.
         /// </summary>
         public static void Clear()
         {
@@ -41,10 +41,6 @@ namespace Core
             {
                 _threader.Destroy();
                 _threader = null;
-            }
-            for (int i = _threads.Count - 1; i >= 0; i--)
-            {
-                _threads[i].Abort();
             }
             _threads.Clear();
         }
@@ -85,7 +81,7 @@ namespace Core
 
         public void Run()
         {
-            while (true)
+            while (_thread != null)
             {
                 // After a batch the worker sleeps 10 ms. While idle it sleeps 200 ms, so new work
                 // can wait that long before it starts.
@@ -107,7 +103,7 @@ namespace Core
         public void Destroy()
         {
             _funcs.Clear();
-            _thread.Abort();
+            _thread = null;
         }
 
     }
