@@ -1,0 +1,9 @@
+public interface IInit
+{
+    void Init();
+}
+
+public interface IStep
+{
+    void Step();
+}
