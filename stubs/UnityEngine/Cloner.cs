@@ -139,6 +139,8 @@ namespace UnityEngine
                     copy.Add(Remap(e, map, depth + 1));
                 return copy;
             }
+            if (!Copyable(v.GetType()))
+                return v;
             object obj = v.GetType().GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null
                 ? Activator.CreateInstance(v.GetType(), true) : RuntimeHelpers.GetUninitializedObject(v.GetType());
             for (Type t = v.GetType(); t != null; t = t.BaseType)

@@ -122,8 +122,16 @@ namespace UnityEngine
             deltaTime = 1f / 30f;
             Time.Reset();
             Input.Reset();
+            Screen.width = 1280;
+            Screen.height = 720;
             Resources.cache.Clear();
             Application.ResetState();
+        }
+
+        // Sends OnApplicationPause(paused) to the active behaviours, as the player does when the app loses or regains the screen.
+        public static void Pause(bool paused)
+        {
+            SendToAll("OnApplicationPause", paused);
         }
 
         static void Broadcast(string message, bool cameraOnly)
