@@ -77,12 +77,6 @@ namespace UnityEngine
 
         public static string version { get; set; } = "1.0";
 
-        public static string unityVersion { get { return "4.7.2f1"; } }
-
-        public static int targetFrameRate { get; set; } = -1;
-
-        public static bool runInBackground { get; set; }
-
         // The URLs given to OpenURL, in order (nothing is opened).
         public static List<string> openedUrls { get { return _openedUrls; } }
 
@@ -90,8 +84,6 @@ namespace UnityEngine
         {
             _openedUrls.Add(url);
         }
-
-        public static bool isQuitting { get { return FrameLoop.quitRequested; } }
 
         // Sends OnApplicationQuit and ends FrameLoop.RunUntilQuit.
         public static void Quit()
@@ -103,11 +95,6 @@ namespace UnityEngine
         }
 
         public static void RegisterLogCallback(LogCallback handler)
-        {
-            _registered = handler;
-        }
-
-        public static void RegisterLogCallbackThreaded(LogCallback handler)
         {
             _registered = handler;
         }
@@ -141,11 +128,6 @@ namespace UnityEngine
         public static AsyncOperation LoadLevelAdditiveAsync(string name)
         {
             return Load(name, true);
-        }
-
-        public static void LoadLevelAdditive(string name)
-        {
-            Load(name, true);
         }
 
         static AsyncOperation Load(string name, bool additive)

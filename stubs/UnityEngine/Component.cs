@@ -151,11 +151,6 @@ namespace UnityEngine
         {
             return FrameLoop.invokes.Exists(i => i.owner == (object)this && i.name == methodName);
         }
-
-        public static void print(object message)
-        {
-            Debug.Log(message);
-        }
     }
 
     public partial class Renderer : Component

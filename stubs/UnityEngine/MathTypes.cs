@@ -10,7 +10,6 @@ namespace UnityEngine
         public const float Deg2Rad = PI / 180f;
         public const float Rad2Deg = 180f / PI;
         public const float Infinity = float.PositiveInfinity;
-        public const float NegativeInfinity = float.NegativeInfinity;
         public static readonly float Epsilon = float.Epsilon;
 
         public static float Clamp(float v, float min, float max) { return v < min ? min : v > max ? max : v; }
@@ -29,12 +28,8 @@ namespace UnityEngine
         public static float Sin(float v) { return (float)Math.Sin(v); }
         public static float Cos(float v) { return (float)Math.Cos(v); }
         public static float Tan(float v) { return (float)Math.Tan(v); }
-        public static float Asin(float v) { return (float)Math.Asin(v); }
         public static float Acos(float v) { return (float)Math.Acos(v); }
-        public static float Atan(float v) { return (float)Math.Atan(v); }
         public static float Atan2(float y, float x) { return (float)Math.Atan2(y, x); }
-        public static float Log(float v) { return (float)Math.Log(v); }
-        public static float Exp(float v) { return (float)Math.Exp(v); }
         public static float Floor(float v) { return (float)Math.Floor(v); }
         public static float Ceil(float v) { return (float)Math.Ceiling(v); }
         public static float Round(float v) { return (float)Math.Round(v); }
@@ -92,7 +87,6 @@ namespace UnityEngine
         public static Color blue { get { return new Color(0, 0, 1); } }
         public static Color yellow { get { return new Color(1, 0.921568632f, 0.0156862754f); } }
         public static Color gray { get { return new Color(0.5f, 0.5f, 0.5f); } }
-        public static Color grey { get { return gray; } }
         public static Color clear { get { return new Color(0, 0, 0, 0); } }
 
         public static Color Lerp(Color a, Color b, float t)
@@ -147,9 +141,6 @@ namespace UnityEngine
         public float yMin { get { return y; } set { height += y - value; y = value; } }
         public float xMax { get { return x + width; } set { width = value - x; } }
         public float yMax { get { return y + height; } set { height = value - y; } }
-        public Vector2 position { get { return new Vector2(x, y); } set { x = value.x; y = value.y; } }
-        public Vector2 size { get { return new Vector2(width, height); } set { width = value.x; height = value.y; } }
-        public Vector2 center { get { return new Vector2(x + width / 2, y + height / 2); } }
 
         public bool Contains(Vector2 p) { return p.x >= xMin && p.x < xMax && p.y >= yMin && p.y < yMax; }
         public bool Contains(Vector3 p) { return Contains((Vector2)p); }
@@ -179,7 +170,7 @@ namespace UnityEngine
             return p.x >= lo.x && p.x <= hi.x && p.y >= lo.y && p.y <= hi.y && p.z >= lo.z && p.z <= hi.z;
         }
 
-        public void SetMinMax(Vector3 lo, Vector3 hi)
+        void SetMinMax(Vector3 lo, Vector3 hi)
         {
             _extents = (hi - lo) * 0.5f;
             center = lo + _extents;
@@ -210,9 +201,6 @@ namespace UnityEngine
 
         public RectOffset() { }
         public RectOffset(int left, int right, int top, int bottom) { this.left = left; this.right = right; this.top = top; this.bottom = bottom; }
-
-        public int horizontal { get { return left + right; } }
-        public int vertical { get { return top + bottom; } }
     }
 
     public struct Plane
@@ -224,20 +212,6 @@ namespace UnityEngine
         public Plane(Vector3 inNormal, Vector3 inPoint) { normal = inNormal.normalized; distance = -Vector3.Dot(normal, inPoint); }
 
         public float GetDistanceToPoint(Vector3 p) { return Vector3.Dot(normal, p) + distance; }
-        public bool GetSide(Vector3 p) { return GetDistanceToPoint(p) > 0; }
-
-        public bool Raycast(Ray ray, out float enter)
-        {
-            float vd = Vector3.Dot(ray.direction, normal);
-            float d = -Vector3.Dot(ray.origin, normal) - distance;
-            if (Math.Abs(vd) < 1e-6f)
-            {
-                enter = 0;
-                return false;
-            }
-            enter = d / vd;
-            return enter > 0;
-        }
     }
 
     public struct Ray
@@ -248,7 +222,5 @@ namespace UnityEngine
 
         public Vector3 origin { get; set; }
         public Vector3 direction { get { return _direction; } set { _direction = value.normalized; } }
-
-        public Vector3 GetPoint(float distance) { return origin + _direction * distance; }
     }
 }

@@ -37,7 +37,6 @@ namespace UnityEngine
         public static int width { get; set; } = 1280;
         public static int height { get; set; } = 720;
         public static float dpi { get; set; } = 96f;
-        public static int sleepTimeout { get; set; }
     }
 
     public enum TouchPhase
@@ -54,8 +53,6 @@ namespace UnityEngine
         public int fingerId { get; set; }
         public Vector2 position { get; set; }
         public Vector2 deltaPosition { get; set; }
-        public float deltaTime { get; set; }
-        public int tapCount { get; set; }
         public TouchPhase phase { get; set; }
     }
 
@@ -88,8 +85,6 @@ namespace UnityEngine
         public static Vector3 mousePosition { get; set; }
 
         public static int touchCount { get { return _touches.Length; } }
-
-        public static Touch[] touches { get { return (Touch[])_touches.Clone(); } }
 
         public static Touch GetTouch(int index)
         {
@@ -124,7 +119,6 @@ namespace UnityEngine
         public static bool GetMouseButtonDown(int button) { return GetKeyDown(KeyCode.Mouse0 + button); }
         public static bool GetMouseButtonUp(int button) { return GetKeyUp(KeyCode.Mouse0 + button); }
         public static float GetAxis(string axisName) { return _axes.TryGetValue(axisName, out float v) ? v : 0f; }
-        public static bool anyKey { get { foreach (int f in _pressed.Values) if (f == Time.frameCount) return true; return false; } }
 
         internal static void Reset()
         {
@@ -139,23 +133,16 @@ namespace UnityEngine
     public class GUIStyleState
     {
         public Color textColor = Color.black;
-        public Texture2D background;
     }
 
     public class GUIStyle
     {
         public GUIStyleState normal = new GUIStyleState();
         public int fontSize;
-        public Font font;
-        public bool wordWrap;
-
-        public GUIStyle() { }
-        public GUIStyle(GUIStyle other) { normal.textColor = other.normal.textColor; fontSize = other.fontSize; font = other.font; wordWrap = other.wordWrap; }
     }
 
     public static class GUI
     {
-        public static Color color { get; set; } = Color.white;
         public static void Label(Rect position, string text) { }
         public static void Label(Rect position, string text, GUIStyle style) { }
         public static void Box(Rect position, string text) { }
@@ -186,7 +173,6 @@ namespace UnityEngine
         public static int systemMemorySize { get { return (int)(GC.GetGCMemoryInfo().TotalAvailableMemoryBytes >> 20); } }
         public static string graphicsDeviceName { get { return "None"; } }
         public static string processorType { get { return System.Runtime.InteropServices.RuntimeInformation.ProcessArchitecture.ToString(); } }
-        public static int processorCount { get { return Environment.ProcessorCount; } }
     }
 
     public class UnityException : Exception

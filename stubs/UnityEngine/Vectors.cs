@@ -128,7 +128,6 @@ namespace UnityEngine
         public Vector4(float x, float y, float z) : this(x, y, z, 0) { }
 
         public static Vector4 zero { get { return new Vector4(0, 0, 0, 0); } }
-        public static Vector4 one { get { return new Vector4(1, 1, 1, 1); } }
 
         public float this[int i]
         {

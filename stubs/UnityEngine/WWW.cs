@@ -125,16 +125,6 @@ namespace UnityEngine
         {
             _cancel.Cancel();
         }
-
-        public static string EscapeURL(string s)
-        {
-            return Uri.EscapeDataString(s);
-        }
-
-        public static string UnEscapeURL(string s)
-        {
-            return Uri.UnescapeDataString(s);
-        }
     }
 
     public class WWWForm
