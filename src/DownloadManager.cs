@@ -114,6 +114,7 @@ public class DownloadManager
             _sw.Start();
             client.DownloadProgressChanged += _ProgressChanged;
             client.DownloadFileCompleted += _DownloadFileCompleted;
+            client.DownloadFileTaskAsync(url, AssetConst.localCacheURI + System.IO.Path.GetFileName(url)).Wait();
         }
     }
     private void _DownloadFileCompleted(object sender, AsyncCompletedEventArgs e)

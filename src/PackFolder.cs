@@ -195,7 +195,7 @@ public class PackFolder
     }
 
     /// <summary>
-    /// Per entry: path, int32 length, data. No original length is written.
+    /// Per entry: path, int32 length, data, and, when compressed, int32 original length.
     /// </summary>
     public static int Pack2(string folderpath, string upkfilepath, string[] excludes, Func<string, byte[]> compressFunc)
     {
@@ -252,6 +252,8 @@ public class PackFolder
                     int bsLen = bs.Length;
                     writer.Write(bsLen);
                     writer.Write(bs);
+                    if (isCompress)
+                        writer.Write((int)new FileInfo(filepath).Length);
                     totalByte += bsLen;
                     fs.Flush();
                     writer.Flush();

@@ -1,0 +1,234 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.IO.Compression;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
+using System.Threading;
+using Xunit;
+
+public class CompressionTests : IDisposable
+{
+    private readonly string temp = Path.Combine(Path.GetTempPath(), "compress-" + Guid.NewGuid().ToString("N"));
+    // Compressible and larger than four times its LZ4 block, so an unknown size has to be found.
+    private static readonly byte[] Data = Encoding.UTF8.GetBytes(string.Join(",", Sequence(3000)));
+
+    public CompressionTests()
+    {
+        Directory.CreateDirectory(temp);
+    }
+
+    public void Dispose()
+    {
+        Directory.Delete(temp, true);
+    }
+
+    private static string[] Sequence(int n)
+    {
+        var s = new string[n];
+        for (int i = 0; i < n; i++)
+            s[i] = "entry" + (i % 50);
+        return s;
+    }
+
+    private string Write(string name, byte[] bytes)
+    {
+        string path = Path.Combine(temp, name);
+        Directory.CreateDirectory(Path.GetDirectoryName(path));
+        File.WriteAllBytes(path, bytes);
+        return path;
+    }
+
+    [Fact]
+    public void GzipRoundTripsFilesAndBytes()
+    {
+        string src = Write("a.txt", Data);
+        Assert.Equal(Data.Length, GZIPHelper.Compress(src, Path.Combine(temp, "a.gz")));
+        GZIPHelper.DeCompress(Path.Combine(temp, "a.gz"), Path.Combine(temp, "b.txt"));
+        Assert.Equal(Data, File.ReadAllBytes(Path.Combine(temp, "b.txt")));
+
+        byte[] packed = GZIPHelper.Compress(Data);
+        Assert.True(packed.Length < Data.Length);
+        Assert.Equal(Data, GZIPHelper.DeCompress(packed, Data.Length));
+        GZIPHelper.DeCompress(GZIPHelper.Compress(src), Path.Combine(temp, "c.txt"));
+        Assert.Equal(Data, File.ReadAllBytes(Path.Combine(temp, "c.txt")));
+    }
+
+    [Fact]
+    public void ZipRoundTripsFilesAndBytesInOneEntry()
+    {
+        string src = Write("a.txt", Data);
+        string zip = Path.Combine(temp, "a.zip");
+        Assert.Equal(Data.Length, ZIPHelper.Compress(src, zip));
+        using (ZipArchive archive = ZipFile.OpenRead(zip))
+            Assert.Equal("___", Assert.Single(archive.Entries).FullName);
+        ZIPHelper.DeCompress(zip, Path.Combine(temp, "b.txt"));
+        Assert.Equal(Data, File.ReadAllBytes(Path.Combine(temp, "b.txt")));
+
+        Assert.Equal(Data, ZIPHelper.DeCompress(ZIPHelper.Compress(Data), Data.Length));
+        ZIPHelper.DeCompress(ZIPHelper.Compress(src), Path.Combine(temp, "c.txt"));
+        Assert.Equal(Data, File.ReadAllBytes(Path.Combine(temp, "c.txt")));
+    }
+
+    [Fact]
+    public void Lz4RoundTripsWithAndWithoutKnownSize()
+    {
+        string src = Write("a.txt", Data);
+        string lz4 = Path.Combine(temp, "a.lz4");
+        int size = LZ4Helper.Compress(src, lz4);
+        Assert.Equal(Data.Length, size);
+        Assert.True(new FileInfo(lz4).Length * 4 < Data.Length);
+        LZ4Helper.DeCompress(lz4, Path.Combine(temp, "b.txt"));
+        LZ4Helper.DeCompress(lz4, Path.Combine(temp, "c.txt"), size);
+        Assert.Equal(Data, File.ReadAllBytes(Path.Combine(temp, "b.txt")));
+        Assert.Equal(Data, File.ReadAllBytes(Path.Combine(temp, "c.txt")));
+
+        byte[] packed = LZ4Helper.Compress(Data);
+        Assert.Equal(Data, LZ4Helper.DeCompress(packed, 0));
+        Assert.Equal(Data, LZ4Helper.DeCompress(packed, Data.Length));
+        Assert.Throws<InvalidDataException>(() => LZ4Helper.DeCompress(new byte[] { 0xF0, 1, 2 }, 0));
+    }
+
+    private string MakeFolder()
+    {
+        Write("in/a.txt", Data);
+        Write("in/sub/b.bin", new byte[] { 1, 2, 3 });
+        Write("in/sub/deep/c.txt", Encoding.UTF8.GetBytes("third"));
+        Write("in/sub/c.meta", new byte[] { 9 });
+        return Path.Combine(temp, "in");
+    }
+
+    private void AssertUnpacked(string output, byte[] kept = null)
+    {
+        Assert.Equal(kept ?? Data, File.ReadAllBytes(Path.Combine(output, "a.txt")));
+        Assert.Equal(new byte[] { 1, 2, 3 }, File.ReadAllBytes(Path.Combine(output, "sub/b.bin")));
+        Assert.Equal("third", File.ReadAllText(Path.Combine(output, "sub/deep/c.txt")));
+        Assert.False(File.Exists(Path.Combine(output, "sub/c.meta")));
+    }
+
+    [Fact]
+    public void PackUnpacksPlainAndLz4WithAndWithoutOverwrite()
+    {
+        string folder = MakeFolder();
+        foreach (bool compress in new[] { false, true })
+        {
+            string upk = Path.Combine(temp, "packs/" + compress + ".upk");
+            Func<byte[], byte[]> compressFunc = compress ? LZ4Helper.Compress : null;
+            Assert.True(PackFolder.Pack(folder, upk, new[] { ".meta" }, compressFunc) > 0);
+
+            string output = Path.Combine(temp, "out" + compress) + "/";
+            var names = new List<string>();
+            var progress = new List<int[]>();
+            PackFolder.Unpack(upk, output, (done, total) => progress.Add(new[] { done, total }), LZ4Helper.DeCompress, names);
+            AssertUnpacked(output);
+            Assert.Equal(3, names.Count);
+            Assert.Equal(progress[progress.Count - 1][1], progress[progress.Count - 1][0]);
+
+            byte[] local = Encoding.UTF8.GetBytes("local");
+            File.WriteAllBytes(Path.Combine(output, "a.txt"), local);
+            File.Delete(Path.Combine(output, "sub/b.bin"));
+            PackFolder.Unpack(upk, output, null, LZ4Helper.DeCompress, null, false);
+            AssertUnpacked(output, local);
+            PackFolder.Unpack(upk, output, null, LZ4Helper.DeCompress, null, true);
+            AssertUnpacked(output);
+        }
+        Assert.Equal(0, PackFolder.Pack(folder, Path.Combine(temp, "none.upk"), new[] { ".txt", ".bin", ".meta" }));
+    }
+
+    [Fact]
+    public void Pack2Unpack2PlainAndGzipWithAndWithoutOverwrite()
+    {
+        string folder = MakeFolder();
+        foreach (bool compress in new[] { false, true })
+        {
+            string upk = Path.Combine(temp, compress + ".upk");
+            Assert.True(PackFolder.Pack2(folder, upk, new[] { ".meta" }, compress ? GZIPHelper.Compress : null) > 0);
+
+            string output = Path.Combine(temp, "out" + compress) + "/";
+            Action<byte[], string> deCompressFunc = compress ? GZIPHelper.DeCompress : null;
+            PackFolder.Unpack2(upk, output, null, deCompressFunc);
+            AssertUnpacked(output);
+
+            byte[] local = Encoding.UTF8.GetBytes("local");
+            File.WriteAllBytes(Path.Combine(output, "a.txt"), local);
+            PackFolder.Unpack2(upk, output, null, deCompressFunc, null, false);
+            AssertUnpacked(output, local);
+            PackFolder.Unpack2(upk, output, null, deCompressFunc);
+            AssertUnpacked(output);
+        }
+    }
+
+    [Fact]
+    public void UnpackRefusesEntriesOutsideTheOutputFolder()
+    {
+        string upk = Path.Combine(temp, "evil.upk");
+        using (var writer = new BinaryWriter(File.Create(upk)))
+        {
+            writer.Write(false);
+            writer.Write(1);
+            writer.Write("/../evil.txt");
+            writer.Write(1);
+            writer.Write((byte)7);
+        }
+        string output = Path.Combine(temp, "out") + "/";
+        Assert.Throws<IOException>(() => PackFolder.Unpack(upk, output, null, LZ4Helper.DeCompress));
+        Assert.Throws<IOException>(() => PackFolder.Unpack2(upk, output, null, null));
+        Assert.False(File.Exists(Path.Combine(temp, "evil.txt")));
+    }
+
+    [Fact]
+    public void DownloadManagerFetchesIntoTheCacheAndCallsBack()
+    {
+        var probe = new TcpListener(IPAddress.Loopback, 0);
+        probe.Start();
+        int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+        probe.Stop();
+        var listener = new HttpListener();
+        listener.Prefixes.Add("http://127.0.0.1:" + port + "/");
+        listener.Start();
+        var server = new Thread(() =>
+        {
+            try
+            {
+                while (true)
+                {
+                    HttpListenerContext context = listener.GetContext();
+                    bool found = context.Request.Url.AbsolutePath == "/files/pack.upk";
+                    context.Response.StatusCode = found ? 200 : 404;
+                    byte[] body = found ? Data : new byte[0];
+                    context.Response.ContentLength64 = body.Length;
+                    context.Response.OutputStream.Write(body, 0, body.Length);
+                    context.Response.Close();
+                }
+            }
+            catch (HttpListenerException) { }
+            catch (ObjectDisposedException) { }
+        });
+        server.Start();
+        AssetConst.localCacheURI = temp + "/";
+        DownloadManager.instance.Init();
+        try
+        {
+            string url = "http://127.0.0.1:" + port + "/files/pack.upk";
+            var results = new Dictionary<string, bool>();
+            var done = new CountdownEvent(2);
+            Action<string> download = u => DownloadManager.instance.Download(u, ok => { lock (results) results[u] = ok; done.Signal(); });
+            download(url);
+            download(url + ".missing");
+            Assert.True(done.Wait(10000));
+            Assert.True(results[url]);
+            Assert.False(results[url + ".missing"]);
+            Assert.Equal(Data, File.ReadAllBytes(Path.Combine(temp, "pack.upk")));
+            DownloadManager.DownloadData data = DownloadManager.instance.GetDownloadData(url);
+            Assert.True(SpinWait.SpinUntil(() => data.bytesReceived == Data.Length, 5000));
+            Assert.Null(DownloadManager.instance.GetDownloadData(url + ".other"));
+        }
+        finally
+        {
+            DownloadManager.instance.Dispose();
+            listener.Stop();
+            listener.Close();
+        }
+    }
+}
