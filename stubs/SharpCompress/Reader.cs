@@ -67,6 +67,8 @@ namespace SharpCompress.Reader
 
         public void WriteEntryToDirectory(string destinationDirectory, ExtractOptions options)
         {
+            // The old reader made the folder it extracts into; the package wants it to exist.
+            Directory.CreateDirectory(destinationDirectory);
             Readers.IReaderExtensions.WriteEntryToDirectory(reader, destinationDirectory, new ExtractionOptions
             {
                 ExtractFullPath = (options & ExtractOptions.ExtractFullPath) != 0,
