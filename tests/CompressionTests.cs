@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.IO.Compression;
+using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Text;
@@ -12,7 +13,7 @@ public class CompressionTests : IDisposable
 {
     private readonly string temp = Path.Combine(Path.GetTempPath(), "compress-" + Guid.NewGuid().ToString("N"));
     // Compressible and larger than four times its LZ4 block, so an unknown size has to be found.
-    private static readonly byte[] Data = Encoding.UTF8.GetBytes(string.Join(",", Sequence(3000)));
+    private static readonly byte[] Data = Encoding.UTF8.GetBytes(string.Join(",", Enumerable.Range(0, 3000).Select(i => "entry" + i % 50)));
 
     public CompressionTests()
     {
@@ -22,14 +23,6 @@ public class CompressionTests : IDisposable
     public void Dispose()
     {
         Directory.Delete(temp, true);
-    }
-
-    private static string[] Sequence(int n)
-    {
-        var s = new string[n];
-        for (int i = 0; i < n; i++)
-            s[i] = "entry" + (i % 50);
-        return s;
     }
 
     private string Write(string name, byte[] bytes)
