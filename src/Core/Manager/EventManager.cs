@@ -1,6 +1,8 @@
 namespace Core.Manager
 {
-    using Core.Util;
+    using System;
+    using System.Collections.Generic;
+    using System.Diagnostics;
     using LuaInterface;
 
     /// <summary>
@@ -78,6 +80,201 @@ namespace Core.Manager
         public bool isOnce
         {
             get { return this._isOnce; }
+        }
+    }
+
+    /// <summary>
+    /// The Lua event bus. Listeners are kept by target, event name and callback name. Trigger calls
+    /// them at once; Dispatch may be called from any thread and queues the event until Update
+    /// delivers it on the main thread.
+    /// </summary>
+    public class EventManager
+    {
+        /// <summary>
+        /// A registration with its target. A weakly held target may be collected, and the
+        /// registration is then dropped at the next clean-up.
+        /// </summary>
+        private class Listener
+        {
+            public object target;
+            public WeakReference weakTarget;
+            public string eventName;
+            public EventReference reference;
+
+            public bool Is(object target, string eventName)
+            {
+                if (this.eventName != eventName)
+                {
+                    return false;
+                }
+                return this.weakTarget == null ? Equals(this.target, target) : target != null && Equals(this.weakTarget.Target, target);
+            }
+        }
+
+        public float weakReferenceGCDelay = 1f;     /**< seconds between clean-ups of collected weak targets */
+        public bool LimitQueueProcesing = false;    /**< whether Update stops after QueueProcessTime */
+        public float QueueProcessTime = 0.01f;      /**< seconds Update may spend on the queue */
+
+        private List<Listener> _listeners = new List<Listener>();
+        private Queue<Event> _queue = new Queue<Event>();
+        private Stopwatch _clock = Stopwatch.StartNew();
+        private double _lastGC;
+
+        private static EventManager _instance = new EventManager();
+
+        public static EventManager instance
+        {
+            get { return _instance; }
+        }
+
+        /// <summary>
+        /// Drops every listener and every queued event.
+        /// </summary>
+        public void Init()
+        {
+            foreach (Listener it in this._listeners)
+            {
+                it.reference.listener.Dispose();
+            }
+            this._listeners.Clear();
+            lock (this._queue)
+            {
+                this._queue.Clear();
+            }
+            this._lastGC = this._clock.Elapsed.TotalSeconds;
+        }
+
+        private int _Find(object target, string eventName, string callbackName)
+        {
+            return this._listeners.FindIndex(it => it.Is(target, eventName) && it.reference.tag == callbackName);
+        }
+
+        public static bool HasListener(object target, string eventName, string callbackName)
+        {
+            return _instance.HasEventListener(target, eventName, callbackName);
+        }
+
+        public bool HasEventListener(object target, string eventName, string callbackName)
+        {
+            return this._Find(target, eventName, callbackName) >= 0;
+        }
+
+        /// <summary>
+        /// Adding under a callback name that the target already uses for the event replaces that
+        /// callback. Lua tables and functions as targets are always held strongly.
+        /// </summary>
+        public static bool AddListener(object target, string eventName, string callbackName, LuaFunction callback, bool weakReference = false)
+        {
+            if (callback == null)
+            {
+                return false;
+            }
+            RemoveListener(target, eventName, callbackName);
+            Listener it = new Listener();
+            it.eventName = eventName;
+            it.reference = new EventReference(callback, callbackName, false);
+            if (weakReference && target != null && !(target is LuaBaseRef))
+            {
+                it.weakTarget = new WeakReference(target);
+            }
+            else
+            {
+                it.target = target;
+            }
+            _instance._listeners.Add(it);
+            return true;
+        }
+
+        public static bool RemoveListener(object target, string eventName, string callbackName)
+        {
+            int index = _instance._Find(target, eventName, callbackName);
+            if (index < 0)
+            {
+                return false;
+            }
+            _instance._listeners[index].reference.listener.Dispose();
+            _instance._listeners.RemoveAt(index);
+            return true;
+        }
+
+        /// <summary>
+        /// Calls the target's listeners of the event now, each with the data as its arguments.
+        /// Returns whether there was any.
+        /// </summary>
+        public static bool Trigger(object target, string eventName, params object[] data)
+        {
+            List<EventReference> calls = new List<EventReference>();
+            foreach (Listener it in _instance._listeners)
+            {
+                if (it.Is(target, eventName))
+                {
+                    calls.Add(it.reference);
+                }
+            }
+            foreach (EventReference it in calls)
+            {
+                it.listener.Call(data);
+            }
+            return calls.Count > 0;
+        }
+
+        /// <summary>
+        /// Queues the event for the next Update; safe from any thread.
+        /// </summary>
+        public static bool Dispatch(object target, string eventName, params object[] data)
+        {
+            lock (_instance._queue)
+            {
+                _instance._queue.Enqueue(new Event(target, eventName, data));
+            }
+            return true;
+        }
+
+        /// <summary>
+        /// Delivers the events queued before this call, on the calling (main) thread. A failing
+        /// listener is logged and the rest are still delivered.
+        /// </summary>
+        public void Update()
+        {
+            double now = this._clock.Elapsed.TotalSeconds;
+            if (now - this._lastGC >= this.weakReferenceGCDelay)
+            {
+                this._lastGC = now;
+                foreach (Listener it in this._listeners.FindAll(it => it.weakTarget != null && !it.weakTarget.IsAlive))
+                {
+                    it.reference.listener.Dispose();
+                    this._listeners.Remove(it);
+                }
+            }
+
+            int count;
+            lock (this._queue)
+            {
+                count = this._queue.Count;
+            }
+            for (int i = 0; i < count; i++)
+            {
+                Event e;
+                lock (this._queue)
+                {
+                    if (!this._queue.TryDequeue(out e))
+                    {
+                        break;
+                    }
+                }
+                try
+                {
+                    Trigger(e.context, e.name, e.data);
+                }
+                catch (Exception ex)
+                {
+                    UnityEngine.Debug.LogError("EventManager " + e.name + ": " + ex.Message);
+                }
+                if (this.LimitQueueProcesing && this._clock.Elapsed.TotalSeconds - now >= this.QueueProcessTime)
+                {
+                    break;
+                }
+            }
         }
     }
 }

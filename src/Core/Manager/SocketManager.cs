@@ -122,6 +122,17 @@ namespace Core.Manager
         /// </summary>
         private void _OnConnect(IAsyncResult asr)
         {
+            try
+            {
+                this._client.EndConnect(asr);
+            }
+            catch (Exception e)
+            {
+                this.Close();
+                EventManager.Dispatch(this, SOCKET_ERROR, new object[] { e.Message });
+                UnityEngine.Debug.LogError("Error: SocketManager._OnConnect -> " + e.Message);
+                return;
+            }
             this._outStream = this._client.GetStream();
             this._client.GetStream().BeginRead(this._byteBuffer, 0, MAX_READ, new AsyncCallback(this._OnRead), null);
             EventManager.Dispatch(this, SOCKET_CONNECT);

@@ -1,0 +1,26 @@
+using LuaInterface;
+
+/// <summary>
+/// Registers every Lua wrap in its module.
+/// </summary>
+public static class LuaBinder
+{
+    public static void Bind(LuaState L)
+    {
+        L.BeginModule(null);
+        L.BeginModule("UnityEngine");
+        UnityEngine_FogModeWrap.Register(L);
+        L.EndModule();
+        L.BeginModule("Core");
+        L.BeginModule("Manager");
+        Core_Manager_EventManagerWrap.Register(L);
+        Core_Manager_OTManagerWrap.Register(L);
+        Core_Manager_SocketManagerWrap.Register(L);
+        L.EndModule();
+        L.BeginModule("Utilities");
+        Core_Utilities_TimeUtilWrap.Register(L);
+        L.EndModule();
+        L.EndModule();
+        L.EndModule();
+    }
+}

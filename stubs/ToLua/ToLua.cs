@@ -1,0 +1,218 @@
+// Lua host stand-in: ToLua and TypeChecker read and push the values the wraps pass; checks throw LuaException.
+using System;
+using KeraLua;
+
+namespace LuaInterface
+{
+    public static class ToLua
+    {
+        static LuaState State(Lua l)
+        {
+            return LuaState.Get(l);
+        }
+
+        internal static LuaException ArgError(Lua l, int index, string expected)
+        {
+            return new LuaException(string.Format("bad argument #{0} ({1} expected, got {2})", index, expected, l.TypeName(l.Type(index))));
+        }
+
+        public static void CheckArgsCount(IntPtr L, int count)
+        {
+            int n = LuaDLL.lua_gettop(L);
+            if (n != count)
+                throw new LuaException(string.Format("no overload for method takes '{0}' arguments", n));
+        }
+
+        public static object CheckObject(IntPtr L, int index, Type type)
+        {
+            Lua l = Lua.FromIntPtr(L);
+            if (l.IsNil(index))
+                return null;
+            object o = State(l).ToObject(l, index);
+            if (o == null || !type.IsInstanceOfType(o))
+                throw ArgError(l, index, type.FullName);
+            return o;
+        }
+
+        public static object CheckUnityObject(IntPtr L, int index, Type type)
+        {
+            UnityEngine.Object o = (UnityEngine.Object)CheckObject(L, index, type);
+            return o == null ? null : o;
+        }
+
+        public static string CheckString(IntPtr L, int index)
+        {
+            Lua l = Lua.FromIntPtr(L);
+            if (l.IsNil(index))
+                return null;
+            if (!l.IsStringOrNumber(index))
+                throw ArgError(l, index, "string");
+            return LuaState.ToStr(l, index);
+        }
+
+        public static LuaFunction CheckLuaFunction(IntPtr L, int index)
+        {
+            Lua l = Lua.FromIntPtr(L);
+            if (l.IsNil(index))
+                return null;
+            if (!l.IsFunction(index))
+                throw ArgError(l, index, "function");
+            return ToLuaFunction(L, index);
+        }
+
+        public static T[] CheckObjectArray<T>(IntPtr L, int index)
+        {
+            Lua l = Lua.FromIntPtr(L);
+            if (l.IsNil(index))
+                return null;
+            object o = ToVarObject(L, index);
+            if (o is T[])
+                return (T[])o;
+            LuaTable table = o as LuaTable;
+            if (table == null)
+                throw ArgError(l, index, typeof(T).FullName + "[]");
+            T[] array = new T[table.Length];
+            for (int i = 0; i < array.Length; i++)
+            {
+                object item = table[i + 1];
+                if (item != null && !(item is T))
+                    throw ArgError(l, index, typeof(T).FullName + "[]");
+                array[i] = (T)item;
+            }
+            table.Dispose();
+            return array;
+        }
+
+        public static string[] CheckParamsString(IntPtr L, int pos, int count)
+        {
+            string[] list = new string[Math.Max(count, 0)];
+            for (int i = 0; i < list.Length; i++)
+                list[i] = CheckString(L, pos + i);
+            return list;
+        }
+
+        public static object ToObject(IntPtr L, int index)
+        {
+            Lua l = Lua.FromIntPtr(L);
+            return State(l).ToObject(l, index);
+        }
+
+        public static object ToVarObject(IntPtr L, int index)
+        {
+            Lua l = Lua.FromIntPtr(L);
+            return State(l).ToVarObject(l, l.AbsIndex(index));
+        }
+
+        public static string ToString(IntPtr L, int index)
+        {
+            return LuaState.ToStr(Lua.FromIntPtr(L), index);
+        }
+
+        public static LuaFunction ToLuaFunction(IntPtr L, int index)
+        {
+            Lua l = Lua.FromIntPtr(L);
+            return l.IsFunction(index) ? new LuaFunction(State(l), l, index) : null;
+        }
+
+        public static object[] ToParamsObject(IntPtr L, int pos, int count)
+        {
+            object[] list = new object[Math.Max(count, 0)];
+            for (int i = 0; i < list.Length; i++)
+                list[i] = ToVarObject(L, pos + i);
+            return list;
+        }
+
+        public static string[] ToParamsString(IntPtr L, int pos, int count)
+        {
+            string[] list = new string[Math.Max(count, 0)];
+            for (int i = 0; i < list.Length; i++)
+                list[i] = ToString(L, pos + i);
+            return list;
+        }
+
+        /// <summary>
+        /// Pushes any value: nil, booleans, numbers, strings, Lua references, and every other
+        /// object (enums and arrays too) as a userdata. A destroyed UnityEngine.Object is nil.
+        /// </summary>
+        public static void Push(IntPtr L, object o)
+        {
+            Lua l = Lua.FromIntPtr(L);
+            UnityEngine.Object uo = o as UnityEngine.Object;
+            LuaBaseRef r = o as LuaBaseRef;
+            IConvertible c = o as IConvertible;
+            if (o == null || (uo is object && uo == null))
+                l.PushNil();
+            else if (o is bool)
+                l.PushBoolean((bool)o);
+            else if (o is string)
+                LuaState.PushString(l, (string)o);
+            else if (r != null)
+                r.PushRef(l);
+            else if (c != null && !(o is Enum) && c.GetTypeCode() >= TypeCode.SByte && c.GetTypeCode() <= TypeCode.Decimal)
+                LuaState.PushNumber(l, c.ToDouble(null));
+            else
+                State(l).PushObject(l, o);
+        }
+
+        public static void PushObject(IntPtr L, object o)
+        {
+            Push(L, o);
+        }
+
+        public static int op_ToString(IntPtr L)
+        {
+            object o = ToObject(L, 1);
+            LuaDLL.lua_pushstring(L, o == null ? "null" : o.ToString());
+            return 1;
+        }
+    }
+
+    public static class TypeChecker
+    {
+        public static bool CheckTypes(IntPtr L, int begin, params Type[] types)
+        {
+            for (int i = 0; i < types.Length; i++)
+            {
+                if (!CheckType(L, begin + i, types[i]))
+                    return false;
+            }
+            return true;
+        }
+
+        public static bool CheckParamsType(IntPtr L, Type t, int begin, int count)
+        {
+            for (int i = 0; i < count; i++)
+            {
+                if (!CheckType(L, begin + i, t))
+                    return false;
+            }
+            return true;
+        }
+
+        static bool CheckType(IntPtr L, int index, Type t)
+        {
+            if (t == typeof(object))
+                return true;
+            Lua l = Lua.FromIntPtr(L);
+            switch (l.Type(index))
+            {
+                case LuaType.Nil:
+                    return !t.IsValueType;
+                case LuaType.Number:
+                    return t.IsPrimitive && t != typeof(bool) && t != typeof(char);
+                case LuaType.String:
+                    return t == typeof(string);
+                case LuaType.Boolean:
+                    return t == typeof(bool);
+                case LuaType.Function:
+                    return t == typeof(LuaFunction);
+                case LuaType.Table:
+                    return t == typeof(LuaTable) || t.IsArray;
+                case LuaType.UserData:
+                    return t.IsInstanceOfType(ToLua.ToObject(L, index));
+                default:
+                    return false;
+            }
+        }
+    }
+}

@@ -1,0 +1,226 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading;
+using Core.Manager;
+using Core.Net;
+using LuaInterface;
+using Xunit;
+
+public class LuaTests : IDisposable
+{
+    readonly LuaState lua = new LuaState();
+
+    public LuaTests()
+    {
+        LuaBinder.Bind(lua);
+        EventManager.instance.Init();
+    }
+
+    public void Dispose()
+    {
+        EventManager.instance.Init();
+        lua.Dispose();
+    }
+
+    object[] Run(string chunk)
+    {
+        return lua.DoString(chunk);
+    }
+
+    // Runs EventManager.instance:Update() from Lua until the Lua condition holds.
+    void UpdateUntil(string condition)
+    {
+        Stopwatch clock = Stopwatch.StartNew();
+        while (!(bool)Run("Core.Manager.EventManager.instance:Update() return " + condition)[0])
+        {
+            Assert.True(clock.ElapsedMilliseconds < 5000, "timed out waiting for " + condition);
+            Thread.Sleep(10);
+        }
+    }
+
+    [Fact]
+    public void EventManagerTriggerCallsListenersOfTheTargetAndEvent()
+    {
+        object[] r = Run(@"
+            local EM = Core.Manager.EventManager
+            local target = {}
+            local got = {}
+            EM.AddListener(target, 'hp', 'onHp', function(a, b) got[#got + 1] = a .. ':' .. b end)
+            local has = EM.HasListener(target, 'hp', 'onHp')
+            local fired = EM.Trigger(target, 'hp', 'x', 5)
+            local other = EM.Trigger({}, 'hp', 'y', 6)
+            local removed = EM.RemoveListener(target, 'hp', 'onHp')
+            local after = EM.Trigger(target, 'hp', 'z', 7)
+            return table.concat(got, ','), has, fired, other, removed, after, EM.HasListener(target, 'hp', 'onHp')");
+        Assert.Equal(new object[] { "x:5", true, true, false, true, false, false }, r);
+    }
+
+    [Fact]
+    public void EventManagerDeliversDispatchesFromOtherThreadsAtUpdate()
+    {
+        Run(@"
+            pings = {}
+            Core.Manager.EventManager.AddListener('net', 'ping', 'count', function(n) pings[#pings + 1] = n end)");
+        Thread sender = new Thread(() =>
+        {
+            EventManager.Dispatch("net", "ping", 1);
+            EventManager.Dispatch("net", "ping", 2);
+        });
+        sender.Start();
+        sender.Join();
+        Assert.Equal(0.0, Run("return #pings")[0]);
+
+        // With the queue limited to no time, each Update delivers one event.
+        object[] r = Run(@"
+            local em = Core.Manager.EventManager.instance
+            em.LimitQueueProcesing = true
+            em.QueueProcessTime = 0
+            em:Update()
+            local first = #pings
+            em:Update()
+            return first, table.concat(pings, ',')");
+        Assert.Equal(new object[] { 1.0, "1,2" }, r);
+    }
+
+    [Fact]
+    public void OTManagerReadsTextsWithArgumentsAndFallsBackToTheDefaultTable()
+    {
+        object[] r = Run(@"
+            local OT = Core.Manager.OTManager
+            local ot = OT.instance
+            ot:Clear()
+            ot:AddOT('common', 'hello\tHello {0}!\nbye\tBye\\nnow')
+            ot:LoadDefaultOT()
+            ot:LoadOT('hello\t你好 {0}，{1}\r\n', 'common')
+            return ot:ContainsOT('common'), ot:ContainsOT('battle'), ot:GetOT('hello', 'Tom', 'Ann'), OT.Get('bye'), OT.Get('missing')");
+        Assert.Equal(new object[] { true, false, "你好 Tom，Ann", "Bye\nnow", "missing" }, r);
+    }
+
+    static void WriteFrame(Stream stream, byte[] payload)
+    {
+        stream.Write(BitConverter.GetBytes(payload.Length));
+        stream.Write(payload);
+    }
+
+    [Fact]
+    public void SocketManagerSendsAndReceivesFramesAsLuaEvents()
+    {
+        TcpListener server = new TcpListener(IPAddress.Loopback, 0);
+        server.Start();
+        try
+        {
+            object[] send = Run(@"
+                local SM, EM = Core.Manager.SocketManager, Core.Manager.EventManager
+                local sm = SM.instance
+                events, datas = {}, {}
+                for _, name in ipairs({SM.SOCKET_CONNECT, SM.SOCKET_DATA, SM.SOCKET_CLOSE}) do
+                    EM.AddListener(sm, name, 'test', function(data)
+                        events[name] = true
+                        if data then datas[#datas + 1] = data end
+                    end)
+                end
+                sm:Init()
+                sm:Connect('127.0.0.1', " + ((IPEndPoint)server.LocalEndpoint).Port + @")
+                return function(buffer) sm:SendMessage(buffer) end");
+            using (TcpClient peer = server.AcceptTcpClient())
+            {
+                NetworkStream stream = peer.GetStream();
+                UpdateUntil("events.SOCKET_CONNECT == true");
+
+                ((LuaFunction)send[0]).Call(new ByteBuffer(new byte[] { 1, 2, 3 }));
+                BinaryReader reader = new BinaryReader(stream);
+                Assert.Equal(3, reader.ReadInt32());
+                Assert.Equal(new byte[] { 1, 2, 3 }, reader.ReadBytes(3));
+
+                // A frame split over two writes, the second carrying another whole frame.
+                stream.Write(new byte[] { 4, 0, 0, 0, 9 });
+                stream.Flush();
+                Thread.Sleep(100);
+                MemoryStream rest = new MemoryStream();
+                rest.Write(new byte[] { 8, 7, 6 });
+                WriteFrame(rest, new byte[] { 5, 5 });
+                stream.Write(rest.ToArray());
+                UpdateUntil("#datas == 2");
+                object[] r = Run("return datas[1], datas[2]");
+                Assert.Equal(new byte[] { 9, 8, 7, 6 }, ((ByteBuffer)r[0]).ToBytes());
+                Assert.Equal(new byte[] { 5, 5 }, ((ByteBuffer)r[1]).ToBytes());
+
+                Run("Core.Manager.SocketManager.instance:Close()");
+                UpdateUntil("events.SOCKET_CLOSE == true");
+                Assert.Equal(0, stream.Read(new byte[1], 0, 1));
+            }
+        }
+        finally
+        {
+            server.Stop();
+        }
+    }
+
+    [Fact]
+    public void SocketManagerReportsAFailedConnectAsSocketError()
+    {
+        TcpListener closed = new TcpListener(IPAddress.Loopback, 0);
+        closed.Start();
+        int port = ((IPEndPoint)closed.LocalEndpoint).Port;
+        closed.Stop();
+        Run(@"
+            local SM, EM = Core.Manager.SocketManager, Core.Manager.EventManager
+            EM.AddListener(SM.instance, SM.SOCKET_ERROR, 'test', function(message) failure = message end)
+            SM.instance:Init()
+            SM.instance:Connect('127.0.0.1', " + port + ")");
+        UpdateUntil("failure ~= nil");
+        Assert.Equal(new object[] { true, false }, Run("return type(failure) == 'string', Core.Manager.SocketManager.instance.isLogin"));
+        Assert.Null(SocketManager.instance.client);
+    }
+
+    [Fact]
+    public void TimeUtilAndFogModeValuesReadFromLua()
+    {
+        object[] r = Run(@"
+            local T, F = Core.Utilities.TimeUtil, UnityEngine.FogMode
+            local format = 'yyyy-MM-dd HH:mm:ss'
+            return T.SecondToMinute(125), T.SecondToHourString(3725), T.SecondToHourMinSecString(3725),
+                T.MsToHourString(7325000), T.GetTimeShort(9, 5), T.SecondToHour(7300), T.SecondToMinuteInt(125),
+                T.GetStrForTime(T.GetTimeForStr('2020-01-02 03:04:05', format), format),
+                math.abs(T.GetTime() - os.time() * 1000) < 5000, T.day, T.SECOND, T.ONE_MS_IN_SECOND < 0.0011,
+                tostring(F.Linear), F.IntToEnum(3) == F.ExponentialSquared");
+        Assert.Equal(new object[] { "02:05", "01:02", "01:02:05", "02:02", "09:05", 2.0, 2.0, "2020-01-02 03:04:05",
+            true, 86400.0, 60.0, true, "Linear", true }, r);
+    }
+
+    [Fact]
+    public void WrongArgumentsRaiseLuaErrorsThatPcallCatches()
+    {
+        object[] r = Run(@"
+            local EM, SM, T = Core.Manager.EventManager, Core.Manager.SocketManager, Core.Utilities.TimeUtil
+            local target = {}
+            EM.AddListener(target, 'boom', 'fail', function() error('inner failure') end)
+            local errors
+            for i = 1, 2000 do
+                errors = {}
+                for _, call in ipairs({
+                    function() return EM.HasListener(1) end,
+                    function() return T.SecondToMinute('x') end,
+                    function() return SM.instance:SendMessage('not a buffer') end,
+                    function() return EM.AddListener({}, 'e', 'tag', 5) end,
+                    function() return EM.weakReferenceGCDelay end,
+                    function() SM.instance.client = 1 end,
+                    function() return EM.Trigger(target, 'boom') end,
+                }) do
+                    local ok, message = pcall(call)
+                    errors[#errors + 1] = not ok and message or 'no error'
+                end
+            end
+            return table.unpack(errors)");
+        Assert.Contains("takes '1' arguments", (string)r[0]);
+        Assert.Contains("number expected, got string", (string)r[1]);
+        Assert.Contains("Core.Net.ByteBuffer expected, got string", (string)r[2]);
+        Assert.Contains("invalid arguments to method: Core.Manager.EventManager.AddListener", (string)r[3]);
+        Assert.Contains("attempt to index weakReferenceGCDelay on a nil value", (string)r[4]);
+        Assert.Contains("read-only", (string)r[5]);
+        Assert.Contains("inner failure", (string)r[6]);
+    }
+}
