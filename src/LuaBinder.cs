@@ -8,6 +8,7 @@ public static class LuaBinder
     public static void Bind(LuaState L)
     {
         L.BeginModule(null);
+        UIWidgetContainerWrap.Register(L);
         L.BeginModule("UnityEngine");
         UnityEngine_FogModeWrap.Register(L);
         L.EndModule();
@@ -18,6 +19,7 @@ public static class LuaBinder
         Core_Manager_SocketManagerWrap.Register(L);
         L.EndModule();
         L.BeginModule("Utilities");
+        Core_Utilities_OSUtilWrap.Register(L);
         Core_Utilities_TimeUtilWrap.Register(L);
         L.EndModule();
         L.EndModule();

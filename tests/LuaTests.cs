@@ -9,7 +9,7 @@ using Core.Net;
 using LuaInterface;
 using Xunit;
 
-public class LuaTests : IDisposable
+public class LuaTests : EngineFixture
 {
     readonly LuaState lua = new LuaState();
 
@@ -19,10 +19,11 @@ public class LuaTests : IDisposable
         EventManager.instance.Init();
     }
 
-    public void Dispose()
+    public override void Dispose()
     {
         EventManager.instance.Init();
         lua.Dispose();
+        base.Dispose();
     }
 
     object[] Run(string chunk)
@@ -177,8 +178,14 @@ public class LuaTests : IDisposable
     }
 
     [Fact]
-    public void TimeUtilAndFogModeValuesReadFromLua()
+    public void OSUtilTimeUtilAndFogModeValuesReadFromLua()
     {
+        UnityEngine.Application.internetReachability = UnityEngine.NetworkReachability.ReachableViaCarrierDataNetwork;
+        Assert.Equal(new object[] { true, false }, Run(@"
+            local O = Core.Utilities.OSUtil
+            O.ClearMemory()
+            return O.NetAvailable, O.IsWifi"));
+
         object[] r = Run(@"
             local T, F = Core.Utilities.TimeUtil, UnityEngine.FogMode
             local format = 'yyyy-MM-dd HH:mm:ss'

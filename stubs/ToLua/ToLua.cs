@@ -131,8 +131,61 @@ namespace LuaInterface
         }
 
         /// <summary>
-        /// Pushes any value: nil, booleans, numbers, strings, Lua references, and every other
-        /// object (enums and arrays too) as a userdata. A destroyed UnityEngine.Object is nil.
+        /// A Vector3 is a Lua table with x, y and z.
+        /// </summary>
+        public static UnityEngine.Vector3 ToVector3(IntPtr L, int index)
+        {
+            Lua l = Lua.FromIntPtr(L);
+            return new UnityEngine.Vector3(Field(l, index, "x", 0), Field(l, index, "y", 0), Field(l, index, "z", 0));
+        }
+
+        /// <summary>
+        /// A Color is a Lua table with r, g, b and a (1 when missing).
+        /// </summary>
+        public static UnityEngine.Color ToColor(IntPtr L, int index)
+        {
+            Lua l = Lua.FromIntPtr(L);
+            return new UnityEngine.Color(Field(l, index, "r", 0), Field(l, index, "g", 0), Field(l, index, "b", 0), Field(l, index, "a", 1));
+        }
+
+        static float Field(Lua l, int index, string name, float missing)
+        {
+            if (!l.IsTable(index))
+                return missing;
+            index = l.AbsIndex(index);
+            LuaState.PushString(l, name);
+            l.RawGet(index);
+            double? value = l.ToNumberX(-1);
+            l.Pop(1);
+            return value == null ? missing : (float)value.Value;
+        }
+
+        // The table gets the global Vector3 class as metatable when the scripts define one.
+        static void PushVector3(Lua l, UnityEngine.Vector3 v)
+        {
+            l.CreateTable(0, 3);
+            LuaState.PushString(l, "x");
+            LuaState.PushNumber(l, v.x);
+            l.RawSet(-3);
+            LuaState.PushString(l, "y");
+            LuaState.PushNumber(l, v.y);
+            l.RawSet(-3);
+            LuaState.PushString(l, "z");
+            LuaState.PushNumber(l, v.z);
+            l.RawSet(-3);
+            l.PushGlobalTable();
+            LuaState.PushString(l, "Vector3");
+            if (l.RawGet(-2) == LuaType.Table)
+                l.SetMetaTable(-3);
+            else
+                l.Pop(1);
+            l.Pop(1);
+        }
+
+        /// <summary>
+        /// Pushes any value: nil, booleans, numbers, strings, Lua references, Vector3 as a table,
+        /// and every other object (enums and arrays too) as a userdata. A destroyed
+        /// UnityEngine.Object is nil.
         /// </summary>
         public static void Push(IntPtr L, object o)
         {
@@ -148,6 +201,8 @@ namespace LuaInterface
                 LuaState.PushString(l, (string)o);
             else if (r != null)
                 r.PushRef(l);
+            else if (o is UnityEngine.Vector3)
+                PushVector3(l, (UnityEngine.Vector3)o);
             else if (c != null && !(o is Enum) && c.GetTypeCode() >= TypeCode.SByte && c.GetTypeCode() <= TypeCode.Decimal)
                 LuaState.PushNumber(l, c.ToDouble(null));
             else
@@ -207,7 +262,7 @@ namespace LuaInterface
                 case LuaType.Function:
                     return t == typeof(LuaFunction);
                 case LuaType.Table:
-                    return t == typeof(LuaTable) || t.IsArray;
+                    return t == typeof(LuaTable) || t.IsArray || t == typeof(UnityEngine.Vector3);
                 case LuaType.UserData:
                     return t.IsInstanceOfType(ToLua.ToObject(L, index));
                 default:
