@@ -10,7 +10,7 @@ namespace LuaInterface
         /// What a wrap returns after luaL_throw or toluaL_exception: the message is on the stack
         /// and the caller in Lua raises it once the C# frames have returned.
         /// </summary>
-        public const int LUA_ERROR = -1;
+        internal const int LUA_ERROR = -1;
 
         public static int lua_gettop(IntPtr L)
         {

@@ -285,7 +285,7 @@ return wrap, class, find, traceback, setmetatable({}, {__mode = 'v'})
             lua.Pop(2);
         }
 
-        // Runs the function below its n arguments on the stack; keeps results results.
+        // Calls the function below the n arguments on top of the stack, leaving "results" values.
         internal void Call(Lua l, int n, int results)
         {
             if (l.PCall(n, results, 0) != LuaStatus.OK)
