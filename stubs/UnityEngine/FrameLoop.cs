@@ -25,7 +25,7 @@ namespace UnityEngine
         internal static readonly List<KeyValuePair<Object, float>> pendingDestroys = new List<KeyValuePair<Object, float>>();
         internal static readonly List<Action> endOfFrame = new List<Action>();
         internal static bool quitRequested;
-        static readonly Dictionary<string, MethodInfo> methods = new Dictionary<string, MethodInfo>();
+        static readonly Dictionary<(Type, string, bool), MethodInfo> methods = new Dictionary<(Type, string, bool), MethodInfo>();
 
         // Simulated seconds per frame (unscaled); Time.deltaTime is this times Time.timeScale.
         public static float deltaTime { get; set; } = 1f / 30f;
@@ -271,7 +271,7 @@ namespace UnityEngine
 
         static MethodInfo Find(Type type, string name, bool withValue)
         {
-            string key = type.FullName + ":" + name + ":" + withValue;
+            var key = (type, name, withValue);
             MethodInfo found;
             lock (methods)
             {
