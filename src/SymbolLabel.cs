@@ -242,6 +242,9 @@ public class SymbolLabel : MonoBehaviour
             //替换为统一字符以确定宽度
             str = str.Replace(find, symbolPlace);
         }
+        matchCount = symbols.Count;
+        if (matchCount == 0)
+            return false;
         //替换后更新
         label.text = str;
         UpdateCharacterPosition(true);

@@ -1,0 +1,85 @@
+// NGUI stand-in: grids place their children in cells when repositioned; tables, scroll views, spring panels, wrap and centre helpers keep values.
+using UnityEngine;
+
+public class UIGrid : MonoBehaviour
+{
+    public delegate void OnReposition();
+
+    public float cellWidth = 200f;
+    public float cellHeight = 200f;
+    public int maxPerLine;
+    public bool repositionNow;
+
+    void Update()
+    {
+        if (repositionNow)
+        {
+            repositionNow = false;
+            Reposition();
+        }
+    }
+
+    // Lays the active children out left to right in cells, maxPerLine to a row (0: one row), rows going down.
+    public void Reposition()
+    {
+        int i = 0;
+        foreach (Transform t in transform)
+        {
+            if (!t.gameObject.activeSelf)
+                continue;
+            int x = maxPerLine > 0 ? i % maxPerLine : i;
+            int y = maxPerLine > 0 ? i / maxPerLine : 0;
+            t.localPosition = new Vector3(x * cellWidth, -y * cellHeight, t.localPosition.z);
+            i++;
+        }
+    }
+}
+
+public class UITable : MonoBehaviour
+{
+    public delegate void OnReposition();
+}
+
+public class UIScrollView : MonoBehaviour
+{
+    public enum Movement { Horizontal, Vertical, Unrestricted, Custom }
+
+    public delegate void OnDragNotification();
+
+    public Movement movement = Movement.Horizontal;
+    public UIWidget.Pivot contentPivot = UIWidget.Pivot.TopLeft;
+    public OnDragNotification onDragFinished;
+
+    // Content bounds are not measured here: nothing moves.
+    public void ResetPosition()
+    {
+    }
+}
+
+public class SpringPanel : MonoBehaviour
+{
+    public delegate void OnFinished();
+
+    public Vector3 target;
+    public float strength;
+
+    // Moves go to the local position pos at once.
+    public static SpringPanel Begin(GameObject go, Vector3 pos, float strength)
+    {
+        SpringPanel sp = NGUITools.AddMissingComponent<SpringPanel>(go);
+        sp.target = pos;
+        sp.strength = strength;
+        go.transform.localPosition = pos;
+        return sp;
+    }
+}
+
+public class UIWrapContent : MonoBehaviour
+{
+    public delegate void OnInitializeItem(GameObject go, int wrapIndex, int realIndex);
+}
+
+public class UICenterOnChild : MonoBehaviour
+{
+    public delegate void OnCenterCallback(GameObject centeredObject);
+}
