@@ -1,4 +1,4 @@
-// NGUI stand-in: UIWidgetContainer, the base type of NGUI's container components.
+// NGUI stand-in: UIWidgetContainer, the base of the UI kit's widget containers.
 using UnityEngine;
 
 public class UIWidgetContainer : MonoBehaviour
