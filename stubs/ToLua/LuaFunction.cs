@@ -90,10 +90,10 @@ namespace LuaInterface
         /// </summary>
         public void PCall()
         {
-            Invoke(state.Main, oldTop);
+            Run(state.Main, oldTop);
         }
 
-        void Invoke(Lua l, int top)
+        void Run(Lua l, int top)
         {
             if (l.PCall(l.GetTop() - top - 2, -1, top + 1) != LuaStatus.OK)
             {
@@ -113,6 +113,34 @@ namespace LuaInterface
         public object[] Call(params object[] args)
         {
             Lua l = state.Main;
+            int top = Begin(l, args);
+            object[] results = state.Results(l, top + 2);
+            l.SetTop(top);
+            return results;
+        }
+
+        /// <summary>
+        /// Calls with the arguments and gives the first result as a T, the default when there is
+        /// none.
+        /// </summary>
+        public T Invoke<T>(params object[] args)
+        {
+            Lua l = state.Main;
+            int top = Begin(l, args);
+            try
+            {
+                object result = l.GetTop() > top + 1 ? ToLua.ToType(l, top + 2, typeof(T)) : null;
+                return result == null ? default(T) : (T)result;
+            }
+            finally
+            {
+                l.SetTop(top);
+            }
+        }
+
+        // Calls with the arguments and returns the top below the results.
+        int Begin(Lua l, object[] args)
+        {
             int top = l.GetTop();
             state.PushTraceback(l);
             PushRef(l);
@@ -122,10 +150,8 @@ namespace LuaInterface
                 foreach (object arg in args)
                     Push(arg);
             }
-            Invoke(l, top);
-            object[] results = state.Results(l, top + 2);
-            l.SetTop(top);
-            return results;
+            Run(l, top);
+            return top;
         }
     }
 

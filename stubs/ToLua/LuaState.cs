@@ -29,6 +29,8 @@ local function index(cls, obj, key)
         if v ~= nil then return v end
         v = rawget(cls, '.get')[key]
         if v then return v(obj) end
+        v = rawget(cls, '.item')
+        if v and type(key) == 'number' then return v(obj, key) end
         cls = rawget(cls, '.base')
     until not cls
 end
@@ -103,6 +105,10 @@ return wrap, class, find, traceback, setmetatable({}, {__mode = 'v'})
             findRef = lua.Ref(LuaRegistry.Index);
             classRef = lua.Ref(LuaRegistry.Index);
             wrapRef = lua.Ref(LuaRegistry.Index);
+            lua.RawGetInteger(LuaRegistry.Index, ClassRef(lua, typeof(Array)));
+            RegVar("Length", ArrayLength, null);
+            RegFunction(".item", ArrayItem);
+            lua.Pop(1);
         }
 
         internal Lua Main
@@ -356,6 +362,19 @@ return wrap, class, find, traceback, setmetatable({}, {__mode = 'v'})
             l.PushBoolean(true);
             l.Insert(-n - 1);
             return n + 1;
+        }
+
+        // Arrays have Length and are indexed from 0, as in C#.
+        static int ArrayLength(IntPtr L)
+        {
+            ToLua.Push(L, ((Array)ToLua.ToObject(L, 1)).Length);
+            return 1;
+        }
+
+        static int ArrayItem(IntPtr L)
+        {
+            ToLua.Push(L, ((Array)ToLua.ToObject(L, 1)).GetValue((long)LuaDLL.lua_tonumber(L, 2)));
+            return 1;
         }
 
         // require("a.b") reads "a/b.lua" through LuaFileUtils.

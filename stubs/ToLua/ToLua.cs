@@ -148,6 +148,26 @@ namespace LuaInterface
             return new UnityEngine.Color(Field(l, index, "r", 0), Field(l, index, "g", 0), Field(l, index, "b", 0), Field(l, index, "a", 1));
         }
 
+        /// <summary>
+        /// The value at index as type t: numbers, booleans and strings convert, a table is a
+        /// Vector3 or Color by its fields, and anything else must already be a t.
+        /// </summary>
+        internal static object ToType(Lua l, int index, Type t)
+        {
+            if (t == typeof(UnityEngine.Vector3))
+                return ToVector3(l.Handle, index);
+            if (t == typeof(UnityEngine.Color))
+                return ToColor(l.Handle, index);
+            object o = State(l).ToVarObject(l, index);
+            if (o == null || t.IsInstanceOfType(o))
+                return o;
+            if (t == typeof(char))
+                return o is string ? (((string)o).Length > 0 ? ((string)o)[0] : '\0') : (char)Convert.ToInt32(o);
+            if (o is IConvertible && (t.IsPrimitive || t == typeof(string)))
+                return Convert.ChangeType(o, t);
+            throw new LuaException(string.Format("cannot convert {0} to {1}", l.TypeName(l.Type(index)), t.FullName));
+        }
+
         static float Field(Lua l, int index, string name, float missing)
         {
             if (!l.IsTable(index))

@@ -1,0 +1,117 @@
+// Lua host stand-in: LuaClient, the MonoBehaviour that opens the Lua state, binds the wraps and runs Main.lua, and its LuaLooper.
+using UnityEngine;
+
+namespace LuaInterface
+{
+    public class LuaClient : MonoBehaviour
+    {
+        public static LuaClient Instance { get; protected set; }
+
+        protected LuaState luaState;
+        protected LuaLooper loop;
+
+        public static LuaState GetMainState()
+        {
+            return Instance.luaState;
+        }
+
+        protected virtual void Awake()
+        {
+            Instance = this;
+            Init();
+        }
+
+        protected virtual void Init()
+        {
+            InitLoader();
+            luaState = new LuaState();
+            OpenLibs();
+            Bind();
+            LoadLuaFiles();
+        }
+
+        /// <summary>
+        /// The loader that DoFile and require read through.
+        /// </summary>
+        protected virtual LuaFileUtils InitLoader()
+        {
+            return LuaFileUtils.Instance;
+        }
+
+        // The standard libraries are open in every state.
+        protected virtual void OpenLibs()
+        {
+        }
+
+        protected void OpenCJson()
+        {
+            luaState.OpenCJson();
+        }
+
+        protected virtual void Bind()
+        {
+            LuaBinder.Bind(luaState);
+        }
+
+        protected virtual void LoadLuaFiles()
+        {
+            loop = gameObject.AddComponent<LuaLooper>();
+            loop.luaState = luaState;
+            StartMain();
+        }
+
+        protected virtual void StartMain()
+        {
+            luaState.DoFile("Main.lua");
+            CallMain();
+        }
+
+        protected virtual void CallMain()
+        {
+            LuaFunction main = luaState.GetFunction("Main");
+            main.Call();
+            main.Dispose();
+        }
+
+        /// <summary>
+        /// Closes the Lua state; the client is no longer the instance.
+        /// </summary>
+        public virtual void Destroy()
+        {
+            if (luaState == null)
+                return;
+            if (loop != null)
+            {
+                loop.Destroy();
+                loop = null;
+            }
+            luaState.Dispose();
+            luaState = null;
+            if (Instance == this)
+                Instance = null;
+        }
+
+        protected virtual void OnDestroy()
+        {
+            Destroy();
+        }
+
+        protected virtual void OnApplicationQuit()
+        {
+            Destroy();
+        }
+    }
+
+    /// <summary>
+    /// Runs beside the client while its Lua state is open.
+    /// </summary>
+    public class LuaLooper : MonoBehaviour
+    {
+        public LuaState luaState;
+
+        public virtual void Destroy()
+        {
+            luaState = null;
+        }
+    }
+}
