@@ -1,7 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using HackJson;
-using HackJson.sLitJson;
 using System;
 
 /// <summary>

@@ -1,4 +1,3 @@
-using Core.Util;
 using ICSharpCode.SharpZipLib.Zip;
 using UnityEngine;
 

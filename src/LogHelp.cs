@@ -1,7 +1,6 @@
 using UnityEngine;
 using Core.Utilities;
 using Core.Net;
-using Core.PopupText;
 
 public class LogHelp : MonoBehaviour
 {

@@ -1,10 +1,8 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using BuglyAgentHelper;
 using GameLogic;
 using UnityEngine;
-using Protocal;
 using Core;
 
 /// <summary>

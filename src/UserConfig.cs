@@ -1,7 +1,6 @@
 using System.IO;
 using System.Collections.Generic;
 using Core;
-using MTJ;
 using System;
 using Core.Utilities;
 

@@ -3,7 +3,6 @@ using System.IO;
 using gcloud_voice;
 using Core;
 using LuaInterface;
-using Plugin;
 using UnityEngine;
 using Debug = UnityEngine.Debug;
 
