@@ -204,17 +204,20 @@ public class CompressionTests : IDisposable
         try
         {
             string url = "http://127.0.0.1:" + port + "/files/pack.upk";
-            var results = new Dictionary<string, bool>();
-            var done = new CountdownEvent(2);
-            Action<string> download = u => DownloadManager.instance.Download(u, ok => { lock (results) results[u] = ok; done.Signal(); });
-            download(url);
-            download(url + ".missing");
-            Assert.True(done.Wait(10000));
-            Assert.True(results[url]);
-            Assert.False(results[url + ".missing"]);
+            // Progress events arrive on other threads, after the file may be done: one URL at a time.
+            Func<string, bool?> download = u =>
+            {
+                bool? result = null;
+                var done = new ManualResetEventSlim();
+                DownloadManager.instance.Download(u, ok => { result = ok; done.Set(); });
+                done.Wait(10000);
+                return result;
+            };
+            Assert.True(download(url));
             Assert.Equal(Data, File.ReadAllBytes(Path.Combine(temp, "pack.upk")));
             DownloadManager.DownloadData data = DownloadManager.instance.GetDownloadData(url);
             Assert.True(SpinWait.SpinUntil(() => data.bytesReceived == Data.Length, 5000));
+            Assert.False(download(url + ".missing"));
             Assert.Null(DownloadManager.instance.GetDownloadData(url + ".other"));
         }
         finally
