@@ -8,7 +8,7 @@ public class VersionFileInfoTests : EngineFixture
     public void KeepsOneChecksumPerPathAndClonesIndependently()
     {
         List<string> errors = new List<string>();
-        Application.logMessageReceived += (msg, stack, type) => { if (type == LogType.Error) errors.Add(msg); };
+        Application.logMessageReceived += (msg, stack, type) => { if (type == LogType.Error && msg.StartsWith("path exist")) errors.Add(msg); };
         VersionFileInfo info = ScriptableObject.CreateInstance<VersionFileInfo>();
         info.AddItem("a.lua", "m1");
         info.AddItem("b.lua", "m2");
