@@ -8,6 +8,7 @@ public static class LuaBinder
     public static void Bind(LuaState L)
     {
         L.BeginModule(null);
+        UtilWrap.Register(L);
         UIWidgetContainerWrap.Register(L);
         L.BeginModule("UnityEngine");
         UnityEngine_FogModeWrap.Register(L);
