@@ -204,7 +204,8 @@ public class CompressionTests : IDisposable
         try
         {
             string url = "http://127.0.0.1:" + port + "/files/pack.upk";
-            // Progress events arrive on other threads, after the file may be done: one URL at a time.
+            // Progress events arrive on pool threads in any order, after the file may be done: one URL at a
+            // time, and the total, which every event carries.
             Func<string, bool?> download = u =>
             {
                 bool? result = null;
@@ -216,7 +217,7 @@ public class CompressionTests : IDisposable
             Assert.True(download(url));
             Assert.Equal(Data, File.ReadAllBytes(Path.Combine(temp, "pack.upk")));
             DownloadManager.DownloadData data = DownloadManager.instance.GetDownloadData(url);
-            Assert.True(SpinWait.SpinUntil(() => data.bytesReceived == Data.Length, 5000));
+            Assert.True(SpinWait.SpinUntil(() => data.totalBytesToReceive == Data.Length, 5000));
             Assert.False(download(url + ".missing"));
             Assert.Null(DownloadManager.instance.GetDownloadData(url + ".other"));
         }

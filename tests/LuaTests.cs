@@ -174,7 +174,8 @@ public class LuaTests : EngineFixture
             SM.instance:Connect('127.0.0.1', " + port + ")");
         UpdateUntil("failure ~= nil");
         Assert.Equal(new object[] { true, false }, Run("return type(failure) == 'string', Core.Manager.SocketManager.instance.isLogin"));
-        Assert.Null(SocketManager.instance.client);
+        // An earlier test's socket may still report its own error first.
+        Assert.True(SpinWait.SpinUntil(() => SocketManager.instance.client == null, 5000));
     }
 
     [Fact]
