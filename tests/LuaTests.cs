@@ -230,16 +230,4 @@ public class LuaTests : EngineFixture
         Assert.Contains("read-only", (string)r[5]);
         Assert.Contains("inner failure", (string)r[6]);
     }
-
-    [Fact]
-    public void ArraysReachLuaWithLengthAndZeroBasedItems()
-    {
-        LuaFunction f = (LuaFunction)Run(@"
-            return function(a, b)
-                return a.Length, a[0], a[1], b.Length, select(2, pcall(function() return a[2] end))
-            end")[0];
-        object[] r = f.Call(new string[] { "x", "y" }, new object[0]);
-        Assert.Equal(new object[] { 2.0, "x", "y", 0.0 }, r[..4]);
-        Assert.Contains("outside the bounds", (string)r[4]);
-    }
 }

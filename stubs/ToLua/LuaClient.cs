@@ -51,6 +51,7 @@ namespace LuaInterface
         protected virtual void Bind()
         {
             LuaBinder.Bind(luaState);
+            DelegateFactory.Init();
         }
 
         protected virtual void LoadLuaFiles()

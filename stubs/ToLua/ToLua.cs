@@ -203,9 +203,9 @@ namespace LuaInterface
         }
 
         /// <summary>
-        /// Pushes any value: nil, booleans, numbers, strings, Lua references, Vector3 as a table,
-        /// and every other object (enums and arrays too) as a userdata. A destroyed
-        /// UnityEngine.Object is nil.
+        /// Pushes any value: nil, booleans, numbers (a char by its code), strings, Lua references,
+        /// Vector3 as a table, and every other object (enums and arrays too) as a userdata. A
+        /// destroyed UnityEngine.Object is nil.
         /// </summary>
         public static void Push(IntPtr L, object o)
         {
@@ -221,6 +221,8 @@ namespace LuaInterface
                 LuaState.PushString(l, (string)o);
             else if (r != null)
                 r.PushRef(l);
+            else if (o is char)
+                LuaState.PushNumber(l, (char)o);
             else if (o is UnityEngine.Vector3)
                 PushVector3(l, (UnityEngine.Vector3)o);
             else if (c != null && !(o is Enum) && c.GetTypeCode() >= TypeCode.SByte && c.GetTypeCode() <= TypeCode.Decimal)
