@@ -1,0 +1,65 @@
+using Core;
+using Core.Utilities;
+using UnityEngine;
+using Xunit;
+
+public class ResourcerTests : EngineFixture
+{
+    public ResourcerTests()
+    {
+        AssetMgr.useUpdate = false;
+        AssetMgr.instance.Clear();
+        WriteResource("GUI/Panel.prefab", "{\"name\":\"Panel\",\"children\":[{\"name\":\"Label\",\"components\":[{\"type\":\"UILabel\"}]}]}");
+        WriteResource("Lua/Common/Global.lua", "x = 1");
+    }
+
+    public override void Dispose()
+    {
+        AssetMgr.instance.Clear();
+        base.Dispose();
+    }
+
+    [Fact]
+    public void RecycledInstancesComeBackFromTheirPoolAndExpire()
+    {
+        Transform parent = new GameObject("ui").transform;
+        GameObject first = Resourcer.Get("GUI", "Panel", parent);
+        Assert.Equal("Panel", first.name);
+        Assert.NotNull(first.transform.Find("Label").GetComponent<UILabel>());
+        Assert.Same(parent, first.transform.parent);
+
+        Resourcer.Recycle(first, true);
+        Assert.False(first.activeInHierarchy);
+        Assert.Same(first, Resourcer.Get("GUI", "Panel", parent));
+        Assert.True(first.activeInHierarchy);
+
+        GameObject second = Resourcer.Get("GUI", "Panel");
+        Assert.NotSame(first, second);
+        Resourcer.Recycle(second, false);
+        Resourcer.Recycle(first, true);
+        FrameLoop.Step();
+        Assert.True(second == null);
+        Assert.True(first != null);
+
+        FrameLoop.Run((int)(Resourcer.poolTime * 30) + 2);
+        Resourcer.Step();
+        FrameLoop.Step();
+        Assert.True(first == null);
+        Assert.Null(Resourcer.Get("GUI", "Missing", parent));
+    }
+
+    [Fact]
+    public void ClonesAreDestroyedOnRecycleAndLuaIsReadByEitherName()
+    {
+        GameObject template = Resourcer.Get("GUI", "Panel");
+        GameObject clone = Resourcer.Clone(template, template.transform);
+        Assert.Equal("Panel", clone.name);
+        Resourcer.Recycle(clone, true);
+        FrameLoop.Step();
+        Assert.True(clone == null);
+
+        Assert.Equal("x = 1", System.Text.Encoding.UTF8.GetString(Resourcer.GetLua("Lua/", "Common/Global.lua")));
+        Assert.Equal("x = 1", System.Text.Encoding.UTF8.GetString(Resourcer.GetLua("Lua/", "Common.Global")));
+        Assert.Null(Resourcer.GetBytes("Terrains", "none"));
+    }
+}
