@@ -171,6 +171,46 @@ public class CompressionTests : IDisposable
     }
 
     [Fact]
+    public void RarCompressExtractsWithProgressAndStopsBetweenEntries()
+    {
+        string zip = Path.Combine(temp, "pack.zip");
+        byte[] big = new byte[16 << 20];
+        new Random(1).NextBytes(big);
+        using (ZipArchive archive = ZipFile.Open(zip, ZipArchiveMode.Create))
+        {
+            foreach (var (name, bytes) in new[] { ("a.txt", Data), ("../evil.txt", Data), ("sub/big.unity3d", big), ("last.txt", Data) })
+                using (Stream stream = archive.CreateEntry(name, CompressionLevel.NoCompression).Open())
+                    stream.Write(bytes);
+        }
+        string output = Path.Combine(temp, "out") + "/";
+        AssetConst.localCacheURI = output;
+
+        var stopped = new RarCompress();
+        int calls = 0;
+        stopped.DeCompress(zip, output, (done, total) => { calls++; stopped.Stop(); }, 0);
+        Assert.Equal(1, calls);
+        Assert.True(File.Exists(output + "a.txt"));
+        Assert.False(File.Exists(output + "sub/big.unity3d"));
+        Assert.True(stopped.isDone);
+
+        var rar = new RarCompress();
+        var progress = new List<int[]>();
+        bool seen = false;
+        var thread = new Thread(() => rar.DeCompress(zip, output, (done, total) => progress.Add(new[] { done, total }), 0));
+        thread.Start();
+        while (thread.IsAlive)
+            seen |= RarCompress.IsFileDeCompressing("sub/big");
+        Assert.True(seen);
+        Assert.False(RarCompress.IsFileDeCompressing("sub/big"));
+        Assert.Equal(big, File.ReadAllBytes(output + "sub/big.unity3d"));
+        Assert.Equal(Data, File.ReadAllBytes(output + "last.txt"));
+        Assert.False(File.Exists(Path.Combine(temp, "evil.txt")));
+        Assert.Equal(5, progress.Count);
+        Assert.All(progress, p => Assert.InRange(p[0], 0, p[1]));
+        Assert.Equal(progress[4][1], progress[4][0]);
+    }
+
+    [Fact]
     public void DownloadManagerFetchesIntoTheCacheAndCallsBack()
     {
         var probe = new TcpListener(IPAddress.Loopback, 0);
