@@ -457,7 +457,7 @@ namespace Core
         public int GetSplitCompleteNum()
         {
             int completed = 0;
-            for (int i = 1; i < SPLIT_NUM; i++)
+            for (int i = 1; i <= SPLIT_NUM; i++)
             {
                 if (IsSpiltLoaded(i))
                     completed = i;
@@ -472,7 +472,7 @@ namespace Core
 
         void StartLoadSplit(int i )
         {
-            while (i < SPLIT_NUM)
+            while (i <= SPLIT_NUM)
             {
                 if (IsSpiltLoaded(i))
                 {
@@ -486,6 +486,11 @@ namespace Core
                 {
                     break;
                 }
+            }
+            if (i > SPLIT_NUM)
+            {
+                Done();
+                return;
             }
             curSplit = i;
             state = UpdateState.loadAppSplit;
@@ -583,6 +588,7 @@ namespace Core
                         }
                     }
                 }
+                _appDecodeDone = true;
             }catch(Exception e)
             {
                 _error = e.StackTrace;
@@ -621,10 +627,6 @@ namespace Core
                 {
                     OnProgress(_processSize, _fileSize);
                     _processChange = false;
-                }
-                if (_fileSize == _processSize)
-                {
-                    _appDecodeDone = true;
                 }
                 if (_error != null)
                 {
