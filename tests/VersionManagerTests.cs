@@ -1,0 +1,119 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Reflection;
+using System.Text;
+using AlvaNia.Json;
+using GameLogic;
+using UnityEngine;
+using Xunit;
+
+// The older version flow: VersionManager, the SplashPanel handlers and BundleManager, on Engine's coroutines.
+public class VersionManagerTests : EngineFixture
+{
+    readonly SplashPanel splash;
+
+    public VersionManagerTests()
+    {
+        GameObject main = new GameObject("Main");
+        main.SetActive(false);
+        GameBootFixture.AddGameConfig(main);
+        main.AddComponent<Engine>();
+        splash = main.AddComponent<SplashPanel>();
+        // Its Start would boot the newer update flow.
+        splash.enabled = false;
+        main.SetActive(true);
+    }
+
+    // The server's version, as a successful LoadVersion sets it.
+    static void ServerVersion(string version)
+    {
+        typeof(VersionManager).GetField("_version", BindingFlags.NonPublic | BindingFlags.Instance)
+            .SetValue(VersionManager.instance, JsonMapper.ToObject<VersionConfig>("{\"version\":\"" + version + "\"}"));
+    }
+
+    static string Config(string version, params (string id, string url, int level, int size)[] bundles)
+    {
+        return "{\"version\":\"" + version + "\",\"bundles\":[" + string.Join(",", bundles.Select(b => "{\"id\":\"" + b.id + "\",\"url\":\""
+            + b.url + "\",\"level\":" + b.level + ",\"crc\":0,\"size\":" + b.size + ",\"isEncrypted\":false}")) + "]}";
+    }
+
+    object Splash(string method)
+    {
+        return typeof(SplashPanel).GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(splash, null);
+    }
+
+    [Fact]
+    public void LoadConfigTakesTheCacheElseTheConfigAssetElseTheDownload()
+    {
+        VersionManager vm = VersionManager.instance;
+        int ok = 0, err = 0;
+        // LoadVersion requests the URL the code gives it, an empty one, and reports the failure.
+        vm.LoadVersion(() => ok++, () => err++);
+        Assert.True(FrameLoop.RunUntil(() => ok + err > 0, 10));
+        Assert.Equal(1, err);
+
+        ServerVersion("1.2.0");
+        vm.LoadConfig(() => ok++, () => err++);
+        Assert.Equal(2, err);
+
+        WriteResource("MAIN/config.txt", Config("1.2.0", ("ui", "ui.unity3d", 0, 10)));
+        vm.LoadConfig(() => ok++, () => err++);
+        Assert.Equal(1, ok);
+        Assert.Equal("ui.unity3d", vm.GetVersionBundle("ui").url);
+        Assert.Null(vm.GetVersionBundle("none"));
+
+        File.WriteAllText(GameConfig.instance.cachePath + "version_config.dat", Config("1.3.0", ("cached", "c.unity3d", 0, 10)));
+        vm.LoadConfig(() => ok++, () => err++);
+        Assert.Equal(2, ok);
+        Assert.NotNull(vm.GetVersionBundle("cached"));
+        Assert.Null(vm.GetVersionBundle("ui"));
+
+        // Both older than the server: the list is downloaded, from the empty URL the code gives, and fails.
+        ServerVersion("1.4.0");
+        vm.LoadConfig(() => ok++, () => err++);
+        Assert.True(FrameLoop.RunUntil(() => err == 3, 10));
+        Assert.Equal(2, ok);
+    }
+
+    [Fact]
+    public void SplashPanelLoadsTheFirstLevelBundlesAndWeighsTheirProgress()
+    {
+        string file = Path.Combine(root, "a.unity3d");
+        File.WriteAllText(file, "bundle a");
+        var listener = new TcpListener(IPAddress.Loopback, 0);
+        listener.Start();
+        string slow = "http://127.0.0.1:" + ((IPEndPoint)listener.LocalEndpoint).Port + "/b.unity3d";
+        ServerVersion("1.0.0");
+        WriteResource("MAIN/config.txt", Config("1.0.0", ("a", "file://" + file, 0, 300), ("b", slow, -1, 100), ("later", "file://" + file, 1, 50)));
+        var logs = new List<string>();
+        Application.logMessageReceived += (text, stack, type) => logs.Add(text);
+        VersionManager.instance.LoadConfig(() => Splash("_OnConfigComplete"), null);
+
+        using (Socket client = listener.AcceptSocketAsync().Result)
+        {
+            Dictionary<string, BundleLoader> loaders = BundleManager.instance.GetAllBundleLoader();
+            Assert.True(FrameLoop.RunUntil(() => loaders["a"].isLoadComplete, 10));
+            Assert.False(loaders.ContainsKey("later"));
+            Assert.Equal("bundle a", ((TextAsset)loaders["a"].assetBundle.mainAsset).text);
+            Assert.Equal(0.75f, (float)Splash("_GetProcess"));
+            Assert.False((bool)Splash("_IsAllLoaded"));
+            client.Send(Encoding.ASCII.GetBytes("HTTP/1.1 200 OK\r\nContent-Length: 8\r\nConnection: close\r\n\r\nbundle b"));
+            Assert.True(FrameLoop.RunUntil(() => logs.Contains("Bundle Load Complete!"), 10));
+        }
+        listener.Stop();
+        Assert.Equal(1f, (float)Splash("_GetProcess"));
+        Assert.True((bool)Splash("_IsAllLoaded"));
+
+        // A bundle that can't be had: the error is reported once.
+        int err = 0;
+        BundleManager.instance.Loads(new List<VersionBundle> { new VersionBundle { id = "gone", url = "file://" + file + ".none" } }, null, () => err++);
+        Assert.True(FrameLoop.RunUntil(() => err > 0, 10));
+        FrameLoop.Run(3);
+        Assert.Equal(1, err);
+        Assert.False((bool)Splash("_IsAllLoaded"));
+    }
+}
