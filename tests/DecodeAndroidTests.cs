@@ -1,0 +1,69 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.IO.Compression;
+using System.Reflection;
+using UnityEngine;
+using Xunit;
+
+// First-run copy on Android. No device and no Play store here: the Java activity is missing and the OBB
+// downloader refuses, so the paths end there; the OBB archive's unpack runs on its own.
+public class DecodeAndroidTests : EngineFixture
+{
+    readonly List<string> logs = new List<string>();
+    readonly List<int[]> progress = new List<int[]>();
+    readonly List<string> errors = new List<string>();
+    bool complete;
+
+    public DecodeAndroidTests()
+    {
+        Directory.CreateDirectory(root);
+        AssetConst.localCacheURI = Path.Combine(root, "cache") + "/";
+        Application.logMessageReceived += (text, stack, type) => logs.Add(text);
+    }
+
+    void Start(DecodeApp decode)
+    {
+        decode.Start(new List<string> { "a.unity3d", "b.unity3d" }, (cur, total) => progress.Add(new[] { cur, total }), () => complete = true,
+            (type, msg) => errors.Add(msg));
+    }
+
+    [Fact]
+    public void AndroidCopyFindsNoJavaActivity()
+    {
+        Assert.IsType<DecodeAppUnity>(DecodeApp.CreateDecodeApp());
+        Assert.Throws<NullReferenceException>(() => Start(new DecodeAppAndroid()));
+        Assert.Contains("get static object fail ***", logs);
+    }
+
+    [Fact]
+    public void ObbCopyIsRefusedWithoutThePlayStoreAndItsArchiveUnpacksIntoTheCache()
+    {
+        var obb = new DecodeAppObbAndroid();
+        Start(obb);
+        for (int i = 0; i < 5; i++)
+            obb.Update();
+        Assert.Contains("Use GooglePlayDownloader only on Android device!", logs);
+        Assert.Empty(progress);
+        Assert.False(complete);
+        Assert.Empty(errors);
+
+        // The branch past the Play store check: the main OBB, a ZIP, unpacked into the cache.
+        string zip = Path.Combine(root, "main.obb");
+        using (ZipArchive archive = ZipFile.Open(zip, ZipArchiveMode.Create))
+        {
+            foreach (string name in new[] { "a.unity3d", "Scenes/b.unity3d" })
+                using (StreamWriter w = new StreamWriter(archive.CreateEntry(name).Open()))
+                    w.Write(name);
+        }
+        typeof(DecodeAppObbAndroid).GetField("_mainPath", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(obb, zip);
+        typeof(DecodeAppObbAndroid).GetMethod("_DecodeObb", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(obb, null);
+        obb.Update();
+        Assert.False(complete);
+        obb.Update();
+        Assert.True(complete);
+        Assert.Single(progress);
+        Assert.Equal(progress[0][1], progress[0][0]);
+        Assert.Equal("Scenes/b.unity3d", File.ReadAllText(AssetConst.localCacheURI + "Scenes/b.unity3d"));
+    }
+}
