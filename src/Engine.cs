@@ -95,6 +95,14 @@ public class Engine : MonoBehaviour
         _resumeDelegates.Add(d);
     }
 
+    /// <summary>
+    /// 每帧推进 Tick 与 Timer(语音轮询、返回键检测)
+    /// </summary>
+    void Update()
+    {
+        AlvaNia.Utils.TickManager.GetIns().Update(Time.deltaTime);
+    }
+
     void OnApplicationPause(bool pause)
     {
         foreach (OnActionDelegate d in (pause ? _pauseDelegates : _resumeDelegates).ToArray())

@@ -8,7 +8,9 @@ public static class LuaBinder
     public static void Bind(LuaState L)
     {
         L.BeginModule(null);
+        UserConfigWrap.Register(L);
         UtilWrap.Register(L);
+        VoiceInterfaceWrap.Register(L);
         UIWidgetContainerWrap.Register(L);
         L.BeginModule("UnityEngine");
         UnityEngine_FogModeWrap.Register(L);
@@ -22,6 +24,7 @@ public static class LuaBinder
         L.BeginModule("Utilities");
         Core_Utilities_OSUtilWrap.Register(L);
         Core_Utilities_TimeUtilWrap.Register(L);
+        Core_Utilities_UIUtilWrap.Register(L);
         L.EndModule();
         L.EndModule();
         L.EndModule();

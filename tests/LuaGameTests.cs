@@ -1,0 +1,25 @@
+using LuaInterface;
+using Xunit;
+
+// The Lua host as the game starts it, and C# calling into Lua.
+public class LuaGameTests : LuaGameFixture
+{
+    [Fact]
+    public void CallLuaFunctionReachesTheStartedScriptsAndDestroyRunsDisposeGameFirst()
+    {
+        Assert.Null(Call("Main"));
+        StartGame(@"
+            Net = { Rsp = {} }
+            function Net.Rsp.add(a, b, c) return a + b, a .. b, c == nil, mainDebug end
+            function DisposeGame() Util.SetString('disposed', tostring(Net ~= nil)) end");
+
+        Assert.Equal(new object[] { 5.0, "23", true, true }, Call("Net.Rsp.add", 2, 3));
+        Assert.Null(Call("Net.Rsp.none"));
+        Assert.Null(Call("Net.Missing.add"));
+
+        engine.ClearGame(0);
+        Assert.Equal("true", Util.GetString("disposed"));
+        Assert.Null(LuaClient.Instance);
+        Assert.Null(Call("Net.Rsp.add", 2, 3));
+    }
+}
