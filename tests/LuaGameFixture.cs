@@ -22,6 +22,7 @@ public class LuaGameFixture : EngineFixture
     {
         AssetMgr.useUpdate = false;
         AssetMgr.instance.Clear();
+        Core.Utilities.Resourcer.Clear();
         Loader.Reset();
         WriteResource("Game.prefab", @"{""name"": ""Game"", ""components"": [
             {""type"": ""GameConfig"", ""fields"": {""debugFlg"": true, ""platformTag"": ""ixdevikTest"",

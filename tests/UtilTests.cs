@@ -109,3 +109,43 @@ public class UtilTests : EngineFixture
         Assert.Null(LuaClient.Instance);
     }
 }
+
+// Util from a script of the started game.
+public class UtilGameTests : LuaGameFixture
+{
+    [Fact]
+    public void LoadsAssetsAddsComponentsAndReadsRandomTimeAndPlatformFlags()
+    {
+        WriteResource("GUI/Item.prefab", "{\"name\": \"Item\", \"children\": [{\"name\": \"Icon\"}]}");
+        string bundle = Path.Combine(root, "item.unity3d");
+        File.WriteAllText(bundle, "{\"name\": \"Item\", \"children\": [{\"name\": \"Label\"}]}");
+        StartGame(@"
+            U = {}
+            function U.Assets(bundle, go)
+                local prefab, fromBundle = Util.LoadPrefab('GUI/Item'), Util.LoadAsset(bundle, 'Item')
+                return Util.Child(prefab, 'Icon') ~= nil, Util.Child(fromBundle, 'Label') ~= nil, Util.LoadPrefab('GUI/None'),
+                    pcall(Util.AddComponent, go, 'Game', 'NoSuchClass'), Util.AddComponent(go, 'Game', 'Core.Common.LuaPanel')
+            end
+            function U.Values()
+                local low, high = 3, 1
+                for i = 1, 100 do
+                    local r = Util.Random(1, 3)
+                    low, high = math.min(low, r), math.max(high, r)
+                end
+                return low >= 1 and high <= 3 and low < high, math.abs(Util.GetTime() - os.time() * 1000) < 5000,
+                    Util.GetCurrTime():match('^%d%d%d%d%-%d%d%-%d%d %d%d:%d%d:%d%d$') ~= nil, Util.GetPlatForm(),
+                    Util.isApplePlatform, Util.DataPath, Util.AppContentPath(), Util.NetAvailable, Util.IsWifi, Util.CheckEnvironment()
+            end");
+        GameObject go = new GameObject("panel");
+        object[] r = Call("U.Assets", AssetBundle.CreateFromFile(bundle), go);
+        Assert.Equal(new object[] { true, true, null, false }, r[..4]);
+        Assert.Same(go.GetComponent<Core.Common.LuaPanel>(), r[4]);
+        Assert.NotNull(r[4]);
+
+        Application.internetReachability = NetworkReachability.ReachableViaCarrierDataNetwork;
+        Assert.Equal(new object[] { true, true, true, (double)(int)RuntimePlatform.LinuxPlayer, false,
+            Application.persistentDataPath + "/", Application.streamingAssetsPath + "/", true, false, true }, Call("U.Values"));
+        Application.internetReachability = NetworkReachability.NotReachable;
+        Assert.Equal(new object[] { false, false, false }, Call("U.Values")[7..]);
+    }
+}

@@ -91,7 +91,8 @@ public class UIBasicSprite : UIWidget
 
 public class UISprite : UIBasicSprite
 {
-    public UIAtlas atlas { get; set; }
+    // Serialized as in NGUI, so copies keep it.
+    [field: SerializeField] public UIAtlas atlas { get; set; }
     public string spriteName { get; set; }
 
     public UISpriteData GetAtlasSprite()
@@ -105,6 +106,7 @@ public class UITexture : UIBasicSprite
     public Rect uvRect { get; set; } = new Rect(0, 0, 1, 1);
 }
 
+[System.Serializable]
 public class UISpriteData
 {
     public string name;

@@ -77,7 +77,8 @@ namespace UnityEngine
         // The same key and kind give the same asset object.
         internal static Object Read(Dictionary<string, Object> cache, string key, Func<byte[]> bytes, string name, Type type)
         {
-            Type placeholder = Array.Exists(Placeholders, p => p.IsAssignableFrom(type)) ? type : null;
+            // An image loaded as a Texture is a Texture2D.
+            Type placeholder = Array.Exists(Placeholders, p => p.IsAssignableFrom(type)) ? (type == typeof(Texture) ? typeof(Texture2D) : type) : null;
             string k = key + "|" + (placeholder == null ? "" : placeholder.FullName);
             if (!cache.TryGetValue(k, out Object asset) || asset == null)
             {
