@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using Core.Common;
 using UnityEngine;
 using Xunit;
@@ -54,7 +55,6 @@ public class UIUtilTests : LuaGameFixture
             UIUtil.ResetScaleParticleSystemWithoutTrs(body, 4)
             UIUtil.PauseParticleSystem(fire)
             UIUtil.SetGameObjectTintColor(fire, {r = 1, g = 0, b = 0})
-            UIUtil.SetEffectOrder(fire, 3100)
             UIUtil.SetEffectOrder(smoke, UIUtil.GetChildByName(UIUtil.GetUIGameObject('Bag'), 'UISprite', 'Item1'), 2)
             UIUtil.SetEffectByGo(Util.Child(fire, 'Body/Flame'))
             UIUtil.SetMaterialUV(uv, 0.25, 0.5)
@@ -197,5 +197,38 @@ public class UIUtilTests : LuaGameFixture
             new[] { grid.Find("A").localPosition, grid.Find("B").localPosition, grid.Find("C").localPosition });
         Assert.Equal(0, shop.transform.Find("Trash").childCount);
         Assert.Equal(new[] { 100, 50, 80, 40 }, new[] { icon.width, icon.height, gem.width, gem.height });
+    }
+
+    [Fact]
+    public void UIScrollViewExRebindsItsFewItemsToTheDataScrolledIntoView()
+    {
+        WriteResource("GUI/List.prefab", @"{""name"": ""List"", ""components"": [{""type"": ""UIPanel""}, {""type"": ""UIScrollView"", ""fields"": {""movement"": ""Vertical""}},
+            {""type"": ""UIScrollViewEx"", ""fields"": {""_gridSize"": [1, 2], ""_itemSize"": [100, 80], ""_spaceSize"": [10, 10], ""_scrollViewItem"": {""path"": ""Item""}}}],
+            ""children"": [{""name"": ""Item"", ""components"": [{""type"": ""UISprite""}]}]}");
+        StartGame(Script);
+        GameObject list = (GameObject)Call("T.Get", "List", Scene.instance.uiLayer2D)[0];
+        List<string> bound = new List<string>();
+        list.GetComponent<UIScrollViewEx>().SetData(null, 20, 6, (item, data, slot) => bound.Add(slot + ":" + data));
+        FrameLoop.Run(3);
+        Transform root = list.transform.Find("ROOT");
+        Assert.False(list.transform.Find("Item").gameObject.activeSelf);
+        Assert.Equal(6, root.childCount);
+        Assert.Equal("0:0,1:1,2:2,3:3,4:4,5:5", string.Join(",", bound));
+        Assert.Equal(new Vector3(55, -130, 0), root.GetChild(3).localPosition);
+
+        // Two rows of two scrolled past: the four views that left take the next data at the far end.
+        bound.Clear();
+        list.transform.localPosition = new Vector3(0, 200, 0);
+        FrameLoop.Step();
+        Assert.Equal("0:6,1:7,2:8,3:9", string.Join(",", bound));
+        Assert.Equal(new Vector3(-55, -310, 0), root.GetChild(0).localPosition);
+
+        // Past the last line nothing moves; back at the top the first data return in reverse.
+        bound.Clear();
+        list.transform.localPosition = new Vector3(0, 900, 0);
+        FrameLoop.Step();
+        list.transform.localPosition = Vector3.zero;
+        FrameLoop.Step();
+        Assert.Equal("3:3,2:2,1:1,0:0", string.Join(",", bound));
     }
 }
