@@ -7,15 +7,27 @@ using UnityEngine;
 /// </summary>
 public static class AssetConst
 {
+    private static string _localCacheURI;
+    private static string _www_localCacheURI;
+
     /// <summary>
-    /// Cache folder of downloaded and unpacked assets, ending with "/".
+    /// Cache folder of downloaded and unpacked assets, ending with "/": persistentDataPath/assets/
+    /// unless set.
     /// </summary>
-    public static string localCacheURI { get; set; }
+    public static string localCacheURI
+    {
+        get { return _localCacheURI ?? Application.persistentDataPath + "/assets/"; }
+        set { _localCacheURI = value; }
+    }
 
     /// <summary>
     /// localCacheURI as a URL for WWW.
     /// </summary>
-    public static string www_localCacheURI { get; set; }
+    public static string www_localCacheURI
+    {
+        get { return _www_localCacheURI ?? "file://" + localCacheURI; }
+        set { _www_localCacheURI = value; }
+    }
 
     /// <summary>
     /// StreamingAssets folder, ending with "/".

@@ -81,9 +81,14 @@ namespace Core.Utilities
             return go;
         }
 
+        /// <summary>
+        /// From AssetMgr; what it can't find (the boot UI before the first-run copy) comes from
+        /// Resources.
+        /// </summary>
         public static T GetAsset<T>(string path) where T : Object
         {
-            return AssetMgr.instance.GetAsset<T>(path, AssetConst.GetAssetType(path));
+            T asset = AssetMgr.instance.GetAsset<T>(path, AssetConst.GetAssetType(path));
+            return asset != null ? asset : Resources.Load<T>(path);
         }
 
         public static Texture GetTexture(string dir, string name)

@@ -1,0 +1,10 @@
+-- The game's entry: LuaClientMTJ calls Main(debugFlg) once the update is done.
+
+function Main(debug)
+    isDebug = debug
+    Log("Main: the game's Lua is running, debug " .. tostring(debug))
+end
+
+-- LuaClientMTJ.Destroy calls it before the Lua state closes.
+function DisposeGame()
+end

@@ -1,0 +1,38 @@
+// The start: the boot scene as the engine loads it, its GameObjects with their components and inspector values.
+using System;
+using System.Reflection;
+using UnityEngine;
+
+public static class Boot
+{
+    public const string defaultServer = "http://127.0.0.1/";
+
+    // Creates the boot scene's objects: their Awakes run here, their Starts in the first frame.
+    // GameConfig (Assets/Resources/GameConfig.prefab, held inactive) gets its platform's data with
+    // the game web server's address before its Awake.
+    public static void LoadScene(string server)
+    {
+        GameObject config = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("GameConfig"));
+        config.name = "GameConfig";
+        GameConfig gameConfig = config.GetComponent<GameConfig>();
+        PlatformData entry = Array.Find(PlatformDataAll.all, p => p.id == gameConfig.platformTag);
+        PlatformData data = (PlatformData)typeof(object).GetMethod("MemberwiseClone", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(entry, null);
+        data.host = data.webUrl = data.versionUrl = server;
+        gameConfig.platformData = data;
+        config.SetActive(true);
+
+        new GameObject("SDKHelper").AddComponent<SDKHelper>();
+        new GameObject("LogHelp").AddComponent<LogHelp>();
+        new GameObject("Engine").AddComponent<Engine>();
+        GameObject mainCamera = new GameObject("Main Camera") { tag = "MainCamera" };
+        mainCamera.AddComponent<Camera>();
+        GameObject uiRoot = new GameObject("UI Root");
+        uiRoot.AddComponent<UIRoot>();
+        GameObject uiCamera = new GameObject("Camera") { tag = SplashPanelHelper.UICamera2D };
+        uiCamera.transform.parent = uiRoot.transform;
+        uiCamera.AddComponent<Camera>();
+        uiCamera.AddComponent<UICamera>();
+        new GameObject("Scene").AddComponent<Scene>();
+        new GameObject("SplashPanel").AddComponent<SplashPanel>();
+    }
+}
