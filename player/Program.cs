@@ -35,7 +35,9 @@ public static class Program
                 return 1;
             }
         }
-        new GameObject("Player").AddComponent<QuitListener>();
+        GameObject listener = new GameObject("Player");
+        listener.AddComponent<QuitListener>();
+        UnityEngine.Object.DontDestroyOnLoad(listener);
         Boot.LoadScene(server);
         Stopwatch clock = Stopwatch.StartNew();
         long frames = 0;
