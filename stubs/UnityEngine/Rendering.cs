@@ -161,7 +161,7 @@ namespace UnityEngine
         public Shader shader { get; set; }
         public int renderQueue { get; set; } = 2000;
 
-        public bool SetPass(int pass) { return true; }
+        public bool SetPass(int pass) { GL.pass = this; return true; }
         public bool HasProperty(string propertyName) { return _values.ContainsKey(propertyName); }
 
         T Get<T>(string name) { return _values.TryGetValue(name, out object v) && v is T t ? t : default(T); }
@@ -251,15 +251,19 @@ namespace UnityEngine
         public Material material { get; set; }
     }
 
+    // Keeps the colour and the material whose pass was set; each Begin..End (the code draws only quads) is kept in quads, which a caller clears.
     public static class GL
     {
         public const int QUADS = 7;
-        public static void Color(Color c) { }
+        internal static Material pass;
+        static Color color;
+        public static readonly List<KeyValuePair<Material, Color>> quads = new List<KeyValuePair<Material, Color>>();
+        public static void Color(Color c) { color = c; }
         public static void PushMatrix() { }
         public static void PopMatrix() { }
         public static void LoadOrtho() { }
         public static void Begin(int mode) { }
-        public static void End() { }
+        public static void End() { quads.Add(new KeyValuePair<Material, Color>(pass, color)); }
         public static void Vertex3(float x, float y, float z) { }
         public static void TexCoord2(float x, float y) { }
     }
