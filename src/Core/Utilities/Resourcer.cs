@@ -114,13 +114,7 @@ namespace Core.Utilities
         /// </summary>
         public static byte[] GetBytes(string dir, string name)
         {
-            string key = string.Format("{0}/{1}", dir, name);
-            TextAsset text = GetAsset<TextAsset>(key);
-            if (text == null)
-                return null;
-            byte[] bytes = text.bytes;
-            Recycle(key);
-            return bytes;
+            return ReadBytes(string.Format("{0}/{1}", dir, name));
         }
 
         /// <summary>
@@ -131,13 +125,7 @@ namespace Core.Utilities
         {
             if (fileName.EndsWith(".lua"))
                 fileName = fileName.Substring(0, fileName.Length - 4);
-            string key = dir + fileName.Replace('.', '/');
-            TextAsset text = GetAsset<TextAsset>(key);
-            if (text == null)
-                return null;
-            byte[] bytes = text.bytes;
-            Recycle(key);
-            return bytes;
+            return ReadBytes(dir + fileName.Replace('.', '/'));
         }
 
         /// <summary>
@@ -208,6 +196,16 @@ namespace Core.Utilities
             }
             _pools.Clear();
             _instances.Clear();
+        }
+
+        private static byte[] ReadBytes(string key)
+        {
+            TextAsset text = GetAsset<TextAsset>(key);
+            if (text == null)
+                return null;
+            byte[] bytes = text.bytes;
+            Recycle(key);
+            return bytes;
         }
 
         private static void Destroy(GameObject go, string key)
