@@ -388,7 +388,7 @@ namespace Core {
         /// later.
         /// </summary>
         public void GC(bool force=false) {
-            gcFlg = 0;
+            gcFlg = 1;
         }
         public void GC_ing( bool force = false) {
             float now = Time.realtimeSinceStartup;
