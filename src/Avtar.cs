@@ -273,7 +273,6 @@ public class Avtar : MonoBehaviour
             return false;
         }
 
-        // Returns true even when loading fails; only a missing controller gives false.
         bool success = LoadAnimation(name);
         if (success)
         {
@@ -281,7 +280,7 @@ public class Avtar : MonoBehaviour
             // Update(0) applies the new state at once, so the first pose shows in this same frame.
             _animator.Update(0);
         }
-        return true;
+        return success;
     }
 
     public bool LoadAnimation(string name)

@@ -33,6 +33,8 @@ public class AssetMgrTests : EngineFixture
         AssetMgr.debugFlg = Logger.isDebugBuild;
         AssetConst.stayMemery.Clear();
         VersionMgr.instance.Clear();
+        // Clear keeps the local update number read by Init; later tests start without it.
+        typeof(VersionMgr).GetField("_localVer", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(VersionMgr.instance, -1);
         base.Dispose();
     }
 

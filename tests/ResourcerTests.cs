@@ -62,4 +62,28 @@ public class ResourcerTests : EngineFixture
         Assert.Equal("x = 1", System.Text.Encoding.UTF8.GetString(Resourcer.GetLua("Lua/", "Common.Global")));
         Assert.Null(Resourcer.GetBytes("Terrains", "none"));
     }
+
+    [Fact]
+    public void AssetsOfEachKindAreSharedUntilRecycledByTheirKey()
+    {
+        WriteResource("Texture/icon.png", "");
+        WriteResource("Materials/sky.mat", "");
+        WriteResource("Shaders/mask.shader", "");
+        WriteResource("Terrains/map1.bytes", "v1");
+        Texture icon = Resourcer.GetTexture("Texture", "icon");
+        Assert.Equal("icon", icon.name);
+        Assert.Same(icon, Resourcer.GetTexture("Texture", "icon"));
+        Resourcer.Recycle("Texture/icon");
+        Assert.Same(icon, Resourcer.GetTexture("Texture", "icon"));
+        Resourcer.Recycle("Texture/icon");
+        Resourcer.Recycle("Texture/icon");
+        Assert.NotSame(icon, Resourcer.GetTexture("Texture", "icon"));
+        Assert.Equal("sky", Resourcer.GetMaterial("Materials/sky").name);
+        Assert.Equal("mask", Resourcer.GetShader("Shaders/mask").name);
+        Assert.Null(Resourcer.GetShader("Shaders/none"));
+
+        Assert.Equal("v1", System.Text.Encoding.UTF8.GetString(Resourcer.GetBytes("Terrains", "map1")));
+        WriteResource("Terrains/map1.bytes", "v2");
+        Assert.Equal("v2", System.Text.Encoding.UTF8.GetString(Resourcer.GetBytes("Terrains", "map1")));
+    }
 }
