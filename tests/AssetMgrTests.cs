@@ -95,7 +95,7 @@ public class AssetMgrTests : EngineFixture
     {
         WriteCache("GUI/Panel.unity3d", Panel.Replace("%", "A"));
         WriteCache("GUI/Keep.unity3d", Panel.Replace("%", "B"));
-        UseUpdate();
+        UseUpdate("GUI/Panel");
         GameObject first = am.GetAsset<GameObject>("GUI/Panel", AssetType.def);
         Assert.Same(first, am.GetAsset<GameObject>("GUI/Panel", AssetType.def));
         am.UnLoadAsset("GUI/Panel", true);
