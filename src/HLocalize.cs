@@ -164,7 +164,7 @@ public class HLocalize : MonoBehaviour
     /// </summary>
     public void UpdateContent()
     {
-        _UpdateContent(null);
+        _OnLocalize();
     }
 
     void _UpdateContent(string value)
