@@ -283,17 +283,14 @@ public class SDKHelper : MonoBehaviour
     /// <param name="data"></param>
     public void PayFaild(string data)
     {
-        // Forwards to the adapter's PaySuccess and runs the success callback, the same as
-        // PaySuccess.
-        _sdkParent.PaySuccess(data);
-        _PayFaild();
+        _sdkParent.PayFaild(data);
+        _PayFaild(data);
     }
-    public void _PayFaild()
+    public void _PayFaild(string data)
     {
-        // Invokes _paySuccess; _payFail is never invoked anywhere in this class.
-        if (_paySuccess != null)
+        if (_payFail != null)
         {
-            _paySuccess();
+            _payFail(data);
         }
     }
     /// <summary>
@@ -491,11 +488,11 @@ public class SDKHelper : MonoBehaviour
         var resultJson = _sdkParent.CallStringMethod(className, methodName, json);
         Dictionary<string, string> dic = new Dictionary<string, string>();
         // The adapter reply is expected as a JSON object of strings. A result is returned only
-        // when "exits" is the string "true" and "result" exists; otherwise the method returns
+        // when "exist" is the string "true" and "result" exists; otherwise the method returns
         // null.
         dic = AlvaNia.Json.JsonMapper.ToObject<Dictionary<string, string>>(resultJson);
         string resultStr = null;
-        if (dic.ContainsKey("exits") && dic["exits"].Equals("true") && dic.ContainsKey("result"))
+        if (dic.ContainsKey("exist") && dic["exist"].Equals("true") && dic.ContainsKey("result"))
         {
             resultStr = dic["result"];
         }

@@ -1,4 +1,4 @@
-// Engine stand-in: the Android Java bridge; there is no Java here, so every call does nothing and returns the default value.
+// Engine stand-in: the Android Java bridge; there is no Java here, so every call does nothing and returns the default value (for a Java object, a blank one that does the same).
 using System;
 
 namespace UnityEngine
@@ -9,13 +9,15 @@ namespace UnityEngine
 
         public void Call(string methodName, params object[] args) { }
 
-        public T Call<T>(string methodName, params object[] args) { return default(T); }
+        public T Call<T>(string methodName, params object[] args) { return Blank<T>(); }
 
-        public T CallStatic<T>(string methodName, params object[] args) { return default(T); }
+        public T CallStatic<T>(string methodName, params object[] args) { return Blank<T>(); }
 
-        public T GetStatic<T>(string fieldName) { return default(T); }
+        public T GetStatic<T>(string fieldName) { return Blank<T>(); }
 
         public void Dispose() { }
+
+        static T Blank<T>() { return typeof(T) == typeof(AndroidJavaObject) ? (T)(object)new AndroidJavaObject(null) : default(T); }
     }
 
     public class AndroidJavaClass : AndroidJavaObject
