@@ -179,6 +179,7 @@ public class Logger : MonoBehaviour
 	void Awake()
 	{
 		InitLog();
+		Application.logMessageReceived += HandleLog;
 	}
 
 	private StringBuilder _ts = new StringBuilder();

@@ -43,11 +43,10 @@ public class LoggerTests : EngineFixture
         Directory.CreateDirectory(logPath);
         File.WriteAllBytes(Path.Combine(logPath, "Error"), new byte[500 * 1024 + 1]);
         File.WriteAllBytes(Path.Combine(logPath, "Warning"), new byte[500 * 1024]);
-        // Nothing in the game registers the handler; it is registered here the way the engine would call it.
-        Application.RegisterLogCallback((Application.LogCallback)Delegate.CreateDelegate(typeof(Application.LogCallback),
-            typeof(Logger).GetMethod("HandleLog", Static)));
         try
         {
+            // The engine's error buffer and the file log both receive the messages.
+            Engine engine = new GameObject("Engine").AddComponent<Engine>();
             new GameObject("logger").AddComponent<Logger>();
             Assert.False(File.Exists(Path.Combine(logPath, "Error")));
             Assert.Equal(500 * 1024, new FileInfo(Path.Combine(logPath, "Warning")).Length);
@@ -59,6 +58,7 @@ public class LoggerTests : EngineFixture
             Assert.StartsWith("\nboom\n", text);
             Assert.Contains("LoggerTests", text);
             Assert.False(File.Exists(Path.Combine(logPath, "Log")));
+            Assert.StartsWith("Error:boom\n", engine.GetLogError());
         }
         finally
         {
