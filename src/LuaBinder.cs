@@ -8,6 +8,7 @@ public static class LuaBinder
     public static void Bind(LuaState L)
     {
         L.BeginModule(null);
+        UserConfigWrap.Register(L);
         UtilWrap.Register(L);
         UIWidgetContainerWrap.Register(L);
         L.BeginModule("UnityEngine");

@@ -1,0 +1,61 @@
+using System.IO;
+using System.Reflection;
+using LuaInterface;
+using UnityEngine;
+using Xunit;
+
+// Stored data under the persistent folder, and the clipboard.
+public class SettingsTests : EngineFixture
+{
+    [Fact]
+    public void IOStreamReadsBackIntsFloatsStringsAndBytes()
+    {
+        IOStream w = IOStream.OpenStream("/data/values.bytes", FileMode.Create);
+        w.WriteInt(-7);
+        w.WriteFloat(2.5f);
+        w.WriteString("魔天记");
+        w.WriteBool(true);
+        w.Close();
+        IOStream r = IOStream.OpenStream("/data/values.bytes", FileMode.Open);
+        Assert.Equal(new object[] { -7, 2.5f, "魔天记", true }, new object[] { r.ReadInt(), r.ReadFloat(), r.ReadString(), r.ReadBool() });
+        r.Close();
+        r = IOStream.OpenStream("/data/values.bytes", FileMode.Open);
+        Assert.Equal(File.ReadAllBytes(Application.persistentDataPath + "/data/values.bytes"), r.ReadAll());
+        r.Close();
+
+        // A file that holds exactly one value.
+        w = IOStream.OpenStream("/one.bytes", FileMode.Create);
+        w.WriteInt(42);
+        w.Close();
+        r = IOStream.OpenStream("/one.bytes", FileMode.Open);
+        Assert.Equal(42, r.ReadInt());
+        Assert.Equal(0f, r.ReadFloat());
+        r.Close();
+        Assert.Null(IOStream.OpenStream("/none.bytes", FileMode.Open));
+    }
+
+    [Fact]
+    public void UserConfigFromLuaKeepsItsSavedValuesAcrossARestart()
+    {
+        FieldInfo instance = typeof(UserConfig).GetField("instance", BindingFlags.Static | BindingFlags.NonPublic);
+        instance.SetValue(null, null);
+        using (LuaState lua = new LuaState())
+        {
+            LuaBinder.Bind(lua);
+            lua.DoString(@"local c = UserConfig.GetInstance()
+                c:SetConfig('music', '1') c:SetConfig('lang', 'kr') c:SetConfig('music', '0') c:Save() c:SetConfig('lang', 'vn')");
+            instance.SetValue(null, null);
+            Assert.Equal(new object[] { "0", "kr", "" },
+                lua.DoString("local c = UserConfig.GetInstance() return c:GetValue('music'), c:GetValue('lang'), c:GetValue('none')"));
+        }
+        instance.SetValue(null, null);
+    }
+
+    [Fact]
+    public void ClipboardHelperCopiesThroughTheEngineClipboard()
+    {
+        ClipboardHelper.clipBoard = "room 1024";
+        Assert.Equal("room 1024", typeof(GUIUtility).GetProperty("systemCopyBuffer", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null));
+        Assert.Equal("room 1024", ClipboardHelper.clipBoard);
+    }
+}
