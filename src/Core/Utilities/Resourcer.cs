@@ -81,9 +81,14 @@ namespace Core.Utilities
             return go;
         }
 
+        /// <summary>
+        /// From AssetMgr; what it can't find (the boot UI before the first-run copy) comes from
+        /// Resources.
+        /// </summary>
         public static T GetAsset<T>(string path) where T : Object
         {
-            return AssetMgr.instance.GetAsset<T>(path, AssetConst.GetAssetType(path));
+            T asset = AssetMgr.instance.GetAsset<T>(path, AssetConst.GetAssetType(path));
+            return asset != null ? asset : Resources.Load<T>(path);
         }
 
         public static Texture GetTexture(string dir, string name)
@@ -114,13 +119,7 @@ namespace Core.Utilities
         /// </summary>
         public static byte[] GetBytes(string dir, string name)
         {
-            string key = string.Format("{0}/{1}", dir, name);
-            TextAsset text = GetAsset<TextAsset>(key);
-            if (text == null)
-                return null;
-            byte[] bytes = text.bytes;
-            Recycle(key);
-            return bytes;
+            return ReadBytes(string.Format("{0}/{1}", dir, name));
         }
 
         /// <summary>
@@ -131,13 +130,7 @@ namespace Core.Utilities
         {
             if (fileName.EndsWith(".lua"))
                 fileName = fileName.Substring(0, fileName.Length - 4);
-            string key = dir + fileName.Replace('.', '/');
-            TextAsset text = GetAsset<TextAsset>(key);
-            if (text == null)
-                return null;
-            byte[] bytes = text.bytes;
-            Recycle(key);
-            return bytes;
+            return ReadBytes(dir + fileName.Replace('.', '/'));
         }
 
         /// <summary>
@@ -208,6 +201,16 @@ namespace Core.Utilities
             }
             _pools.Clear();
             _instances.Clear();
+        }
+
+        private static byte[] ReadBytes(string key)
+        {
+            TextAsset text = GetAsset<TextAsset>(key);
+            if (text == null)
+                return null;
+            byte[] bytes = text.bytes;
+            Recycle(key);
+            return bytes;
         }
 
         private static void Destroy(GameObject go, string key)
