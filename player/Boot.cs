@@ -23,7 +23,8 @@ public static class Boot
 
         new GameObject("SDKHelper").AddComponent<SDKHelper>();
         new GameObject("LogHelp").AddComponent<LogHelp>();
-        new GameObject("Engine").AddComponent<Engine>();
+        GameObject engine = new GameObject("Engine");
+        engine.AddComponent<Engine>();
         GameObject mainCamera = new GameObject("Main Camera") { tag = "MainCamera" };
         mainCamera.AddComponent<Camera>();
         GameObject uiRoot = new GameObject("UI Root");
@@ -33,6 +34,8 @@ public static class Boot
         uiCamera.AddComponent<Camera>();
         uiCamera.AddComponent<UICamera>();
         new GameObject("Scene").AddComponent<Scene>();
-        new GameObject("SplashPanel").AddComponent<SplashPanel>();
+        // On the game root, which Engine keeps across level loads: its Update drives the updater and the asset
+        // loads, also after the Loading scene.
+        engine.AddComponent<SplashPanel>();
     }
 }

@@ -6,7 +6,7 @@ using System.Reflection;
 using UnityEngine;
 using Xunit;
 
-// First-run copy on Android. No device and no Play store here: the Java activity is missing and the OBB
+// First-run copy on Android. No device and no Play store here: the Java side answers blanks and the OBB
 // downloader refuses, so the paths end there; the OBB archive's unpack runs on its own.
 public class DecodeAndroidTests : EngineFixture
 {
@@ -29,11 +29,16 @@ public class DecodeAndroidTests : EngineFixture
     }
 
     [Fact]
-    public void AndroidCopyFindsNoJavaActivity()
+    public void AndroidCopyEndsWithTheBlankJavaStatus()
     {
         Assert.IsType<DecodeAppUnity>(DecodeApp.CreateDecodeApp());
-        Assert.Throws<NullReferenceException>(() => Start(new DecodeAppAndroid()));
-        Assert.Contains("get static object fail ***", logs);
+        var decode = new DecodeAppAndroid();
+        Start(decode);
+        decode.Update();
+        decode.Update();
+        Assert.Equal(new string[] { null }, errors);
+        Assert.Empty(progress);
+        Assert.False(complete);
     }
 
     [Fact]

@@ -12,20 +12,16 @@ using UnityEngine;
 using Xunit;
 
 // The older version flow: VersionManager, the SplashPanel handlers and BundleManager, on Engine's coroutines.
-public class VersionManagerTests : EngineFixture
+public class VersionManagerTests : LuaGameFixture
 {
     readonly SplashPanel splash;
 
     public VersionManagerTests()
     {
-        GameObject main = new GameObject("Main");
-        main.SetActive(false);
-        GameBootFixture.AddGameConfig(main);
-        main.AddComponent<Engine>();
-        splash = main.AddComponent<SplashPanel>();
+        StartGame("");
+        splash = engine.gameObject.AddComponent<SplashPanel>();
         // Its Start would boot the newer update flow.
         splash.enabled = false;
-        main.SetActive(true);
     }
 
     // The server's version, as a successful LoadVersion sets it.
