@@ -30,7 +30,7 @@ public class SplitTests : BootFixture
     [Fact]
     public void AppSplitLoadFetchesUnpacksWithoutOverwriteAndRecordsScenes()
     {
-        byte[] town = new byte[600 << 10];
+        byte[] town = new byte[2 << 20];
         new System.Random(1).NextBytes(town);
         Pack("appsplit1_1", ("Scenes/town01.unity3d", town), ("Scenes/arena.unity3d", new byte[] { 1 }), ("Scenes/town/part.unity3d", new byte[] { 1 }));
         Pack("appsplit1_2", ("Scenes/dungeon02.unity3d", new byte[] { 2 }));
