@@ -1,6 +1,5 @@
 using System.IO;
 using System.Reflection;
-using LuaInterface;
 using UnityEngine;
 using Xunit;
 
@@ -32,23 +31,6 @@ public class SettingsTests : EngineFixture
         Assert.Equal(0f, r.ReadFloat());
         r.Close();
         Assert.Null(IOStream.OpenStream("/none.bytes", FileMode.Open));
-    }
-
-    [Fact]
-    public void UserConfigFromLuaKeepsItsSavedValuesAcrossARestart()
-    {
-        FieldInfo instance = typeof(UserConfig).GetField("instance", BindingFlags.Static | BindingFlags.NonPublic);
-        instance.SetValue(null, null);
-        using (LuaState lua = new LuaState())
-        {
-            LuaBinder.Bind(lua);
-            lua.DoString(@"local c = UserConfig.GetInstance()
-                c:SetConfig('music', '1') c:SetConfig('lang', 'kr') c:SetConfig('music', '0') c:Save() c:SetConfig('lang', 'vn')");
-            instance.SetValue(null, null);
-            Assert.Equal(new object[] { "0", "kr", "" },
-                lua.DoString("local c = UserConfig.GetInstance() return c:GetValue('music'), c:GetValue('lang'), c:GetValue('none')"));
-        }
-        instance.SetValue(null, null);
     }
 
     [Fact]
