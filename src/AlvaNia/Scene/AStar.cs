@@ -98,6 +98,7 @@ namespace AlvaNia.Scene
 					op.Add(node.point);
 				}
 			}
+			if(c == 1) op.Add(path[0].point);
 			return op;
 		}
 		/// <summary>

@@ -120,7 +120,7 @@ namespace AlvaNia.Scene
 
 		public GridNode CreateNode(int row, int col) {
 			// Fills a null cell so an obstacle area can toggle it later; it starts walkable.
-			GridNode node = new GridNode(row, col, ToX(row), ToY(col), true);
+			GridNode node = new GridNode(row, col, _offsetX + row*SIDE_LENGTH, _offsetY + col*SIDE_LENGTH, true);
 			_data[col, row] = node;
 			return node;
 		}
