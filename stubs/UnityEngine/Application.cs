@@ -110,7 +110,8 @@ namespace UnityEngine
         }
 
         // Scenes are not written: a load destroys the objects not marked DontDestroyOnLoad (unless additive)
-        // at the end of the frame, and completes there.
+        // at the end of the frame, and completes there. A load held by allowSceneActivation = false climbs
+        // to progress 0.9 over three frames and waits.
         public static string loadedLevelName { get; private set; } = "";
 
         public static bool isLoadingLevel { get; private set; }
@@ -132,13 +133,14 @@ namespace UnityEngine
 
         static AsyncOperation Load(string name, bool additive)
         {
-            AsyncOperation op = new AsyncOperation { progressValue = 0.9f };
+            AsyncOperation op = new AsyncOperation();
             isLoadingLevel = true;
             Action finish = null;
             finish = () =>
             {
                 if (!op.allowSceneActivation)
                 {
+                    op.progressValue = Math.Min(0.9f, op.progressValue + 0.3f);
                     FrameLoop.endOfFrame.Add(finish);
                     return;
                 }
