@@ -24,14 +24,25 @@ public class SceneTests : EngineFixture
 
     public override void Dispose()
     {
+        Loader.Reset();
         AssetMgr.useUpdate = false;
         AssetMgr.instance.Clear();
         base.Dispose();
     }
 
+    // The game's only Lua loader is LuaLoadFileMTJ; other tests may leave the plain one behind.
+    class Loader : LuaFileUtils
+    {
+        public static void Reset()
+        {
+            instance = null;
+        }
+    }
+
     // GameConfig with its inspector values, then the Engine starting Lua from Assets/Resources/Lua.
     GameConfig StartGame(bool useLocalAssets)
     {
+        Loader.Reset();
         WriteResource("Lua/Main.lua", "function Main() end");
         WriteResource("Lua/Common/Global.lua", Script);
         GameObject go = new GameObject("GameConfig");
