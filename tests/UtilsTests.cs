@@ -39,6 +39,24 @@ public class UtilsTests
     }
 
     [Fact]
+    public void ObjectPoolClearsAndReusesReturnedObjectsOnce()
+    {
+        ObjectPool.Clear();
+        var first = ObjectPool.GetInstance<AlvaNia.Events.Event>();
+        first.type = "a";
+        ObjectPool.ReturnInstance(first);
+        Assert.Null(first.type);
+        ObjectPool.ReturnInstance(first);
+        Assert.Same(first, ObjectPool.GetInstance<AlvaNia.Events.Event>());
+        Assert.NotSame(first, ObjectPool.GetInstance<AlvaNia.Events.Event>());
+
+        var evt = new AlvaNia.Events.NetStatusEvent();
+        ObjectPool.ReturnInstance<AlvaNia.Events.Event>(evt, typeof(AlvaNia.Events.NetStatusEvent));
+        Assert.Same(evt, ObjectPool.GetInstance<AlvaNia.Events.NetStatusEvent>());
+        ObjectPool.Clear();
+    }
+
+    [Fact]
     public void StringAndNetHelpers()
     {
         Assert.Equal("a1b", StringUtil.Append("a", null, "1", "b"));
