@@ -132,7 +132,7 @@ public class SceneTests : EngineFixture
         Assert.Equal("Scenes/town01", AssetMgr.instance.GetSceneLevel());
         Assert.Equal("Scenes/town_com/town_com", AssetMgr.instance.GetSceneLevelGroup());
         // The bundles fill the first half of the bar, the level the second.
-        int level = progress.FindIndex(p => p > 0);
+        int level = progress.FindIndex(p => p > 0.5f);
         Assert.All(progress.GetRange(0, level), p => Assert.True(p <= 0.5f));
         Assert.Equal(0.505f, progress[level], 4);
         Assert.Equal(1f, progress[progress.Count - 1]);
