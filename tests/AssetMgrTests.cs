@@ -20,7 +20,6 @@ public class AssetMgrTests : EngineFixture
 
     public AssetMgrTests()
     {
-        am.Clear();
         cache = Path.Combine(Application.persistentDataPath, "assets") + "/";
         AssetConst.localCacheURI = cache;
         AssetConst.www_localCacheURI = "file://" + cache;
@@ -28,8 +27,6 @@ public class AssetMgrTests : EngineFixture
 
     public override void Dispose()
     {
-        am.Clear();
-        AssetMgr.useUpdate = false;
         AssetMgr.debugFlg = Logger.isDebugBuild;
         AssetConst.stayMemery.Clear();
         VersionMgr.instance.Clear();

@@ -10,18 +10,10 @@ public class AvtarTests : EngineFixture
 
     public AvtarTests()
     {
-        AssetMgr.useUpdate = false;
-        AssetMgr.instance.Clear();
         WriteResource("Role/hero.prefab", "{\"name\":\"hero\",\"components\":[{\"type\":\"UnityEngine.Animator\",\"fields\":{\"runtimeAnimatorController\":{}}}],"
             + "\"children\":[{\"name\":\"Bip\",\"children\":[{\"name\":\"Spine\"},{\"name\":\"Head\"}]}]}");
         WritePart("body", Reflection, "Bip", "Bip/Spine");
         WritePart("head", "Other", "Head");
-    }
-
-    public override void Dispose()
-    {
-        AssetMgr.instance.Clear();
-        base.Dispose();
     }
 
     // A part prefab: a skinned renderer with one material, bound to its own copies of the bones (the first is the root).

@@ -51,7 +51,7 @@ public class BootFixture : EngineFixture
         }
         AssetMgr.useUpdate = false;
         AssetConst.localCacheURI = AssetConst.www_localCacheURI = null;
-        typeof(LuaFileUtils).GetField("instance", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
+        Loader.Reset();
     }
 
     // A new start of the game: the engine's objects gone, the game fresh, then the boot scene.

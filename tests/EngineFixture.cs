@@ -1,10 +1,22 @@
 using System;
 using System.IO;
+using Core;
+using LuaInterface;
 using UnityEngine;
 
-// Base of engine-driven tests: a fresh engine and its own temporary Assets, persistent and temp folders.
+// Base of engine-driven tests: a fresh engine, asset manager and Lua loader, and its own temporary Assets, persistent
+// and temp folders.
 public class EngineFixture : IDisposable
 {
+    // The game's only Lua loader is LuaLoadFileMTJ; an earlier test may have left another one as the shared one.
+    protected class Loader : LuaFileUtils
+    {
+        public static void Reset()
+        {
+            instance = null;
+        }
+    }
+
     protected readonly string root = Path.Combine(Path.GetTempPath(), "gametest-" + Guid.NewGuid().ToString("N"));
 
     public EngineFixture()
@@ -13,6 +25,9 @@ public class EngineFixture : IDisposable
         Application.dataPath = Path.Combine(root, "Assets");
         Application.persistentDataPath = Path.Combine(root, "persistent");
         Application.temporaryCachePath = Path.Combine(root, "temp");
+        AssetMgr.useUpdate = false;
+        AssetMgr.instance.Clear();
+        Loader.Reset();
     }
 
     // Writes Assets/Resources/<path> (path with its extension).
@@ -25,6 +40,8 @@ public class EngineFixture : IDisposable
 
     public virtual void Dispose()
     {
+        AssetMgr.useUpdate = false;
+        AssetMgr.instance.Clear();
         FrameLoop.Reset();
         try { Directory.Delete(root, true); } catch (IOException) { }
     }

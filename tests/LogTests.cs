@@ -20,18 +20,6 @@ public class LogTests : EngineFixture
     const string LogPanelPrefab = @"{""name"": ""UI_LogPanel"", ""components"": [{""type"": ""UITextList""},
         {""type"": ""LogPanel"", ""fields"": {""textList"": {""path"": """"}}}]}";
 
-    public LogTests()
-    {
-        AssetMgr.useUpdate = false;
-        AssetMgr.instance.Clear();
-    }
-
-    public override void Dispose()
-    {
-        AssetMgr.instance.Clear();
-        base.Dispose();
-    }
-
     [Fact]
     public void LogHelpReportsEachStepToTheServerSignedForTheDevice()
     {

@@ -9,33 +9,14 @@ public class LuaGameFixture : EngineFixture
 {
     protected Engine engine;
 
-    // An earlier client may have left another loader as the shared one.
-    class Loader : LuaFileUtils
-    {
-        public static void Reset()
-        {
-            instance = null;
-        }
-    }
-
     public LuaGameFixture()
     {
-        AssetMgr.useUpdate = false;
-        AssetMgr.instance.Clear();
-        Core.Utilities.Resourcer.Clear();
-        Loader.Reset();
         WriteResource("Game.prefab", @"{""name"": ""Game"", ""components"": [
             {""type"": ""GameConfig"", ""fields"": {""debugFlg"": true, ""platformTag"": ""ixdevikTest"",
                 ""languageConfig"": {""tpls"": [{""language"": ""ZH_CN"", ""datas"": [], ""fonts"": []}]}}},
             {""type"": ""Engine""}]}");
         WriteResource("Lua/Common/Global.lua", "require 'Test'");
         WriteResource("Lua/Main.lua", "function Main(debug) mainDebug = debug end");
-    }
-
-    public override void Dispose()
-    {
-        AssetMgr.instance.Clear();
-        base.Dispose();
     }
 
     // Starts the game with Lua/Test.lua, which Common/Global.lua requires, and runs one frame.

@@ -11,18 +11,6 @@ public class MapTests : EngineFixture
 {
     readonly MapTerrain map = MapTerrain.GetInstance();
 
-    public MapTests()
-    {
-        AssetMgr.useUpdate = false;
-        AssetMgr.instance.Clear();
-    }
-
-    public override void Dispose()
-    {
-        AssetMgr.instance.Clear();
-        base.Dispose();
-    }
-
     // Writes Terrains/<name>: width, height, offsets and side times 100, then one bit a cell ('#' blocked).
     // Line j holds the cells at world x = j, its character i the cell at world z = i (side 1, no offset).
     internal static void WriteTerrain(string name, params string[] lines)

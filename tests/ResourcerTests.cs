@@ -7,16 +7,8 @@ public class ResourcerTests : EngineFixture
 {
     public ResourcerTests()
     {
-        AssetMgr.useUpdate = false;
-        AssetMgr.instance.Clear();
         WriteResource("GUI/Panel.prefab", "{\"name\":\"Panel\",\"children\":[{\"name\":\"Label\",\"components\":[{\"type\":\"UILabel\"}]}]}");
         WriteResource("Lua/Common/Global.lua", "x = 1");
-    }
-
-    public override void Dispose()
-    {
-        AssetMgr.instance.Clear();
-        base.Dispose();
     }
 
     [Fact]

@@ -16,29 +16,6 @@ public class SceneTests : EngineFixture
         function UpdateCameraConfig() told = told + 1 end
         function Get(name) return _G[name] end";
 
-    public SceneTests()
-    {
-        AssetMgr.useUpdate = false;
-        AssetMgr.instance.Clear();
-    }
-
-    public override void Dispose()
-    {
-        Loader.Reset();
-        AssetMgr.useUpdate = false;
-        AssetMgr.instance.Clear();
-        base.Dispose();
-    }
-
-    // The game's only Lua loader is LuaLoadFileMTJ; other tests may leave the plain one behind.
-    class Loader : LuaFileUtils
-    {
-        public static void Reset()
-        {
-            instance = null;
-        }
-    }
-
     // GameConfig with its inspector values, then the Engine starting Lua from Assets/Resources/Lua.
     GameConfig StartGame(bool useLocalAssets)
     {

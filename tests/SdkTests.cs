@@ -25,16 +25,9 @@ public class SdkTests : EngineFixture
         }
     }
 
-    public SdkTests()
-    {
-        AssetMgr.useUpdate = false;
-        AssetMgr.instance.Clear();
-    }
-
     public override void Dispose()
     {
         SDKHelper.liveness = true;
-        AssetMgr.instance.Clear();
         base.Dispose();
     }
 
