@@ -30,6 +30,25 @@ public class EngineFixture : IDisposable
         Loader.Reset();
     }
 
+    // GameConfig as the boot scene holds it: inspector values set before its Awake.
+    protected static GameConfig StartConfig(PlatformDataEnum tag, Action<GameConfig> inspector = null)
+    {
+        LanguageConfigs languages = ScriptableObject.CreateInstance<LanguageConfigs>();
+        languages.tpls = new[] {
+            new LanguageConfig { language = Language.ZH_CN, fonts = new[] { "cn" }, datas = new[] {
+                new LanguageData { id = LanguageId.ExitGameHint, value = "退出游戏?" }, new LanguageData { id = LanguageId.Notice, value = "" } } },
+            new LanguageConfig { language = Language.KR, fonts = new[] { "kr", "kr2" }, datas = new[] {
+                new LanguageData { id = LanguageId.ExitGameHint, value = "종료?" } } } };
+        GameObject go = new GameObject("GameConfig");
+        go.SetActive(false);
+        GameConfig config = go.AddComponent<GameConfig>();
+        config.languageConfig = languages;
+        config.platformTag = tag;
+        inspector?.Invoke(config);
+        go.SetActive(true);
+        return config;
+    }
+
     // Writes Assets/Resources/<path> (path with its extension).
     protected void WriteResource(string path, string text)
     {

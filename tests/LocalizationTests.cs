@@ -6,26 +6,6 @@ using Xunit;
 // The language table of GameConfig and HLocalize's labels from the OT tables.
 public class LocalizationTests : EngineFixture
 {
-    // GameConfig as the boot scene holds it: inspector values set before its Awake.
-    internal static GameConfig StartConfig(PlatformDataEnum tag, PlatformData data = null)
-    {
-        LanguageConfigs languages = ScriptableObject.CreateInstance<LanguageConfigs>();
-        languages.tpls = new[] {
-            new LanguageConfig { language = Language.ZH_CN, fonts = new[] { "cn" }, datas = new[] {
-                new LanguageData { id = LanguageId.ExitGameHint, value = "退出游戏?" }, new LanguageData { id = LanguageId.Notice, value = "" } } },
-            new LanguageConfig { language = Language.KR, fonts = new[] { "kr", "kr2" }, datas = new[] {
-                new LanguageData { id = LanguageId.ExitGameHint, value = "종료?" } } } };
-        GameObject go = new GameObject("GameConfig");
-        go.SetActive(false);
-        GameConfig config = go.AddComponent<GameConfig>();
-        config.languageConfig = languages;
-        config.platformTag = tag;
-        if (data != null)
-            config.platformData = data;
-        go.SetActive(true);
-        return config;
-    }
-
     [Fact]
     public void TextsAndFontsFollowThePlatformLanguage()
     {

@@ -28,7 +28,7 @@ public class LogTests : EngineFixture
         server.Start();
         try
         {
-            LocalizationTests.StartConfig(PlatformDataEnum.ixdevikTest, new PlatformData { host = "http://127.0.0.1/", channelId = 1234 });
+            StartConfig(PlatformDataEnum.ixdevikTest, c => c.platformData = new PlatformData { host = "http://127.0.0.1/", channelId = 1234 });
             LogHelp help = new GameObject("LogHelp").AddComponent<LogHelp>();
             help.SetAppVer("1.0.2");
             help.ActiveGameHttpRequest();

@@ -1,9 +1,9 @@
-using Core;
+using System;
 using LuaInterface;
 using UnityEngine;
 using Xunit;
 
-// Base of tests of the game's Lua API: the game root (GameConfig, Engine) as the boot scene sets it up, and
+// Base of tests of the game's Lua API: GameConfig and Engine as the boot scene sets them up, and
 // Engine.StartUp, whose LuaClientMTJ reads the scripts through LuaLoadFileMTJ from the temporary Assets/Resources/Lua.
 public class LuaGameFixture : EngineFixture
 {
@@ -11,19 +11,17 @@ public class LuaGameFixture : EngineFixture
 
     public LuaGameFixture()
     {
-        WriteResource("Game.prefab", @"{""name"": ""Game"", ""components"": [
-            {""type"": ""GameConfig"", ""fields"": {""debugFlg"": true, ""platformTag"": ""ixdevikTest"",
-                ""languageConfig"": {""tpls"": [{""language"": ""ZH_CN"", ""datas"": [], ""fonts"": []}]}}},
-            {""type"": ""Engine""}]}");
         WriteResource("Lua/Common/Global.lua", "require 'Test'");
         WriteResource("Lua/Main.lua", "function Main(debug) mainDebug = debug end");
     }
 
-    // Starts the game with Lua/Test.lua, which Common/Global.lua requires, and runs one frame.
-    protected void StartGame(string test)
+    // Starts the game with Lua/Test.lua, which Common/Global.lua requires, and runs one frame; GameConfig gets the
+    // debug flag and the given inspector values.
+    protected void StartGame(string test, Action<GameConfig> inspector = null)
     {
         WriteResource("Lua/Test.lua", test);
-        engine = ((GameObject)Object.Instantiate(Resources.Load("Game"))).GetComponent<Engine>();
+        StartConfig(PlatformDataEnum.ixdevikTest, c => { c.debugFlg = true; inspector?.Invoke(c); });
+        engine = new GameObject("Engine").AddComponent<Engine>();
         engine.StartUp();
         FrameLoop.Step();
         Assert.Equal("", engine.GetLogError());

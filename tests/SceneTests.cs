@@ -7,7 +7,7 @@ using UnityEngine;
 using Xunit;
 
 // Scene changes, the scene root, the camera control and scene info, with the game's Lua where they use it.
-public class SceneTests : EngineFixture
+public class SceneTests : LuaGameFixture
 {
     const string Script = @"
         GameSceneManager = {}
@@ -16,32 +16,15 @@ public class SceneTests : EngineFixture
         function UpdateCameraConfig() told = told + 1 end
         function Get(name) return _G[name] end";
 
-    // GameConfig with its inspector values, then the Engine starting Lua from Assets/Resources/Lua.
-    GameConfig StartGame(bool useLocalAssets)
-    {
-        Loader.Reset();
-        WriteResource("Lua/Main.lua", "function Main() end");
-        WriteResource("Lua/Common/Global.lua", Script);
-        GameObject go = new GameObject("GameConfig");
-        go.SetActive(false);
-        GameConfig config = go.AddComponent<GameConfig>();
-        config.useLocalAssets = useLocalAssets;
-        config.languageConfig = ScriptableObject.CreateInstance<LanguageConfigs>();
-        config.languageConfig.tpls = new[] { new LanguageConfig { language = Language.ZH_CN, datas = new LanguageData[0] } };
-        go.SetActive(true);
-        new GameObject("Engine").AddComponent<Engine>().StartUp();
-        return config;
-    }
-
     static object Lua(string name)
     {
-        return LuaClientMTJ.CallLuaFunction("Get", name)[0];
+        return Call("Get", name)[0];
     }
 
     [Fact]
     public void GotoSceneAsksLuaThenLoadsTheTerrainAndTheLevelThroughLoading()
     {
-        StartGame(true);
+        StartGame(Script, c => c.useLocalAssets = true);
         MapTests.WriteTerrain("town01", "...", ".#.", "...");
         WriteResource("Prefabs/Others/Directional_light.prefab", "{\"name\": \"Directional_light\", \"components\": []}");
         new GameObject("SceneLoader").AddComponent<SceneLoader>();
@@ -84,7 +67,7 @@ public class SceneTests : EngineFixture
     [Fact]
     public void UpdateModeLoadsTheSceneBundlesAsTheFirstHalfOfTheBar()
     {
-        StartGame(false);
+        StartGame(Script);
         AssetMgr.useUpdate = true;
         string cache = Path.Combine(Application.persistentDataPath, "assets") + "/";
         AssetConst.localCacheURI = cache;
@@ -189,7 +172,8 @@ public class SceneTests : EngineFixture
     [Fact]
     public void CameraZoomTurnsPinchesAndDragsIntoTheCameraConfig()
     {
-        GameConfig config = StartGame(true);
+        StartGame(Script, c => c.useLocalAssets = true);
+        GameConfig config = GameConfig.instance;
         PlayerPrefs.SetFloat(CameraZoom.CAMERQ_ZOOM_DISTANCE, 10);
         Scene scene = StartScene();
         scene.mainCamera.gameObject.AddComponent<CameraZoom>();

@@ -45,7 +45,7 @@ public class SdkTests : EngineFixture
 
     static SDKHelper StartSdk(PlatformDataEnum tag)
     {
-        LocalizationTests.StartConfig(tag);
+        StartConfig(tag);
         SDKHelper sdk = new GameObject("SDKHelper").AddComponent<SDKHelper>();
         FrameLoop.Step();
         return sdk;
