@@ -9,7 +9,6 @@ using UnityEngine;
 public class BootFixture : EngineFixture
 {
     protected readonly string serverRoot;
-    protected UpdateServer server;
 
     public BootFixture()
     {
@@ -24,8 +23,6 @@ public class BootFixture : EngineFixture
 
     public override void Dispose()
     {
-        if (server != null)
-            server.Stop();
         base.Dispose();
         FreshGame();
     }
@@ -62,12 +59,6 @@ public class BootFixture : EngineFixture
         FrameLoop.deltaTime = 0.001f;
         FreshGame();
         Boot.LoadScene(Boot.defaultServer);
-    }
-
-    protected void StartServer()
-    {
-        server = new UpdateServer(serverRoot, 80, 0, Path.Combine(root, "server-log.txt"));
-        server.Start();
     }
 
     protected void ServerFile(string path, string text)

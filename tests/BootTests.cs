@@ -40,7 +40,7 @@ public class BootTests : BootFixture
         long size2 = Patch(2, "Lua/Main.unity3d", "function Main(debug) isDebug = debug step3 = true end");
         ServerFile("And/versionData.txt", "{\"appVersion\": 1, \"appShowVersion\": \"1.0.0\", \"updateVersion\": 3, \"updateShowVersion\": \"1.0.3\", " +
             "\"updates\": [{\"version\": 2, \"size\": " + size1 + "}, {\"version\": 3, \"size\": " + size2 + "}]}");
-        StartServer();
+        StartServer(serverRoot);
 
         Assert.True(FrameLoop.RunUntil(MainRan, 20));
         Assert.Equal(new object[] { true, true }, new[] { Lua("step2"), Lua("step3") });
@@ -54,7 +54,7 @@ public class BootTests : BootFixture
     [Fact]
     public void StartWithNothingToUpdateCopiesThePackageOnceOnly()
     {
-        StartServer();
+        StartServer(serverRoot);
         Assert.True(FrameLoop.RunUntil(MainRan, 20));
         Assert.True(File.Exists(Cache("MAIN/UI_LoadConfirmPanel2.unity3d")));
         Assert.False(File.Exists(Cache("versionData")));
@@ -77,7 +77,7 @@ public class BootTests : BootFixture
         Assert.Equal("1.0.1", panel.version.text);
         Assert.Null(LuaClient.Instance);
 
-        StartServer();
+        StartServer(serverRoot);
         Click(confirm, "trsContent/btn_ok");
         Assert.True(FrameLoop.RunUntil(MainRan, 20));
     }
@@ -87,7 +87,7 @@ public class BootTests : BootFixture
     {
         ServerFile("And/versionData.txt", "{\"appVersion\": 2, \"appShowVersion\": \"2.0.0\", \"updateVersion\": 1, \"updateShowVersion\": \"2.0.0\", \"updates\": []}");
         ServerFile("And/appUrlConfig.txt", "1=http://127.0.0.1/other.apk\n0=http://127.0.0.1/game.apk\n");
-        StartServer();
+        StartServer(serverRoot);
 
         GameObject confirm = WaitDialog("UI_LoadConfirmPanel2");
         Assert.Equal(GameConfig.instance.GetLanguageById(LanguageId.NeedUpdate), Text(confirm, "trsContent/txt_label"));

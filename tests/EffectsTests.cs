@@ -37,24 +37,17 @@ public class EffectsTests : EngineFixture
         return names;
     }
 
-    // A main camera, the UI root with its UI camera and the Scene, started.
+    // The scene, its UI camera orthographic with 2D events, started.
     void BuildScene()
     {
-        mainCam = new GameObject("Main Camera").AddComponent<Camera>();
-        mainCam.tag = "MainCamera";
-        GameObject root = new GameObject("UIRootPrefab");
-        root.AddComponent<UIRoot>();
-        GameObject cam = new GameObject("Camera");
-        cam.transform.parent = root.transform;
-        cam.tag = Scene.Tags.UICamera2D;
-        uiCam = cam.AddComponent<Camera>();
-        uiCam.cullingMask = 1 << 5;
-        uiCam.orthographic = true;
-        uiEvents = cam.AddComponent<UICamera>();
-        uiEvents.eventType = UICamera.EventType.UI_2D;
-        new GameObject("Scene").AddComponent<Scene>();
+        Scene scene = StartScene();
         Scene.ResetDisableTouch();
         FrameLoop.Step();
+        mainCam = scene.mainCamera;
+        uiCam = scene.uiCamera2D;
+        uiCam.orthographic = true;
+        uiEvents = uiCam.GetComponent<UICamera>();
+        uiEvents.eventType = UICamera.EventType.UI_2D;
     }
 
     [Fact]

@@ -18,6 +18,7 @@ public class EngineFixture : IDisposable
     }
 
     protected readonly string root = Path.Combine(Path.GetTempPath(), "gametest-" + Guid.NewGuid().ToString("N"));
+    protected UpdateServer server;
 
     public EngineFixture()
     {
@@ -49,6 +50,27 @@ public class EngineFixture : IDisposable
         return config;
     }
 
+    // The scene's cameras: the main one, and the UI camera (UI layer) under the UI root, named as UIUtil looks it up;
+    // Scene over them starts in the next frame.
+    protected static Scene StartScene()
+    {
+        new GameObject("Main Camera") { tag = "MainCamera" }.AddComponent<Camera>();
+        GameObject root = new GameObject("UIRootPrefab");
+        root.AddComponent<UIRoot>();
+        GameObject ui = new GameObject("Camera") { tag = Scene.Tags.UICamera2D };
+        ui.transform.parent = root.transform;
+        ui.AddComponent<Camera>().cullingMask = 1 << 5;
+        ui.AddComponent<UICamera>();
+        return new GameObject("Scene").AddComponent<Scene>();
+    }
+
+    // The game web server stand-in on port 80 over dir; its log is server-log.txt beside dir.
+    protected void StartServer(string dir)
+    {
+        server = new UpdateServer(dir);
+        server.Start();
+    }
+
     // Writes Assets/Resources/<path> (path with its extension).
     protected void WriteResource(string path, string text)
     {
@@ -59,6 +81,8 @@ public class EngineFixture : IDisposable
 
     public virtual void Dispose()
     {
+        if (server != null)
+            server.Stop();
         AssetMgr.useUpdate = false;
         AssetMgr.instance.Clear();
         FrameLoop.Reset();

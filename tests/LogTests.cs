@@ -24,24 +24,16 @@ public class LogTests : EngineFixture
     public void LogHelpReportsEachStepToTheServerSignedForTheDevice()
     {
         string log = Path.Combine(root, "server-log.txt");
-        UpdateServer server = new UpdateServer(Directory.CreateDirectory(Path.Combine(root, "www")).FullName, 80, 0, log);
-        server.Start();
-        try
-        {
-            StartConfig(PlatformDataEnum.ixdevikTest, c => c.platformData = new PlatformData { host = "http://127.0.0.1/", channelId = 1234 });
-            LogHelp help = new GameObject("LogHelp").AddComponent<LogHelp>();
-            help.SetAppVer("1.0.2");
-            help.ActiveGameHttpRequest();
-            help.UpdateVersionHttpRequest(1000, 1, 5);
-            help.DecodeGameStartHttp();
-            help.DecodeGameFinishHttp(2);
-            help.DecodeGameFinishHttpRequest();
-            Assert.True(FrameLoop.RunUntil(() => File.Exists(log) && File.ReadAllText(log).Split('\n').Length == 6, 10));
-        }
-        finally
-        {
-            server.Stop();
-        }
+        StartServer(Directory.CreateDirectory(Path.Combine(root, "www")).FullName);
+        StartConfig(PlatformDataEnum.ixdevikTest, c => c.platformData = new PlatformData { host = "http://127.0.0.1/", channelId = 1234 });
+        LogHelp help = new GameObject("LogHelp").AddComponent<LogHelp>();
+        help.SetAppVer("1.0.2");
+        help.ActiveGameHttpRequest();
+        help.UpdateVersionHttpRequest(1000, 1, 5);
+        help.DecodeGameStartHttp();
+        help.DecodeGameFinishHttp(2);
+        help.DecodeGameFinishHttpRequest();
+        Assert.True(FrameLoop.RunUntil(() => File.Exists(log) && File.ReadAllText(log).Split('\n').Length == 6, 10));
         string[] lines = File.ReadAllLines(log);
         Array.Sort(lines, StringComparer.Ordinal);
         Assert.Equal(new[] { "/log/activation", "/log/decode2", "/log/decodeFinish", "/log/decodeStart", "/log/update" },
@@ -60,7 +52,7 @@ public class LogTests : EngineFixture
     {
         WriteResource("MAIN/UI_LoadConfirmPanel.prefab", ConfirmPanelPrefab);
         WriteResource("MAIN/UI_LogPanel.prefab", LogPanelPrefab);
-        SdkTests.StartScene();
+        StartScene();
         Engine engine = new GameObject("Engine").AddComponent<Engine>();
         FrameLoop.Step();
         Debug.LogWarning("not an error");

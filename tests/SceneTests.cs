@@ -98,22 +98,13 @@ public class SceneTests : LuaGameFixture
         Assert.Equal(1f, progress[progress.Count - 1]);
     }
 
-    // The boot scene's cameras: the main one with its skybox, and the UI camera under the UI root.
-    static Scene StartScene()
+    // The scene with a viewport and a skybox on the main camera and the name panel under the UI root, started.
+    static Scene StartSkyScene()
     {
-        GameObject main = new GameObject("Main Camera");
-        main.tag = "MainCamera";
-        main.AddComponent<Camera>().rect = new Rect(0, 0.1f, 1, 0.8f);
-        main.AddComponent<Skybox>();
-        GameObject root = new GameObject("UIRoot");
-        root.AddComponent<UIRoot>();
-        GameObject ui = new GameObject("Camera");
-        ui.tag = Scene.Tags.UICamera2D;
-        ui.transform.SetParent(root.transform);
-        ui.AddComponent<Camera>().cullingMask = 1 << 5;
-        ui.AddComponent<UICamera>();
-        new GameObject("NamePanel").transform.SetParent(root.transform);
-        Scene scene = new GameObject("Scene").AddComponent<Scene>();
+        Scene scene = StartScene();
+        Camera.main.rect = new Rect(0, 0.1f, 1, 0.8f);
+        Camera.main.gameObject.AddComponent<Skybox>();
+        new GameObject("NamePanel").transform.SetParent(GameObject.Find("UIRootPrefab").transform);
         FrameLoop.Run(2);
         return scene;
     }
@@ -121,9 +112,9 @@ public class SceneTests : LuaGameFixture
     [Fact]
     public void SceneFindsItsCamerasAndLayersAndSwitchesThem()
     {
-        Scene scene = StartScene();
+        Scene scene = StartSkyScene();
         Assert.Equal("Main Camera", scene.mainCamera.name);
-        Assert.Equal("UIRoot", scene.uiLayer2D.name);
+        Assert.Equal("UIRootPrefab", scene.uiLayer2D.name);
         Assert.Equal("NamePanel", scene.uiNameParent.name);
         Assert.Null(scene.uiDropParent);
         Assert.Equal(scene.mainCamera.rect, scene.uiCamera2D.rect);
@@ -175,7 +166,7 @@ public class SceneTests : LuaGameFixture
         StartGame(Script, c => c.useLocalAssets = true);
         GameConfig config = GameConfig.instance;
         PlayerPrefs.SetFloat(CameraZoom.CAMERQ_ZOOM_DISTANCE, 10);
-        Scene scene = StartScene();
+        Scene scene = StartSkyScene();
         scene.mainCamera.gameObject.AddComponent<CameraZoom>();
         FrameLoop.Step();
         Assert.Equal(10, config.cameraDistance);

@@ -31,18 +31,6 @@ public class SdkTests : EngineFixture
         base.Dispose();
     }
 
-    // The main camera and the UI root with its camera, as the boot scene has them, and Scene over them.
-    internal static void StartScene()
-    {
-        new GameObject("Main Camera") { tag = "MainCamera" }.AddComponent<Camera>();
-        GameObject root = new GameObject("UI Root");
-        root.AddComponent<UIRoot>();
-        GameObject ui = new GameObject("Camera") { tag = Scene.Tags.UICamera2D };
-        ui.transform.parent = root.transform;
-        ui.AddComponent<Camera>();
-        new GameObject("Scene").AddComponent<Scene>();
-    }
-
     static SDKHelper StartSdk(PlatformDataEnum tag)
     {
         StartConfig(tag);

@@ -23,7 +23,7 @@ public class SplitTests : BootFixture
 
     void StartGame()
     {
-        StartServer();
+        StartServer(serverRoot);
         Assert.True(FrameLoop.RunUntil(MainRan, 20));
     }
 
@@ -59,7 +59,7 @@ public class SplitTests : BootFixture
         Assert.Equal((int)VersionMgr.UpdateState.error, states.Last());
 
         // Paused, the download stands still; resumed, it goes on from where it stood.
-        StartServer();
+        StartServer(serverRoot);
         start();
         ab.AppSplitLoadPuase(true);
         Assert.False(FrameLoop.RunUntil(() => splits.Count > 0, 0.5f));
