@@ -4,16 +4,8 @@ using LuaInterface;
 using UnityEngine;
 using Xunit;
 
-public class DelegateFactoryTests : EngineFixture
+public class DelegateFactoryTests : LuaStateFixture
 {
-    readonly LuaState lua = new LuaState();
-
-    public override void Dispose()
-    {
-        lua.Dispose();
-        base.Dispose();
-    }
-
     [Fact]
     public void LuaFunctionsBecomeDelegatesCalledWithAndWithoutSelf()
     {

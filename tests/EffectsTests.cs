@@ -5,22 +5,14 @@ using LuaInterface;
 using UnityEngine;
 using Xunit;
 
-public class EffectsTests : EngineFixture
+public class EffectsTests : LuaStateFixture
 {
-    readonly LuaState lua = new LuaState();
     Camera mainCam, uiCam;
     UICamera uiEvents;
 
     public EffectsTests()
     {
-        LuaBinder.Bind(lua);
         GL.quads.Clear();
-    }
-
-    public override void Dispose()
-    {
-        lua.Dispose();
-        base.Dispose();
     }
 
     // A Lua table {...} of the items, as the game's scripts pass them.

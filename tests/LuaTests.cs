@@ -9,23 +9,8 @@ using Core.Net;
 using LuaInterface;
 using Xunit;
 
-public class LuaTests : EngineFixture
+public class LuaTests : LuaStateFixture
 {
-    readonly LuaState lua = new LuaState();
-
-    public LuaTests()
-    {
-        LuaBinder.Bind(lua);
-        EventManager.instance.Init();
-    }
-
-    public override void Dispose()
-    {
-        EventManager.instance.Init();
-        lua.Dispose();
-        base.Dispose();
-    }
-
     object[] Run(string chunk)
     {
         return lua.DoString(chunk);

@@ -3,23 +3,19 @@ using System.IO;
 using System.Net;
 using System.Net.Sockets;
 using AlvaNia.Net;
-using Core.Manager;
-using LuaInterface;
 using MessagePack;
 using MsgPack;
 using Xunit;
 
-public class NetTests
+public class NetTests : LuaStateFixture
 {
     [Fact]
     public void TcpGameClientSendsAMsgPackBodyOnTheLuaConnection()
     {
         TcpListener server = new TcpListener(IPAddress.Loopback, 0);
         server.Start();
-        LuaState lua = new LuaState();
         try
         {
-            LuaBinder.Bind(lua);
             Assert.False(TcpGameClient.GetIns().isConnected);
             lua.DoString("local sm = Core.Manager.SocketManager.instance sm:Init() sm:Connect('127.0.0.1', " + ((IPEndPoint)server.LocalEndpoint).Port + ")");
             using (TcpClient peer = server.AcceptTcpClient())
@@ -41,8 +37,6 @@ public class NetTests
         }
         finally
         {
-            EventManager.instance.Init();
-            lua.Dispose();
             server.Stop();
         }
     }

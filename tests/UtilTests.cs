@@ -4,21 +4,8 @@ using UnityEngine;
 using Xunit;
 
 // Util as the game's Lua scripts call it.
-public class UtilTests : EngineFixture
+public class UtilTests : LuaStateFixture
 {
-    readonly LuaState lua = new LuaState();
-
-    public UtilTests()
-    {
-        LuaBinder.Bind(lua);
-    }
-
-    public override void Dispose()
-    {
-        lua.Dispose();
-        base.Dispose();
-    }
-
     object[] Call(string body, params object[] args)
     {
         LuaFunction f = (LuaFunction)lua.DoString("return function(...) " + body + " end")[0];
