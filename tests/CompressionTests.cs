@@ -3,26 +3,19 @@ using System.Collections.Generic;
 using System.IO;
 using System.IO.Compression;
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
 using System.Text;
 using System.Threading;
 using Xunit;
 
-public class CompressionTests : IDisposable
+public class CompressionTests : EngineFixture
 {
-    private readonly string temp = Path.Combine(Path.GetTempPath(), "compress-" + Guid.NewGuid().ToString("N"));
+    private readonly string temp;
     // Compressible and larger than four times its LZ4 block, so an unknown size has to be found.
     private static readonly byte[] Data = Encoding.UTF8.GetBytes(string.Join(",", Enumerable.Range(0, 3000).Select(i => "entry" + i % 50)));
 
     public CompressionTests()
     {
-        Directory.CreateDirectory(temp);
-    }
-
-    public void Dispose()
-    {
-        Directory.Delete(temp, true);
+        temp = Directory.CreateDirectory(root).FullName;
     }
 
     private string Write(string name, byte[] bytes)
@@ -213,37 +206,13 @@ public class CompressionTests : IDisposable
     [Fact]
     public void DownloadManagerFetchesIntoTheCacheAndCallsBack()
     {
-        var probe = new TcpListener(IPAddress.Loopback, 0);
-        probe.Start();
-        int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-        probe.Stop();
-        var listener = new HttpListener();
-        listener.Prefixes.Add("http://127.0.0.1:" + port + "/");
-        listener.Start();
-        var server = new Thread(() =>
-        {
-            try
-            {
-                while (true)
-                {
-                    HttpListenerContext context = listener.GetContext();
-                    bool found = context.Request.Url.AbsolutePath == "/files/pack.upk";
-                    context.Response.StatusCode = found ? 200 : 404;
-                    byte[] body = found ? Data : new byte[0];
-                    context.Response.ContentLength64 = body.Length;
-                    context.Response.OutputStream.Write(body, 0, body.Length);
-                    context.Response.Close();
-                }
-            }
-            catch (HttpListenerException) { }
-            catch (ObjectDisposedException) { }
-        });
-        server.Start();
+        Write("www/files/pack.upk", Data);
+        StartServer(Path.Combine(temp, "www"));
         AssetConst.localCacheURI = temp + "/";
         DownloadManager.instance.Init();
         try
         {
-            string url = "http://127.0.0.1:" + port + "/files/pack.upk";
+            string url = "http://127.0.0.1/files/pack.upk";
             // Progress events arrive on pool threads in any order, after the file may be done: one URL at a
             // time, and the total, which every event carries.
             Func<string, bool?> download = u =>
@@ -264,8 +233,6 @@ public class CompressionTests : IDisposable
         finally
         {
             DownloadManager.instance.Dispose();
-            listener.Stop();
-            listener.Close();
         }
     }
 }
