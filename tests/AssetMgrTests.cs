@@ -29,9 +29,8 @@ public class AssetMgrTests : EngineFixture
     {
         AssetMgr.debugFlg = Logger.isDebugBuild;
         AssetConst.stayMemery.Clear();
-        VersionMgr.instance.Clear();
-        // Clear keeps the local update number read by Init; later tests start without it.
-        typeof(VersionMgr).GetField("_localVer", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(VersionMgr.instance, -1);
+        // Later tests start without the local update number read by Init.
+        Fresh(VersionMgr.instance);
         base.Dispose();
     }
 

@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using System.Reflection;
 using Core;
 using LuaInterface;
 using UnityEngine;
@@ -41,11 +40,7 @@ public class BootFixture : EngineFixture
     static void FreshGame()
     {
         foreach (object o in new object[] { VersionMgr.instance, AssetsBehaviour.instance, AssetMgr.instance })
-        {
-            object fresh = Activator.CreateInstance(o.GetType(), true);
-            foreach (FieldInfo f in o.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
-                f.SetValue(o, f.GetValue(fresh));
-        }
+            Fresh(o);
         AssetMgr.useUpdate = false;
         AssetConst.localCacheURI = AssetConst.www_localCacheURI = null;
         Loader.Reset();

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Reflection;
 using Core;
 using LuaInterface;
 using UnityEngine;
@@ -29,6 +30,14 @@ public class EngineFixture : IDisposable
         AssetMgr.useUpdate = false;
         AssetMgr.instance.Clear();
         Loader.Reset();
+    }
+
+    // A singleton's fields as a new process has them.
+    protected static void Fresh(object singleton)
+    {
+        object fresh = Activator.CreateInstance(singleton.GetType(), true);
+        foreach (FieldInfo f in singleton.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
+            f.SetValue(singleton, f.GetValue(fresh));
     }
 
     // GameConfig as the boot scene holds it: inspector values set before its Awake.
