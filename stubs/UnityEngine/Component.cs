@@ -26,34 +26,15 @@ namespace UnityEngine
 
         public string tag { get { return _gameObject.tag; } set { _gameObject.tag = value; } }
 
-        public bool CompareTag(string tag)
-        {
-            return _gameObject.CompareTag(tag);
-        }
-
         public T GetComponent<T>() { return _gameObject.GetComponent<T>(); }
 
-        public Component GetComponent(Type type) { return _gameObject.GetComponent(type); }
-
         public Component GetComponent(string type) { return _gameObject.GetComponent(type); }
-
-        public T[] GetComponents<T>() { return _gameObject.GetComponents<T>(); }
 
         public T[] GetComponentsInChildren<T>() { return _gameObject.GetComponentsInChildren<T>(); }
 
         public T[] GetComponentsInChildren<T>(bool includeInactive) { return _gameObject.GetComponentsInChildren<T>(includeInactive); }
 
-        public T GetComponentInChildren<T>() { return _gameObject.GetComponentInChildren<T>(); }
-
-        public T GetComponentInParent<T>() { return _gameObject.GetComponentInParent<T>(); }
-
         public void SendMessage(string methodName) { _gameObject.SendMessage(methodName); }
-
-        public void SendMessage(string methodName, object value) { _gameObject.SendMessage(methodName, value); }
-
-        public void SendMessage(string methodName, object value, SendMessageOptions options) { _gameObject.SendMessage(methodName, value, options); }
-
-        public void SendMessage(string methodName, SendMessageOptions options) { _gameObject.SendMessage(methodName, options); }
     }
 
     public class Behaviour : Component
@@ -93,28 +74,13 @@ namespace UnityEngine
 
         public Coroutine StartCoroutine(string methodName)
         {
-            return StartCoroutine(methodName, null);
-        }
-
-        public Coroutine StartCoroutine(string methodName, object value)
-        {
-            object r = FrameLoop.Call(this, methodName, value);
+            object r = FrameLoop.Call(this, methodName, null);
             return r is IEnumerator e ? FrameLoop.StartCoroutine(this, e, methodName) : null;
         }
 
         public void StopCoroutine(string methodName)
         {
             FrameLoop.StopCoroutines(this, c => c.methodName == methodName);
-        }
-
-        public void StopCoroutine(IEnumerator routine)
-        {
-            FrameLoop.StopCoroutines(this, c => c.routine == routine);
-        }
-
-        public void StopCoroutine(Coroutine routine)
-        {
-            FrameLoop.StopCoroutines(this, c => c == routine);
         }
 
         public void StopAllCoroutines()
@@ -142,25 +108,10 @@ namespace UnityEngine
             FrameLoop.invokes.RemoveAll(i => i.owner == (object)this && i.name == methodName);
         }
 
-        public bool IsInvoking()
-        {
-            return FrameLoop.invokes.Exists(i => i.owner == (object)this);
-        }
-
         public bool IsInvoking(string methodName)
         {
             return FrameLoop.invokes.Exists(i => i.owner == (object)this && i.name == methodName);
         }
-    }
-
-    public partial class Renderer : Component
-    {
-        public bool enabled { get; set; } = true;
-    }
-
-    public partial class Collider : Component
-    {
-        public bool enabled { get; set; } = true;
     }
 
     public partial class Camera : Behaviour
@@ -171,7 +122,7 @@ namespace UnityEngine
             get
             {
                 foreach (Camera c in allCameras)
-                    if (c.CompareTag("MainCamera"))
+                    if (c.gameObject.CompareTag("MainCamera"))
                         return c;
                 return null;
             }

@@ -22,12 +22,12 @@ namespace UnityEngine
         internal static readonly List<MonoBehaviour> behaviours = new List<MonoBehaviour>();
         internal static readonly List<Coroutine> coroutines = new List<Coroutine>();
         internal static readonly List<Invocation> invokes = new List<Invocation>();
-        internal static readonly List<KeyValuePair<Object, float>> pendingDestroys = new List<KeyValuePair<Object, float>>();
+        internal static readonly List<Object> pendingDestroys = new List<Object>();
         internal static readonly List<Action> endOfFrame = new List<Action>();
         internal static bool quitRequested;
         static readonly Dictionary<(Type, string, bool), MethodInfo> methods = new Dictionary<(Type, string, bool), MethodInfo>();
 
-        // Simulated seconds per frame (unscaled); Time.deltaTime is this times Time.timeScale.
+        // Simulated seconds per frame; Time.deltaTime is this.
         public static float deltaTime { get; set; } = 1f / 30f;
 
         // Runs one frame: Start for new behaviours, Update, Invoke timers, coroutines, LateUpdate,
@@ -64,13 +64,10 @@ namespace UnityEngine
             Broadcast("OnPostRender", true);
             Broadcast("OnGUI", false);
             RunCoroutines(true);
-            foreach (KeyValuePair<Object, float> d in pendingDestroys.ToArray())
+            foreach (Object o in pendingDestroys.ToArray())
             {
-                if (d.Value <= Time.time + 1e-5f)
-                {
-                    pendingDestroys.Remove(d);
-                    DestroyNow(d.Key);
-                }
+                pendingDestroys.Remove(o);
+                DestroyNow(o);
             }
             foreach (Action a in endOfFrame.ToArray())
             {
@@ -400,8 +397,8 @@ namespace UnityEngine
                 return Time.time + 1e-5f >= co.until;
             if (y is Coroutine c)
                 return c.done;
-            if (y is CustomYieldInstruction cy)
-                return !cy.keepWaiting;
+            if (y is WWW www)
+                return www.isDone;
             if (y is AsyncOperation op)
                 return op.isDone;
             return Time.frameCount > co.frame;
@@ -428,35 +425,22 @@ namespace UnityEngine
 
     public static class Time
     {
-        static float _timeScale = 1f;
-
         public static float deltaTime { get; private set; }
-        public static float unscaledDeltaTime { get; private set; }
         public static float time { get; private set; }
-        static float unscaledTime;
-        public static float realtimeSinceStartup { get { return unscaledTime; } }
+        public static float realtimeSinceStartup { get { return time; } }
         public static int frameCount { get; private set; }
-
-        public static float timeScale
-        {
-            get { return _timeScale; }
-            set { _timeScale = value; }
-        }
 
         internal static void Advance(float dt)
         {
             frameCount++;
-            unscaledDeltaTime = dt;
-            unscaledTime += dt;
-            deltaTime = dt * _timeScale;
-            time += deltaTime;
+            deltaTime = dt;
+            time += dt;
         }
 
         internal static void Reset()
         {
-            deltaTime = unscaledDeltaTime = time = unscaledTime = 0;
+            deltaTime = time = 0;
             frameCount = 0;
-            _timeScale = 1f;
         }
     }
 }

@@ -11,7 +11,7 @@ namespace UnityEngine
 
         public virtual string name { get { return _name; } set { _name = value; } }
 
-        public HideFlags hideFlags { get; set; }
+        public HideFlags hideFlags { set { } }
 
         public override bool Equals(object other)
         {
@@ -52,16 +52,11 @@ namespace UnityEngine
             return (Object)MemberwiseClone();
         }
 
+        // Destroyed at the end of the frame.
         public static void Destroy(Object obj)
         {
-            Destroy(obj, 0f);
-        }
-
-        // Destroyed at the end of the frame in which Time.time reaches now + t.
-        public static void Destroy(Object obj, float t)
-        {
             if (obj != null)
-                FrameLoop.pendingDestroys.Add(new KeyValuePair<Object, float>(obj, Time.time + t));
+                FrameLoop.pendingDestroys.Add(obj);
         }
 
         public static void DestroyImmediate(Object obj)
@@ -69,33 +64,19 @@ namespace UnityEngine
             FrameLoop.DestroyNow(obj);
         }
 
-        public static void DestroyImmediate(Object obj, bool allowDestroyingAssets)
-        {
-            FrameLoop.DestroyNow(obj);
-        }
-
         public static void DontDestroyOnLoad(Object obj)
         {
-            GameObject go = obj as GameObject ?? (obj as Component)?.gameObject;
-            if (go != null)
-                go.transform.root.gameObject.dontDestroyOnLoad = true;
+            Transform t = (obj as GameObject)?.transform ?? (obj as Component)?.transform;
+            if (t == null)
+                return;
+            while (t.parent != null)
+                t = t.parent;
+            t.gameObject.dontDestroyOnLoad = true;
         }
 
         public static Object Instantiate(Object original)
         {
             return Cloner.Clone(original);
-        }
-
-        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
-        {
-            Object clone = Cloner.Clone(original);
-            Transform t = (clone as GameObject)?.transform ?? (clone as Component)?.transform;
-            if (t != null)
-            {
-                t.position = position;
-                t.rotation = rotation;
-            }
-            return clone;
         }
 
         public static T Instantiate<T>(T original) where T : Object
@@ -118,18 +99,6 @@ namespace UnityEngine
             return list.ToArray();
         }
 
-        public static Object FindObjectOfType(Type type)
-        {
-            foreach (Object o in FindAll(type))
-                return o;
-            return null;
-        }
-
-        public static Object[] FindObjectsOfType(Type type)
-        {
-            return new List<Object>(FindAll(type)).ToArray();
-        }
-
         // Active GameObjects of the scene and their components.
         static IEnumerable<Object> FindAll(Type type)
         {
@@ -148,14 +117,6 @@ namespace UnityEngine
 
     public enum HideFlags
     {
-        None = 0,
-        HideInHierarchy = 1,
-        HideInInspector = 2,
-        DontSaveInEditor = 4,
-        NotEditable = 8,
-        DontSaveInBuild = 16,
-        DontUnloadUnusedAsset = 32,
-        DontSave = 52,
-        HideAndDontSave = 61
+        DontSaveInEditor = 4
     }
 }

@@ -12,8 +12,12 @@ namespace UnityEngine
 
     public struct RaycastHit
     {
-        public Collider collider { get; set; }
-        public Vector3 point { get; set; }
+        public Collider collider { get; }
+        public Vector3 point { get; }
+    }
+
+    public class Collider : Component
+    {
     }
 
     public class BoxCollider : Collider

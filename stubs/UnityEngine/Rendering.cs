@@ -16,7 +16,7 @@ namespace UnityEngine
         Bone4 = 4
     }
 
-    public partial class Renderer
+    public class Renderer : Component
     {
         Material[] _materials = new Material[0];
         MaterialPropertyBlock _block;

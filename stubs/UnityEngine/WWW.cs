@@ -9,7 +9,7 @@ using System.Threading.Tasks;
 
 namespace UnityEngine
 {
-    public class WWW : CustomYieldInstruction, IDisposable
+    public class WWW : IDisposable
     {
         static readonly HttpClient http = new HttpClient();
         readonly CancellationTokenSource _cancel = new CancellationTokenSource();
@@ -91,8 +91,6 @@ namespace UnityEngine
         public string url { get; private set; }
 
         public bool isDone { get { return _done; } }
-
-        public override bool keepWaiting { get { return !_done; } }
 
         public float progress { get { return _done ? 1f : _progress; } }
 
