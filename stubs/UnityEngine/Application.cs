@@ -10,7 +10,6 @@ namespace UnityEngine
     {
         OSXEditor = 0,
         OSXPlayer = 1,
-        WindowsPlayer = 2,
         WindowsEditor = 7,
         IPhonePlayer = 8,
         Android = 11,
@@ -75,8 +74,6 @@ namespace UnityEngine
 
         public static NetworkReachability internetReachability { get; set; } = NetworkReachability.ReachableViaLocalAreaNetwork;
 
-        public static string version { get; set; } = "1.0";
-
         // The URLs given to OpenURL, in order (nothing is opened).
         public static List<string> openedUrls { get { return _openedUrls; } }
 
@@ -119,11 +116,6 @@ namespace UnityEngine
         public static void LoadLevel(string name)
         {
             Load(name, false);
-        }
-
-        public static AsyncOperation LoadLevelAsync(string name)
-        {
-            return Load(name, false);
         }
 
         public static AsyncOperation LoadLevelAdditiveAsync(string name)

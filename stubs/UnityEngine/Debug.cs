@@ -9,38 +9,16 @@ namespace UnityEngine
 
         public static void Log(object message) { Write(message, LogType.Log, null); }
 
-        public static void Log(object message, Object context) { Write(message, LogType.Log, null); }
-
-        public static void LogFormat(string format, params object[] args) { Write(string.Format(format, args), LogType.Log, null); }
-
         public static void LogWarning(object message) { Write(message, LogType.Warning, null); }
 
-        public static void LogWarning(object message, Object context) { Write(message, LogType.Warning, null); }
-
-        public static void LogWarningFormat(string format, params object[] args) { Write(string.Format(format, args), LogType.Warning, null); }
-
         public static void LogError(object message) { Write(message, LogType.Error, null); }
-
-        public static void LogError(object message, Object context) { Write(message, LogType.Error, null); }
-
-        public static void LogErrorFormat(string format, params object[] args) { Write(string.Format(format, args), LogType.Error, null); }
 
         public static void LogException(Exception exception)
         {
             Write(exception.GetType().Name + ": " + exception.Message, LogType.Exception, exception.StackTrace ?? "");
         }
 
-        public static void DrawLine(Vector3 start, Vector3 end) { }
-
-        public static void DrawLine(Vector3 start, Vector3 end, Color color) { }
-
         public static void DrawLine(Vector3 start, Vector3 end, Color color, float duration) { }
-
-        public static void DrawRay(Vector3 start, Vector3 dir) { }
-
-        public static void DrawRay(Vector3 start, Vector3 dir, Color color) { }
-
-        public static void DrawRay(Vector3 start, Vector3 dir, Color color, float duration) { }
 
         static void Write(object message, LogType type, string stackTrace)
         {

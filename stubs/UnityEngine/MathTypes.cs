@@ -83,26 +83,6 @@ namespace UnityEngine
 
         public Vector3 size { get { return _extents * 2; } }
         public Vector3 extents { get { return _extents; } }
-        Vector3 min { get { return center - _extents; } }
-        Vector3 max { get { return center + _extents; } }
-
-        void SetMinMax(Vector3 lo, Vector3 hi)
-        {
-            _extents = (hi - lo) * 0.5f;
-            center = lo + _extents;
-        }
-
-        public void Encapsulate(Vector3 p)
-        {
-            Vector3 lo = min, hi = max;
-            SetMinMax(new Vector3(Math.Min(lo.x, p.x), Math.Min(lo.y, p.y), Math.Min(lo.z, p.z)), new Vector3(Math.Max(hi.x, p.x), Math.Max(hi.y, p.y), Math.Max(hi.z, p.z)));
-        }
-
-        public void Encapsulate(Bounds b)
-        {
-            Encapsulate(b.min);
-            Encapsulate(b.max);
-        }
     }
 
     public class RectOffset { }

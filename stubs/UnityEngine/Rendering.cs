@@ -12,7 +12,6 @@ namespace UnityEngine
 
     public enum SkinQuality
     {
-        Auto = 0,
         Bone4 = 4
     }
 
@@ -42,7 +41,6 @@ namespace UnityEngine
         public Material material
         {
             get { return _materials.Length > 0 ? Own(0) : null; }
-            set { sharedMaterial = value; }
         }
 
         public Material[] materials
@@ -68,23 +66,8 @@ namespace UnityEngine
             return m;
         }
 
-        internal virtual Mesh boundsMesh { get { return GetComponent<MeshFilter>()?.sharedMesh; } }
-
-        // The world box around the mesh's bounds; an empty box at the position when there is no mesh.
-        public Bounds bounds
-        {
-            get
-            {
-                Mesh mesh = boundsMesh;
-                if (mesh == null)
-                    return new Bounds(transform.position, Vector3.zero);
-                Vector3 c = mesh.bounds.center, e = mesh.bounds.extents;
-                Bounds b = new Bounds(transform.TransformPoint(c), Vector3.zero);
-                for (int i = 0; i < 8; i++)
-                    b.Encapsulate(transform.TransformPoint(c + new Vector3((i & 1) == 0 ? -e.x : e.x, (i & 2) == 0 ? -e.y : e.y, (i & 4) == 0 ? -e.z : e.z)));
-                return b;
-            }
-        }
+        // Meshes have no geometry: an empty box at the position.
+        public Bounds bounds { get { return new Bounds(transform.position, Vector3.zero); } }
 
         public void GetPropertyBlock(MaterialPropertyBlock dest)
         {
@@ -105,10 +88,7 @@ namespace UnityEngine
 
     public class MeshRenderer : Renderer { }
 
-    public class MeshFilter : Component
-    {
-        public Mesh sharedMesh { get; set; }
-    }
+    public class MeshFilter : Component { }
 
     public class SkinnedMeshRenderer : Renderer
     {
@@ -117,8 +97,6 @@ namespace UnityEngine
         public Transform rootBone { get; set; }
         public bool updateWhenOffscreen { get; set; }
         public SkinQuality quality { get; set; }
-
-        internal override Mesh boundsMesh { get { return sharedMesh; } }
     }
 
     public class MaterialPropertyBlock
@@ -211,23 +189,10 @@ namespace UnityEngine
         public static void ReleaseTemporary(RenderTexture temp) { }
     }
 
-    // No geometry, only its local bounds; combining takes the box around the parts' bounds.
+    // No geometry.
     public class Mesh : Object
     {
-        public Bounds bounds { get; set; }
-
-        public void CombineMeshes(CombineInstance[] combine, bool mergeSubMeshes, bool useMatrices)
-        {
-            Mesh[] parts = Array.ConvertAll(combine, ci => ci.mesh);
-            Mesh first = Array.Find(parts, m => m != null);
-            if (first == null)
-                return;
-            Bounds b = first.bounds;
-            foreach (Mesh m in parts)
-                if (m != null)
-                    b.Encapsulate(m.bounds);
-            bounds = b;
-        }
+        public void CombineMeshes(CombineInstance[] combine, bool mergeSubMeshes, bool useMatrices) { }
     }
 
     public struct CombineInstance
