@@ -5,23 +5,21 @@ namespace UnityEngine
 {
     public class AndroidJavaObject : IDisposable
     {
-        public AndroidJavaObject(string className, params object[] args) { }
+        internal AndroidJavaObject() { }
 
         public void Call(string methodName, params object[] args) { }
 
         public T Call<T>(string methodName, params object[] args) { return Blank<T>(); }
 
-        public T CallStatic<T>(string methodName, params object[] args) { return Blank<T>(); }
-
         public T GetStatic<T>(string fieldName) { return Blank<T>(); }
 
         public void Dispose() { }
 
-        static T Blank<T>() { return typeof(T) == typeof(AndroidJavaObject) ? (T)(object)new AndroidJavaObject(null) : default(T); }
+        static T Blank<T>() { return typeof(T) == typeof(AndroidJavaObject) ? (T)(object)new AndroidJavaObject() : default(T); }
     }
 
     public class AndroidJavaClass : AndroidJavaObject
     {
-        public AndroidJavaClass(string className) : base(className) { }
+        public AndroidJavaClass(string className) { }
     }
 }

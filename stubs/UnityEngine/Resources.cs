@@ -42,19 +42,9 @@ namespace UnityEngine
             return file == null ? null : AssetReader.Read(cache, file, () => File.ReadAllBytes(file), Path.GetFileNameWithoutExtension(file), systemTypeInstance);
         }
 
-        public static ResourceRequest LoadAsync(string path)
-        {
-            return LoadAsync(path, typeof(Object));
-        }
-
         public static ResourceRequest LoadAsync<T>(string path) where T : Object
         {
-            return LoadAsync(path, typeof(T));
-        }
-
-        public static ResourceRequest LoadAsync(string path, Type type)
-        {
-            return new ResourceRequest { loaded = Load(path, type), done = true };
+            return new ResourceRequest { loaded = Load(path, typeof(T)), done = true };
         }
 
         public static void UnloadAsset(Object assetToUnload)
@@ -101,14 +91,6 @@ namespace UnityEngine
     public class TextAsset : Object
     {
         readonly byte[] _bytes;
-
-        public TextAsset() : this(new byte[0], "")
-        {
-        }
-
-        public TextAsset(string text) : this(Encoding.UTF8.GetBytes(text ?? ""), "")
-        {
-        }
 
         internal TextAsset(byte[] bytes, string name)
         {
@@ -201,11 +183,6 @@ namespace UnityEngine
             return AssetReader.Read(_loaded, "", () => _bytes, string.IsNullOrEmpty(name) ? this.name : name, type);
         }
 
-        public AssetBundleRequest LoadAsync(string name, Type type)
-        {
-            return new AssetBundleRequest { loaded = Load(name, type), done = true };
-        }
-
         public void Unload(bool unloadAllLoadedObjects)
         {
             if (unloadAllLoadedObjects)
@@ -213,12 +190,5 @@ namespace UnityEngine
                     FrameLoop.DestroyNow(o);
             _loaded.Clear();
         }
-    }
-
-    public class AssetBundleRequest : AsyncOperation
-    {
-        internal Object loaded;
-
-        public Object asset { get { return loaded; } }
     }
 }

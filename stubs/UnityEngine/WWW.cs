@@ -19,25 +19,21 @@ namespace UnityEngine
         string _error;
         AssetBundle _bundle;
 
-        public WWW(string url) : this(url, null, null)
+        public WWW(string url) : this(url, (byte[])null)
         {
         }
 
-        public WWW(string url, WWWForm form) : this(url, form.data, form.headers)
+        public WWW(string url, WWWForm form) : this(url, form.data)
         {
         }
 
-        public WWW(string url, byte[] postData) : this(url, postData, null)
-        {
-        }
-
-        public WWW(string url, byte[] postData, Dictionary<string, string> headers)
+        WWW(string url, byte[] postData)
         {
             this.url = url;
-            Task.Run(() => Fetch(url, postData, headers));
+            Task.Run(() => Fetch(url, postData));
         }
 
-        async Task Fetch(string url, byte[] postData, Dictionary<string, string> headers)
+        async Task Fetch(string url, byte[] postData)
         {
             try
             {
@@ -52,11 +48,10 @@ namespace UnityEngine
                 using (HttpRequestMessage req = new HttpRequestMessage(postData == null ? HttpMethod.Get : HttpMethod.Post, url))
                 {
                     if (postData != null)
+                    {
                         req.Content = new ByteArrayContent(postData);
-                    if (headers != null)
-                        foreach (KeyValuePair<string, string> h in headers)
-                            if (!req.Headers.TryAddWithoutValidation(h.Key, h.Value) && req.Content != null)
-                                req.Content.Headers.TryAddWithoutValidation(h.Key, h.Value);
+                        req.Content.Headers.TryAddWithoutValidation("Content-Type", "application/x-www-form-urlencoded");
+                    }
                     using (HttpResponseMessage res = await http.SendAsync(req, HttpCompletionOption.ResponseHeadersRead, _cancel.Token))
                     {
                         long? length = res.Content.Headers.ContentLength;
@@ -128,8 +123,6 @@ namespace UnityEngine
     public class WWWForm
     {
         readonly List<KeyValuePair<string, string>> _fields = new List<KeyValuePair<string, string>>();
-        readonly List<KeyValuePair<string, byte[]>> _files = new List<KeyValuePair<string, byte[]>>();
-        readonly string _boundary = "----form" + Guid.NewGuid().ToString("N");
 
         public void AddField(string fieldName, string value)
         {
@@ -141,54 +134,13 @@ namespace UnityEngine
             AddField(fieldName, i.ToString());
         }
 
-        public void AddBinaryData(string fieldName, byte[] contents)
-        {
-            _files.Add(new KeyValuePair<string, byte[]>(fieldName, contents));
-        }
-
-        public void AddBinaryData(string fieldName, byte[] contents, string fileName)
-        {
-            AddBinaryData(fieldName, contents);
-        }
-
-        public void AddBinaryData(string fieldName, byte[] contents, string fileName, string mimeType)
-        {
-            AddBinaryData(fieldName, contents);
-        }
-
-        // application/x-www-form-urlencoded, or multipart/form-data when binary data was added.
-        public Dictionary<string, string> headers
+        // application/x-www-form-urlencoded.
+        internal byte[] data
         {
             get
             {
-                return new Dictionary<string, string>
-                {
-                    { "Content-Type", _files.Count == 0 ? "application/x-www-form-urlencoded" : "multipart/form-data; boundary=\"" + _boundary + "\"" }
-                };
-            }
-        }
-
-        public byte[] data
-        {
-            get
-            {
-                if (_files.Count == 0)
-                {
-                    List<string> parts = _fields.ConvertAll(f => Uri.EscapeDataString(f.Key) + "=" + Uri.EscapeDataString(f.Value));
-                    return Encoding.UTF8.GetBytes(string.Join("&", parts));
-                }
-                MemoryStream ms = new MemoryStream();
-                Action<string> w = s => { byte[] b = Encoding.UTF8.GetBytes(s); ms.Write(b, 0, b.Length); };
-                foreach (KeyValuePair<string, string> f in _fields)
-                    w("--" + _boundary + "\r\nContent-Disposition: form-data; name=\"" + f.Key + "\"\r\n\r\n" + f.Value + "\r\n");
-                foreach (KeyValuePair<string, byte[]> f in _files)
-                {
-                    w("--" + _boundary + "\r\nContent-Disposition: form-data; name=\"" + f.Key + "\"; filename=\"" + f.Key + ".dat\"\r\nContent-Type: application/octet-stream\r\n\r\n");
-                    ms.Write(f.Value, 0, f.Value.Length);
-                    w("\r\n");
-                }
-                w("--" + _boundary + "--\r\n");
-                return ms.ToArray();
+                List<string> parts = _fields.ConvertAll(f => Uri.EscapeDataString(f.Key) + "=" + Uri.EscapeDataString(f.Value));
+                return Encoding.UTF8.GetBytes(string.Join("&", parts));
             }
         }
     }
