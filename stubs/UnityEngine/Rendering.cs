@@ -1,5 +1,4 @@
 // Engine stand-in: renderers, materials, shaders, textures, meshes, projectors, skyboxes and GL; they keep their values and draw nothing.
-using System;
 using System.Collections.Generic;
 using System.Text.RegularExpressions;
 
