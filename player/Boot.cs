@@ -1,6 +1,4 @@
 // The start: the boot scene as the engine loads it, its GameObjects with their components and inspector values.
-using System;
-using System.Reflection;
 using UnityEngine;
 
 public static class Boot
@@ -15,10 +13,8 @@ public static class Boot
         GameObject config = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("GameConfig"));
         config.name = "GameConfig";
         GameConfig gameConfig = config.GetComponent<GameConfig>();
-        PlatformData entry = Array.Find(PlatformDataAll.all, p => p.id == gameConfig.platformTag);
-        PlatformData data = (PlatformData)typeof(object).GetMethod("MemberwiseClone", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(entry, null);
+        PlatformData data = gameConfig.platformData;
         data.host = data.webUrl = data.versionUrl = server;
-        gameConfig.platformData = data;
         config.SetActive(true);
 
         new GameObject("SDKHelper").AddComponent<SDKHelper>();

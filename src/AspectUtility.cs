@@ -1,8 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Keeps the screen size the UI is laid out for and the scene's UIRoot. Sits on the UIRoot; when
-/// none has registered, the first UIRoot found is used.
+/// Keeps the screen size the UI is laid out for and the scene's UIRoot (the first one found).
 /// </summary>
 public class AspectUtility : MonoBehaviour
 {
@@ -27,15 +26,6 @@ public class AspectUtility : MonoBehaviour
                 _uiRoot = FindObjectOfType<UIRoot>();
             }
             return _uiRoot;
-        }
-    }
-
-    void Awake()
-    {
-        UIRoot root = GetComponent<UIRoot>();
-        if (root != null)
-        {
-            _uiRoot = root;
         }
     }
 }

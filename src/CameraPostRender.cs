@@ -30,12 +30,9 @@ public class CameraPostRender : MonoBehaviour
         CameraPostRender cpr = camera.GetComponent<CameraPostRender>();
         if (cpr == null)
             cpr = camera.gameObject.AddComponent<CameraPostRender>();
-        cpr._handlers.Add(new Handler { effect = effect, priority = priority });
-        // A stable sort keeps the order of registration within one priority.
-        Handler[] sorted = cpr._handlers.ToArray();
-        cpr._handlers.Clear();
-        foreach (PostRenderPriority p in System.Enum.GetValues(typeof(PostRenderPriority)))
-            cpr._handlers.AddRange(System.Array.FindAll(sorted, h => h.priority == p));
+        // After the handlers of the same or a lower priority, so registration order holds within one.
+        int i = cpr._handlers.FindIndex(h => h.priority > priority);
+        cpr._handlers.Insert(i < 0 ? cpr._handlers.Count : i, new Handler { effect = effect, priority = priority });
     }
 
     public static void DelHandler(PostRenderEffectBase effect)

@@ -1,28 +1,25 @@
 namespace Core.Net
 {
-    using System.IO;
-
     /// <summary>
     /// A message payload: the bytes a socket sends or has received as one frame.
     /// </summary>
     public class ByteBuffer
     {
-        private MemoryStream _stream;
+        private byte[] _data;
 
         public ByteBuffer(byte[] data)
         {
-            this._stream = new MemoryStream();
-            this._stream.Write(data, 0, data.Length);
+            this._data = data;
         }
 
         public byte[] ToBytes()
         {
-            return this._stream.ToArray();
+            return this._data;
         }
 
         public void Close()
         {
-            this._stream.Close();
+            this._data = null;
         }
     }
 }

@@ -9,19 +9,9 @@ namespace Core.Utilities
     /// </summary>
     public class TimeUtil
     {
-        public const float ONE_MS_IN_SECOND = 0.001f;
         public const int MILLISECOND = 1000;   /**< ms per second */
-        public const int SECOND = 60;          /**< seconds per minute */
-        public const int MINUTE = 60;          /**< minutes per hour */
-        public const int HOUR = 24;            /**< hours per day */
-
-        public const int second = 1;
         public const int minute = 60;
         public const int hour = 3600;
-        public const int day = 86400;
-        public const int week = 604800;
-        public const int month = 2592000;
-        public const int year = 31536000;
 
         /// <summary>
         /// "hh:mm", e.g. (9, 5) gives "09:05".
