@@ -65,17 +65,14 @@ public class Util
         return uid.Substring(uid.LastIndexOf('_') + 1);
     }
 
-    /// <summary>
-    /// Milliseconds since 1970-01-01 UTC.
-    /// </summary>
     public static long GetTime()
     {
-        return DateTimeOffset.UtcNow.ToUnixTimeMilliseconds();
+        return TimeUtil.GetTime();
     }
 
     public static string GetCurrTime()
     {
-        return DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
+        return TimeUtil.GetTimeStr();
     }
 
     /// <summary>
