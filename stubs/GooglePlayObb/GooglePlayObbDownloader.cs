@@ -28,7 +28,7 @@ public static class GooglePlayObbDownloadManager
 
     class RefusingDownloader : IGooglePlayObbDownloader
     {
-        public string PublicKey { private get; set; }
+        public string PublicKey { set { } }
 
         public string GetExpansionFilePath()
         {

@@ -51,16 +51,6 @@ namespace MsgPack
             return _value == null ? string.Empty : _value.ToString();
         }
 
-        public override bool Equals(object obj)
-        {
-            return obj is MessagePackObject && Equals(_value, ((MessagePackObject)obj)._value);
-        }
-
-        public override int GetHashCode()
-        {
-            return _value == null ? 0 : _value.GetHashCode();
-        }
-
         public static implicit operator MessagePackObject(string value)
         {
             return new MessagePackObject((object)value);

@@ -158,7 +158,7 @@ public class UITextList : MonoBehaviour
 
 public class UICamera : MonoBehaviour
 {
-    public enum EventType { World_3D, UI_3D, World_2D, UI_2D }
+    public enum EventType { UI_3D, UI_2D }
 
     public class MouseOrTouch
     {

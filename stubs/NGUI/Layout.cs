@@ -10,15 +10,6 @@ public class UIGrid : MonoBehaviour
     public int maxPerLine;
     public bool repositionNow;
 
-    void Update()
-    {
-        if (repositionNow)
-        {
-            repositionNow = false;
-            Reposition();
-        }
-    }
-
     // Lays the active children out left to right in cells, maxPerLine to a row (0: one row), rows going down.
     public void Reposition()
     {
@@ -42,7 +33,7 @@ public class UITable : MonoBehaviour
 
 public class UIScrollView : MonoBehaviour
 {
-    public enum Movement { Horizontal, Vertical, Unrestricted, Custom }
+    public enum Movement { Horizontal, Vertical }
 
     public delegate void OnDragNotification();
 
@@ -60,17 +51,11 @@ public class SpringPanel : MonoBehaviour
 {
     public delegate void OnFinished();
 
-    public Vector3 target;
-    public float strength;
-
     // Moves go to the local position pos at once.
     public static SpringPanel Begin(GameObject go, Vector3 pos, float strength)
     {
-        SpringPanel sp = NGUITools.AddMissingComponent<SpringPanel>(go);
-        sp.target = pos;
-        sp.strength = strength;
         go.transform.localPosition = pos;
-        return sp;
+        return NGUITools.AddMissingComponent<SpringPanel>(go);
     }
 }
 

@@ -4,12 +4,13 @@ using UnityEngine;
 
 public static class NGUIText
 {
-    public enum Alignment { Automatic, Left, Center, Right, Justified }
+    public enum Alignment { Left, Center, Right }
 
     public static Object bitmapFont;
 
+    const int fontSize = 16;
+
     // Set by UILabel.UpdateNGUIText.
-    internal static int fontSize = 16;
     internal static int spacingX;
     internal static int spacingY;
     internal static float regionWidth = 1000000f;

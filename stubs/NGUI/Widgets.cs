@@ -53,24 +53,22 @@ public class UIWidget : UIRect
 
 public class UILabel : UIWidget
 {
-    public enum Overflow { ShrinkContent, ClampContent, ResizeFreely, ResizeHeight }
+    public enum Overflow { ShrinkContent }
 
     public delegate string ModifierFunc(string s);
 
     public string text { get; set; } = "";
-    public int fontSize { get; set; } = 16;
     public int spacingX { get; set; }
     public int spacingY { get; set; }
     public Overflow overflowMethod { get; set; }
     public NGUIText.Alignment alignment { get; set; }
 
-    // Loads this label's size and spacing into NGUIText; lines wrap at the label's width unless it resizes freely.
+    // Loads this label's spacing into NGUIText; lines wrap at the label's width.
     public void UpdateNGUIText()
     {
-        NGUIText.fontSize = fontSize;
         NGUIText.spacingX = spacingX;
         NGUIText.spacingY = spacingY;
-        NGUIText.regionWidth = overflowMethod == Overflow.ResizeFreely ? 1000000f : width;
+        NGUIText.regionWidth = width;
     }
 
     // Moves positions printed from the top left to the label's pivot; returns the offset.
@@ -133,7 +131,7 @@ public class BetterList<T> : List<T>
 
 public class UIDrawCall : MonoBehaviour
 {
-    public enum Clipping { None, TextureMask, SoftClip, ConstrainButDontClip }
+    public enum Clipping { None, SoftClip }
 
     public delegate void OnRenderCallback(Material mat);
     public delegate void OnCreateDrawCall(UIDrawCall dc, MeshFilter filter, MeshRenderer ren);

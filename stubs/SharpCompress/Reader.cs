@@ -8,7 +8,6 @@ namespace SharpCompress.Common
     [Flags]
     public enum ExtractOptions
     {
-        None = 0,
         ExtractFullPath = 1,
         Overwrite = 2
     }
@@ -16,14 +15,13 @@ namespace SharpCompress.Common
     [Flags]
     public enum Options
     {
-        None = 0,
         KeepStreamsOpen = 1
     }
 
     public class CompressedBytesReadEventArgs : EventArgs
     {
-        public long CompressedBytesRead { get; set; }
-        public long CurrentFilePartCompressedBytesRead { get; set; }
+        public long CompressedBytesRead { get; }
+        public long CurrentFilePartCompressedBytesRead { get; }
     }
 }
 

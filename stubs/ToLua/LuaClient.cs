@@ -57,7 +57,6 @@ namespace LuaInterface
         protected virtual void LoadLuaFiles()
         {
             loop = gameObject.AddComponent<LuaLooper>();
-            loop.luaState = luaState;
             StartMain();
         }
 
@@ -67,11 +66,9 @@ namespace LuaInterface
             CallMain();
         }
 
+        // The game's client calls Main with its own arguments.
         protected virtual void CallMain()
         {
-            LuaFunction main = luaState.GetFunction("Main");
-            main.Call();
-            main.Dispose();
         }
 
         /// <summary>
@@ -108,11 +105,8 @@ namespace LuaInterface
     /// </summary>
     public class LuaLooper : MonoBehaviour
     {
-        public LuaState luaState;
-
-        public virtual void Destroy()
+        public void Destroy()
         {
-            luaState = null;
         }
     }
 }

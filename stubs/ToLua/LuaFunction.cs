@@ -38,8 +38,6 @@ namespace LuaInterface
 
         internal void PushRef(Lua l)
         {
-            if (reference <= 0)
-                throw new ObjectDisposedException(GetType().Name);
             l.RawGetInteger(LuaRegistry.Index, reference);
         }
 

@@ -60,10 +60,6 @@ namespace LuaInterface
                     instance = new LuaFileUtils();
                 return instance;
             }
-            protected set
-            {
-                instance = value;
-            }
         }
 
         public virtual byte[] ReadFile(string fileName)

@@ -113,12 +113,7 @@ return wrap, class, find, traceback, setmetatable({}, {__mode = 'v'})
 
         internal Lua Main
         {
-            get
-            {
-                if (lua == null)
-                    throw new ObjectDisposedException("LuaState");
-                return lua;
-            }
+            get { return lua; }
         }
 
         internal static LuaState Get(Lua l)
@@ -169,7 +164,7 @@ return wrap, class, find, traceback, setmetatable({}, {__mode = 'v'})
                 lua.RawGetInteger(LuaRegistry.Index, ClassRef(lua, baseType));
                 lua.RawSet(-3);
             }
-            PushString(lua, name ?? t.Name);
+            PushString(lua, t.Name);
             lua.PushCopy(-2);
             lua.RawSet(-4);
         }
@@ -239,9 +234,9 @@ return wrap, class, find, traceback, setmetatable({}, {__mode = 'v'})
             return func;
         }
 
-        public object[] DoString(string chunk, string chunkName = "LuaState.DoString")
+        public object[] DoString(string chunk)
         {
-            return Run(Encoding.UTF8.GetBytes(chunk), chunkName);
+            return Run(Encoding.UTF8.GetBytes(chunk), "LuaState.DoString");
         }
 
         public void DoFile(string fileName)
@@ -269,7 +264,7 @@ return wrap, class, find, traceback, setmetatable({}, {__mode = 'v'})
         }
 
         /// <summary>
-        /// Registers the cjson module (encode, decode, null) in package.loaded.
+        /// Registers the cjson module (encode, decode) in package.loaded.
         /// </summary>
         public void OpenCJson()
         {
@@ -283,9 +278,6 @@ return wrap, class, find, traceback, setmetatable({}, {__mode = 'v'})
             lua.RawSet(-3);
             PushString(lua, "decode");
             PushFunction(lua, LuaCJson.Decode);
-            lua.RawSet(-3);
-            PushString(lua, "null");
-            lua.PushLightUserData(IntPtr.Zero);
             lua.RawSet(-3);
             lua.RawSet(-3);
             lua.Pop(2);

@@ -85,9 +85,14 @@ namespace LuaInterface
 
         public static string[] CheckParamsString(IntPtr L, int pos, int count)
         {
-            string[] list = new string[Math.Max(count, 0)];
+            return Params(L, pos, count, CheckString);
+        }
+
+        static T[] Params<T>(IntPtr L, int pos, int count, Func<IntPtr, int, T> read)
+        {
+            T[] list = new T[Math.Max(count, 0)];
             for (int i = 0; i < list.Length; i++)
-                list[i] = CheckString(L, pos + i);
+                list[i] = read(L, pos + i);
             return list;
         }
 
@@ -116,18 +121,12 @@ namespace LuaInterface
 
         public static object[] ToParamsObject(IntPtr L, int pos, int count)
         {
-            object[] list = new object[Math.Max(count, 0)];
-            for (int i = 0; i < list.Length; i++)
-                list[i] = ToVarObject(L, pos + i);
-            return list;
+            return Params(L, pos, count, ToVarObject);
         }
 
         public static string[] ToParamsString(IntPtr L, int pos, int count)
         {
-            string[] list = new string[Math.Max(count, 0)];
-            for (int i = 0; i < list.Length; i++)
-                list[i] = ToString(L, pos + i);
-            return list;
+            return Params(L, pos, count, ToString);
         }
 
         /// <summary>

@@ -15,7 +15,7 @@ public class UpdateServer
     private HttpListener listener;
 
     // logFile null: server-log.txt beside the served folder.
-    public UpdateServer(string root, int port = 80, int deliver = 0, string logFile = null)
+    public UpdateServer(string root, int port, int deliver, string logFile)
     {
         this.root = Path.GetFullPath(root);
         this.port = port;
