@@ -219,7 +219,7 @@ return wrap, class, find, traceback, setmetatable({}, {__mode = 'v'})
         /// Resolves a global or a dotted path such as "PanelManager.OnBackDown"; null when it is
         /// not a function.
         /// </summary>
-        public LuaFunction GetFunction(string name, bool beLogMiss = true)
+        public LuaFunction GetFunction(string name, bool beLogMiss)
         {
             Lua l = Main;
             int top = l.GetTop();
