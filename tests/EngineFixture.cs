@@ -76,7 +76,7 @@ public class EngineFixture : IDisposable
     // The game web server stand-in on port 80 over dir; its log is server-log.txt beside dir.
     protected void StartServer(string dir)
     {
-        server = new UpdateServer(dir);
+        server = new UpdateServer(dir, 80, 0, null);
         server.Start();
     }
 
