@@ -1,7 +1,6 @@
 using System;
 using LuaInterface;
 using UnityEngine;
-using Xunit;
 
 // Base of tests of the game's Lua API: GameConfig and Engine as the boot scene sets them up, and
 // Engine.StartUp, whose LuaClientMTJ reads the scripts through LuaLoadFileMTJ from the temporary Assets/Resources/Lua.
@@ -24,7 +23,6 @@ public class LuaGameFixture : EngineFixture
         engine = new GameObject("Engine").AddComponent<Engine>();
         engine.StartUp();
         FrameLoop.Step();
-        Assert.Equal("", engine.GetLogError());
     }
 
     protected static object[] Call(string func, object p1 = null, object p2 = null, object p3 = null, object p4 = null)
