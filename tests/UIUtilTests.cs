@@ -125,6 +125,20 @@ public class UIUtilTests : LuaGameFixture
     }
 
     [Fact]
+    public void InstancesKeepThePrefabsWidgetValues()
+    {
+        WriteResource("GUI/Tip.prefab", @"{""name"": ""Tip"", ""components"": [{""type"": ""UIPanel"", ""fields"": {""depth"": 3}},
+            {""type"": ""UILabel"", ""fields"": {""width"": 400, ""pivot"": ""TopLeft"", ""depth"": 5, ""text"": ""hi"", ""color"": [1, 0, 0]}}],
+            ""children"": [{""name"": ""Bar"", ""components"": [{""type"": ""UISprite"", ""fields"": {""spriteName"": ""bar"", ""alpha"": 0.5}}, {""type"": ""UISlider"", ""fields"": {""value"": 0.25}}]}]}");
+        StartGame(Script);
+        GameObject tip = (GameObject)Call("T.Get", "Tip", Scene.instance.uiLayer2D)[0];
+        UILabel label = tip.GetComponent<UILabel>();
+        Assert.Equal((400, UIWidget.Pivot.TopLeft, 5, "hi", Color.red, 3), (label.width, label.pivot, label.depth, label.text, label.color, tip.GetComponent<UIPanel>().depth));
+        Transform bar = tip.transform.Find("Bar");
+        Assert.Equal(("bar", 0.5f, 0.25f), (bar.GetComponent<UISprite>().spriteName, bar.GetComponent<UISprite>().alpha, bar.GetComponent<UISlider>().value));
+    }
+
+    [Fact]
     public void WorldPointsMapThroughTheMainCameraOntoTheUI()
     {
         StartGame(Script);

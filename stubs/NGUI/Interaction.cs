@@ -69,7 +69,7 @@ public class UIProgressBar : MonoBehaviour
 
     public List<EventDelegate> onChange = new List<EventDelegate>();
 
-    float mValue = 1f;
+    [SerializeField] float mValue = 1f;
 
     // From 0 to 1; a change runs onChange.
     public float value
@@ -107,7 +107,7 @@ public class UIInput : MonoBehaviour
     public delegate char OnValidate(string text, int charIndex, char addedChar);
 
     public UILabel label;
-    public string defaultText { get; set; } = "";
+    [field: SerializeField] public string defaultText { get; set; } = "";
 }
 
 public class UIPopupList : MonoBehaviour
@@ -118,7 +118,7 @@ public class UIPopupList : MonoBehaviour
     public List<string> items = new List<string>();
     public List<EventDelegate> onChange = new List<EventDelegate>();
 
-    string mSelected;
+    [SerializeField] string mSelected;
 
     // The chosen item; a change runs onChange.
     public string value

@@ -1,4 +1,5 @@
 // NGUI stand-in: rects, widgets, labels, sprites, textures, atlases, panels and the UI root; they keep their values and draw nothing.
+// The values a prefab holds are serialized as in NGUI, so copies keep them.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -32,12 +33,12 @@ public class UIWidget : UIRect
     public delegate void OnPostFillCallback(UIWidget widget, int bufferOffset, List<Vector3> verts, List<Vector2> uvs, List<Color> cols);
     public delegate bool HitCheck(Vector3 worldPos);
 
-    public int width { get; set; } = 100;
-    public int height { get; set; } = 100;
-    public int depth { get; set; }
-    public Pivot pivot { get; set; } = Pivot.Center;
-    public Color color { get; set; } = Color.white;
-    public Texture mainTexture { get; set; }
+    [field: SerializeField] public int width { get; set; } = 100;
+    [field: SerializeField] public int height { get; set; } = 100;
+    [field: SerializeField] public int depth { get; set; }
+    [field: SerializeField] public Pivot pivot { get; set; } = Pivot.Center;
+    [field: SerializeField] public Color color { get; set; } = Color.white;
+    [field: SerializeField] public Texture mainTexture { get; set; }
 
     public float alpha
     {
@@ -57,11 +58,11 @@ public class UILabel : UIWidget
 
     public delegate string ModifierFunc(string s);
 
-    public string text { get; set; } = "";
-    public int spacingX { get; set; }
-    public int spacingY { get; set; }
-    public Overflow overflowMethod { get; set; }
-    public NGUIText.Alignment alignment { get; set; }
+    [field: SerializeField] public string text { get; set; } = "";
+    [field: SerializeField] public int spacingX { get; set; }
+    [field: SerializeField] public int spacingY { get; set; }
+    [field: SerializeField] public Overflow overflowMethod { get; set; }
+    [field: SerializeField] public NGUIText.Alignment alignment { get; set; }
 
     // Loads this label's spacing into NGUIText; lines wrap at the label's width.
     public void UpdateNGUIText()
@@ -84,14 +85,13 @@ public class UILabel : UIWidget
 
 public class UIBasicSprite : UIWidget
 {
-    public float fillAmount { get; set; } = 1f;
+    [field: SerializeField] public float fillAmount { get; set; } = 1f;
 }
 
 public class UISprite : UIBasicSprite
 {
-    // Serialized as in NGUI, so copies keep it.
     [field: SerializeField] public UIAtlas atlas { get; set; }
-    public string spriteName { get; set; }
+    [field: SerializeField] public string spriteName { get; set; }
 
     public UISpriteData GetAtlasSprite()
     {
@@ -101,7 +101,7 @@ public class UISprite : UIBasicSprite
 
 public class UITexture : UIBasicSprite
 {
-    public Rect uvRect { get; set; } = new Rect(0, 0, 1, 1);
+    [field: SerializeField] public Rect uvRect { get; set; } = new Rect(0, 0, 1, 1);
 }
 
 [System.Serializable]
@@ -146,11 +146,11 @@ public class UIPanel : UIRect
     public delegate void OnClippingMoved(UIPanel panel);
     public delegate Material OnCreateMaterial(UIWidget widget, Material mat);
 
-    public int depth { get; set; }
-    public int startingRenderQueue { get; set; } = 3000;
-    public UIDrawCall.Clipping clipping { get; set; }
-    public Vector4 baseClipRegion { get; set; }
-    public Vector2 clipOffset { get; set; }
+    [field: SerializeField] public int depth { get; set; }
+    [field: SerializeField] public int startingRenderQueue { get; set; } = 3000;
+    [field: SerializeField] public UIDrawCall.Clipping clipping { get; set; }
+    [field: SerializeField] public Vector4 baseClipRegion { get; set; }
+    [field: SerializeField] public Vector2 clipOffset { get; set; }
 
     public Vector4 finalClipRegion
     {
