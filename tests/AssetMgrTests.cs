@@ -119,6 +119,22 @@ public class AssetMgrTests : EngineFixture
     }
 
     [Fact]
+    public void CacheBundlesHoldTexturesMaterialsShadersAndClips()
+    {
+        void Asset(string path, string type) => WriteCache(path + ".unity3d", "{\"type\":\"" + type + "\",\"name\":\"" + Path.GetFileName(path) + "\"}");
+        Asset("Texture/cover", "Texture");
+        Asset("Materials/sky", "Material");
+        Asset("Shader/DepthOnly", "Shader");
+        Asset("Anim/hero/Animation/run", "AnimationClip");
+        UseUpdate();
+
+        Assert.Equal("cover", UIUtil.GetTexture("cover").name);
+        Assert.Equal("sky", Resourcer.GetMaterial("Materials/sky").name);
+        Assert.Equal("DepthOnly", Resourcer.GetShader("Shader/DepthOnly").name);
+        Assert.Equal("run", Resourcer.GetAnim("hero", "run", "Anim").name);
+    }
+
+    [Fact]
     public void AMissingPathStaysMissingUntilClearNotExistFiles()
     {
         UseUpdate();

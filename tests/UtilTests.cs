@@ -110,7 +110,7 @@ public class UtilGameTests : LuaGameFixture
             U = {}
             function U.Assets(bundle, go)
                 local prefab, fromBundle = Util.LoadPrefab('GUI/Item'), Util.LoadAsset(bundle, 'Item')
-                return Util.Child(prefab, 'Icon') ~= nil, Util.Child(fromBundle, 'Label') ~= nil, Util.LoadPrefab('GUI/None'),
+                return Util.Child(prefab, 'Icon') ~= nil, Util.Child(fromBundle, 'Label') ~= nil and Util.LoadAsset(bundle, 'NoSuchAsset') == nil, Util.LoadPrefab('GUI/None'),
                     pcall(Util.AddComponent, go, 'Game', 'NoSuchClass'), Util.AddComponent(go, 'Game', 'Core.Common.LuaPanel')
             end
             function U.Values()

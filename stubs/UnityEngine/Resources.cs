@@ -1,9 +1,11 @@
 // Engine stand-in: Resources and AssetBundle read files: a prefab description becomes a GameObject template,
+// a placeholder description ({"type": "Texture", "name": "icon"}, the type one of the kinds below) that blank asset,
 // other bytes a TextAsset; Material, Shader, Texture, AudioClip, AnimationClip and Font are blank placeholders.
 using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Text;
+using System.Text.Json;
 
 namespace UnityEngine
 {
@@ -67,24 +69,55 @@ namespace UnityEngine
         // The same key and kind give the same asset object.
         internal static Object Read(Dictionary<string, Object> cache, string key, Func<byte[]> bytes, string name, Type type)
         {
-            // An image loaded as a Texture is a Texture2D.
-            Type placeholder = Array.Exists(Placeholders, p => p.IsAssignableFrom(type)) ? (type == typeof(Texture) ? typeof(Texture2D) : type) : null;
+            Type placeholder = Placeholder(type);
             string k = key + "|" + (placeholder == null ? "" : placeholder.FullName);
             if (!cache.TryGetValue(k, out Object asset) || asset == null)
             {
                 if (placeholder != null)
                 {
-                    asset = (Object)Activator.CreateInstance(placeholder, true);
-                    asset.name = name;
+                    asset = Blank(placeholder, name);
                 }
                 else
                 {
                     byte[] b = bytes();
-                    asset = PrefabLoader.IsPrefab(b) ? (Object)PrefabLoader.Build(b) : new TextAsset(b, name);
+                    asset = PrefabLoader.IsPrefab(b) ? (Object)PrefabLoader.Build(b) : Described(b) ?? new TextAsset(b, name);
                 }
                 cache[k] = asset;
             }
             return type.IsInstanceOfType(asset) ? asset : null;
+        }
+
+        // An image loaded as a Texture is a Texture2D.
+        static Type Placeholder(Type type)
+        {
+            return Array.Exists(Placeholders, p => p.IsAssignableFrom(type)) ? (type == typeof(Texture) ? typeof(Texture2D) : type) : null;
+        }
+
+        static Object Blank(Type placeholder, string name)
+        {
+            Object asset = (Object)Activator.CreateInstance(placeholder, true);
+            asset.name = name;
+            return asset;
+        }
+
+        // The blank asset of a placeholder description, else null.
+        static Object Described(byte[] b)
+        {
+            if (b.Length == 0 || b[0] != '{')
+                return null;
+            try
+            {
+                using (JsonDocument doc = JsonDocument.Parse(b))
+                {
+                    JsonElement r = doc.RootElement, type, name;
+                    Type t = r.TryGetProperty("type", out type) && type.ValueKind == JsonValueKind.String ? Array.Find(Placeholders, p => p.Name == type.GetString()) : null;
+                    return t != null && r.TryGetProperty("name", out name) && name.ValueKind == JsonValueKind.String ? Blank(Placeholder(t), name.GetString()) : null;
+                }
+            }
+            catch (JsonException)
+            {
+                return null;
+            }
         }
     }
 
@@ -149,7 +182,7 @@ namespace UnityEngine
 
     public partial class Font : Object { }
 
-    // A bundle file holds one asset, read with the same rule as Resources.
+    // A bundle file holds one asset, read with the same rule as Resources; Load answers only for the asset's name.
     public partial class AssetBundle : Object
     {
         readonly byte[] _bytes;
@@ -171,7 +204,7 @@ namespace UnityEngine
             return binary == null ? null : new AssetBundle(binary, "");
         }
 
-        public Object mainAsset { get { return Load(name, typeof(Object)); } }
+        public Object mainAsset { get { return AssetReader.Read(_loaded, "", () => _bytes, name, typeof(Object)); } }
 
         public Object Load(string name)
         {
@@ -180,7 +213,8 @@ namespace UnityEngine
 
         public Object Load(string name, Type type)
         {
-            return AssetReader.Read(_loaded, "", () => _bytes, string.IsNullOrEmpty(name) ? this.name : name, type);
+            Object asset = mainAsset;
+            return asset != null && asset.name == name && type.IsInstanceOfType(asset) ? asset : null;
         }
 
         public void Unload(bool unloadAllLoadedObjects)
