@@ -225,6 +225,23 @@ public class EffectsTests : LuaStateFixture
     }
 
     [Fact]
+    public void BecameVisibleCallsBackAsItsRendererEntersAndLeavesTheMainCameraView()
+    {
+        BuildScene();
+        GameObject npc = new GameObject("npc");
+        npc.AddComponent<MeshRenderer>();
+        npc.transform.position = new Vector3(0, 0, -10);
+        List<bool> calls = new List<bool>();
+        npc.AddComponent<BecameVisible>().OnVisible = calls.Add;
+        FrameLoop.Step();
+        npc.transform.position = new Vector3(0, 0, 10);
+        FrameLoop.Run(2);
+        npc.transform.position = new Vector3(0, 100, 10);
+        FrameLoop.Step();
+        Assert.Equal(new[] { true, false }, calls);
+    }
+
+    [Fact]
     public void ShadowProjectorCameraAndShadowTextureFollowTheTarget()
     {
         Screen.width = 512;

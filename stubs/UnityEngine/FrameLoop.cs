@@ -1,4 +1,4 @@
-// Engine stand-in: FrameLoop runs frames (messages, coroutines, Invoke, end-of-frame destroys) and drives Time.
+// Engine stand-in: FrameLoop runs frames (messages, coroutines, Invoke, visibility, end-of-frame destroys) and drives Time.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -24,14 +24,15 @@ namespace UnityEngine
         internal static readonly List<Invocation> invokes = new List<Invocation>();
         internal static readonly List<Object> pendingDestroys = new List<Object>();
         internal static readonly List<Action> endOfFrame = new List<Action>();
+        internal static readonly HashSet<Renderer> visible = new HashSet<Renderer>();
         internal static bool quitRequested;
         static readonly Dictionary<(Type, string, bool), MethodInfo> methods = new Dictionary<(Type, string, bool), MethodInfo>();
 
         // Simulated seconds per frame; Time.deltaTime is this.
         public static float deltaTime { get; set; } = 1f / 30f;
 
-        // Runs one frame: Start for new behaviours, Update, Invoke timers, coroutines, LateUpdate,
-        // OnPostRender (GameObjects with a Camera), OnGUI, WaitForEndOfFrame coroutines, then destroys and level loads.
+        // Runs one frame: Start for new behaviours, Update, Invoke timers, coroutines, LateUpdate, OnBecameVisible /
+        // OnBecameInvisible, OnPostRender (GameObjects with a Camera), OnGUI, WaitForEndOfFrame coroutines, then destroys and level loads.
         public static void Step()
         {
             Time.Advance(deltaTime);
@@ -61,6 +62,7 @@ namespace UnityEngine
             }
             RunCoroutines(false);
             Broadcast("LateUpdate", false);
+            Cull();
             Broadcast("OnPostRender", true);
             Broadcast("OnGUI", false);
             RunCoroutines(true);
@@ -115,6 +117,7 @@ namespace UnityEngine
             invokes.Clear();
             pendingDestroys.Clear();
             endOfFrame.Clear();
+            visible.Clear();
             quitRequested = false;
             deltaTime = 1f / 30f;
             Time.Reset();
@@ -137,6 +140,30 @@ namespace UnityEngine
             {
                 if (mb.started && mb.isActiveAndEnabled && !mb.destroyed && (!cameraOnly || mb.GetComponent<Camera>() != null))
                     Send(mb, message, null, false);
+            }
+        }
+
+        // Tells the behaviours of each Renderer's GameObject when it comes into or goes out of the view (culling mask
+        // and frustum) of every enabled camera.
+        static void Cull()
+        {
+            Camera[] cameras = Camera.allCameras;
+            Plane[][] planes = Array.ConvertAll(cameras, GeometryUtility.CalculateFrustumPlanes);
+            visible.RemoveWhere(r => r.destroyed);
+            foreach (GameObject go in gameObjects.ToArray())
+            {
+                foreach (Component c in go.components.ToArray())
+                {
+                    if (!(c is Renderer r) || r.destroyed)
+                        continue;
+                    bool seen = false;
+                    for (int i = 0; i < cameras.Length && !seen && go.activeInHierarchy; i++)
+                        seen = (cameras[i].cullingMask & 1 << go.layer) != 0 && GeometryUtility.TestPlanesAABB(planes[i], r.bounds);
+                    if (seen ? visible.Add(r) : visible.Remove(r))
+                        foreach (Component m in go.components.ToArray())
+                            if (m is MonoBehaviour mb && !mb.destroyed)
+                                Send(mb, seen ? "OnBecameVisible" : "OnBecameInvisible", null, false);
+                }
             }
         }
 
