@@ -79,7 +79,7 @@ public class Logger : MonoBehaviour
 	{
 		if (level >= LogLevel.FATAL)
 		{
-			Debug.LogError(string.Format(format, obj));
+			Debug.LogError(obj.Length == 0 ? format : string.Format(format, obj));
 		}
 	}
 
@@ -95,7 +95,7 @@ public class Logger : MonoBehaviour
 	{
 		if (level >= LogLevel.ERROR)
 		{
-			Debug.LogError(string.Format(format, obj));
+			Debug.LogError(obj.Length == 0 ? format : string.Format(format, obj));
 		}
 	}
 
@@ -112,7 +112,7 @@ public class Logger : MonoBehaviour
 	{
 		if (level >= LogLevel.INFO)
 		{
-			Debug.LogWarning(string.Format(format, obj));
+			Debug.LogWarning(obj.Length == 0 ? format : string.Format(format, obj));
 		}
 	}
 

@@ -83,6 +83,14 @@ public class BootTests : BootFixture
     }
 
     [Fact]
+    public void AVersionListThatDoesNotParseIsShownInTheErrorDialog()
+    {
+        ServerFile("And/versionData.txt", "{\"appVersion\": ");
+        StartServer(serverRoot);
+        Assert.EndsWith(",res={\"appVersion\": ", Text(WaitDialog("UI_LoadConfirmPanel2"), "trsContent/txt_label"));
+    }
+
+    [Fact]
     public void NewerAppVersionAsksAndHandsTheSubChannelsUrlToUpdateApp()
     {
         ServerFile("And/versionData.txt", "{\"appVersion\": 2, \"appShowVersion\": \"2.0.0\", \"updateVersion\": 1, \"updateShowVersion\": \"2.0.0\", \"updates\": []}");
