@@ -139,14 +139,14 @@ public class AssetsBehaviour {
         }
 
 		string sid = SDKHelper.instance.GetSubChannelId().ToString();
-		// Each line is matched when it begins with the sub-channel id, and the URL is the text
-		// after its first '='. With no '=', IndexOf gives -1 and the whole line is used.
+		// Each line is matched when it begins with the sub-channel id and '=', and the URL is the
+		// text after them.
 		string[] siteUrls = txt.Split('\n');
 		string url = null;
 		for (int i = 0; i < siteUrls.Length; i++)
 		{
 			string siteUrl = siteUrls[i];
-			if (siteUrl.IndexOf(sid) == 0)
+			if (siteUrl.IndexOf(sid + "=") == 0)
 			{
 				url = siteUrl.Substring(siteUrl.IndexOf('=') + 1);
 				break;

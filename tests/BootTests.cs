@@ -94,7 +94,7 @@ public class BootTests : BootFixture
     public void NewerAppVersionAsksAndHandsTheSubChannelsUrlToUpdateApp()
     {
         ServerFile("And/versionData.txt", "{\"appVersion\": 2, \"appShowVersion\": \"2.0.0\", \"updateVersion\": 1, \"updateShowVersion\": \"2.0.0\", \"updates\": []}");
-        ServerFile("And/appUrlConfig.txt", "1=http://127.0.0.1/other.apk\n0=http://127.0.0.1/game.apk\n");
+        ServerFile("And/appUrlConfig.txt", "05=http://127.0.0.1/other.apk\n0=http://127.0.0.1/game.apk\n");
         StartServer(serverRoot);
 
         GameObject confirm = WaitDialog("UI_LoadConfirmPanel2");
