@@ -70,6 +70,61 @@ public class IOSSDKParent : SDKParent {
         _InitCallBackGameObject(callBackObjectName, "OnMessage");
     }
 
+    public override void AutoLogin()
+    {
+        _AutoLogin();
+    }
+
+    public override void LoginOut()
+    {
+        _LogOut();
+    }
+
+    public override void Pay(string payData)
+    {
+        _Pay(payData);
+    }
+
+    public override void UpdateApp(string url)
+    {
+        _UpdateApp(url);
+    }
+
+    public override string GetSDKToken()
+    {
+        return _GetSDKToken();
+    }
+
+    public override string GetUserId()
+    {
+        return _GetUserId();
+    }
+
+    public override string GetSdkUserName()
+    {
+        return _GetSdkUserName();
+    }
+
+    public override void SubmitExtraData(string data, int type)
+    {
+        _SubmitExtraData(data, type);
+    }
+
+    public override void ShowAccountCenter()
+    {
+        _ShowAccountCenter();
+    }
+
+    public override int GetSubChannelId()
+    {
+        return _GetSubChannelId();
+    }
+
+    public override int GetEvn()
+    {
+        return _GetEnv();
+    }
+
     public override float GetBatteryLevel()
     {
         // The native value is a fraction, for example 0.42 returns 42, which matches the Android

@@ -111,6 +111,17 @@ public class SdkTests : EngineFixture
     }
 
     [Fact]
+    public void AnIosChannelHandsPayToTheNativeSdkAndIsNotPaidAtOnce()
+    {
+        SDKHelper sdk = StartSdk(PlatformDataEnum.dorlevexIosSdk);
+        List<string> seen = new List<string>();
+        // No iOS library here: the native call can't be made, and nothing reports the payment.
+        Assert.Throws<DllNotFoundException>(() => sdk.Pay("{\"orderId\":\"o1\"}", () => seen.Add("paid"), data => seen.Add("failed " + data)));
+        FrameLoop.Run(3);
+        Assert.Empty(seen);
+    }
+
+    [Fact]
     public void TheBackKeyIsNotPolledOnTheDesktopAndTheExitPanelOpensOnceUntilClosed()
     {
         WriteResource("MAIN/UI_ExitPanel.prefab", ExitPanelPrefab);
