@@ -64,7 +64,7 @@ public class VersionManager : IVersionManager
     //下载配置文件version，里面有版本号
     private IEnumerator _LoadVersion(Action onComplete, Action onError)
     {
-        string url = string.Empty;
+        string url = GameConfig.instance.platformData.versionUrl + _VERSION_FILE_NAME;
         WWW loader = new WWW(url);
         yield return loader;
         if (string.IsNullOrEmpty(loader.error))
@@ -129,7 +129,7 @@ public class VersionManager : IVersionManager
 
     private IEnumerator _LoadConfig(Action onComplete, Action onError)
     {
-        string url = string.Empty;
+        string url = GameConfig.instance.platformData.versionUrl + _CONFIG_FILE_NAME;
         WWW loader = new WWW(url);
         yield return loader;
         if (string.IsNullOrEmpty(loader.error))

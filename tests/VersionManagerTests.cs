@@ -18,7 +18,7 @@ public class VersionManagerTests : LuaGameFixture
 
     public VersionManagerTests()
     {
-        StartGame("");
+        StartGame("", c => c.platformData = new PlatformData { versionUrl = "http://127.0.0.1/" });
         splash = engine.gameObject.AddComponent<SplashPanel>();
         // Its Start would boot the newer update flow.
         splash.enabled = false;
@@ -45,34 +45,38 @@ public class VersionManagerTests : LuaGameFixture
     [Fact]
     public void LoadConfigTakesTheCacheElseTheConfigAssetElseTheDownload()
     {
+        // The platform's version server: version.txt and config.txt.
+        string www = Directory.CreateDirectory(Path.Combine(root, "www")).FullName;
+        File.WriteAllText(Path.Combine(www, "version.txt"), "{\"version\":\"1.2.0\"}");
+        File.WriteAllText(Path.Combine(www, "config.txt"), Config("1.4.0", ("served", "s.unity3d", 0, 10)));
+        StartServer(www);
         VersionManager vm = VersionManager.instance;
         int ok = 0, err = 0;
-        // LoadVersion requests the URL the code gives it, an empty one, and reports the failure.
         vm.LoadVersion(() => ok++, () => err++);
         Assert.True(FrameLoop.RunUntil(() => ok + err > 0, 10));
-        Assert.Equal(1, err);
+        Assert.Equal(120, vm.version.versionValue);
 
-        ServerVersion("1.2.0");
         vm.LoadConfig(() => ok++, () => err++);
-        Assert.Equal(2, err);
+        Assert.Equal(1, err);
 
         WriteResource("MAIN/config.txt", Config("1.2.0", ("ui", "ui.unity3d", 0, 10)));
         vm.LoadConfig(() => ok++, () => err++);
-        Assert.Equal(1, ok);
+        Assert.Equal(2, ok);
         Assert.Equal("ui.unity3d", vm.GetVersionBundle("ui").url);
         Assert.Null(vm.GetVersionBundle("none"));
 
         File.WriteAllText(GameConfig.instance.cachePath + "version_config.dat", Config("1.3.0", ("cached", "c.unity3d", 0, 10)));
         vm.LoadConfig(() => ok++, () => err++);
-        Assert.Equal(2, ok);
+        Assert.Equal(3, ok);
         Assert.NotNull(vm.GetVersionBundle("cached"));
         Assert.Null(vm.GetVersionBundle("ui"));
 
-        // Both older than the server: the list is downloaded, from the empty URL the code gives, and fails.
+        // Both older than the server: the list is downloaded, and cached.
         ServerVersion("1.4.0");
         vm.LoadConfig(() => ok++, () => err++);
-        Assert.True(FrameLoop.RunUntil(() => err == 3, 10));
-        Assert.Equal(2, ok);
+        Assert.True(FrameLoop.RunUntil(() => ok == 4, 10));
+        Assert.NotNull(vm.GetVersionBundle("served"));
+        Assert.Contains("s.unity3d", File.ReadAllText(GameConfig.instance.cachePath + "version_config.dat"));
     }
 
     [Fact]
