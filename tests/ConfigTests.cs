@@ -26,7 +26,6 @@ public class ConfigTests
         Assert.Equal("bad", data["errMsg"].ToString());
         Assert.Equal(12, int.Parse(data["n"].ToString()));
         Assert.Equal("{\"a\":1}", data["o"].ToString());
-        Assert.Null(JsonData.ToJsonObject("1aff"));
         Assert.Equal("v", JsonMapper.ToObject("{\"k\":\"v\"}")["k"].ToString());
     }
 

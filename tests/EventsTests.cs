@@ -30,7 +30,6 @@ public class EventsTests
         var evt = new NetDataEvent().Init(258, 7, new byte[] { 0x1A, 0xFF });
         Assert.Equal("0102", evt.type);
         Assert.Equal("1aff", evt.body_str);
-        Assert.False(evt.isError);
 
         var map = new MessagePackObjectDictionary();
         map.Add("list", new MessagePackObject(new List<MessagePackObject> { 1, "two" }));

@@ -98,7 +98,6 @@ public class VersionManagerTests : LuaGameFixture
             Dictionary<string, BundleLoader> loaders = BundleManager.instance.GetAllBundleLoader();
             Assert.True(FrameLoop.RunUntil(() => loaders["a"].isLoadComplete, 10));
             Assert.False(loaders.ContainsKey("later"));
-            Assert.Equal("bundle a", ((TextAsset)loaders["a"].assetBundle.mainAsset).text);
             Assert.Equal(0.75f, (float)Splash("_GetProcess"));
             Assert.False((bool)Splash("_IsAllLoaded"));
             client.Send(Encoding.ASCII.GetBytes("HTTP/1.1 200 OK\r\nContent-Length: 8\r\nConnection: close\r\n\r\nbundle b"));

@@ -73,7 +73,6 @@ namespace GameLogic
         public VersionBundle versionBundle;
         public bool isLoadComplete;
         public string error;
-        public AssetBundle assetBundle;
         private WWW _www;
 
         public BundleLoader(VersionBundle bundle)
@@ -87,7 +86,6 @@ namespace GameLogic
             yield return _www;
             if (string.IsNullOrEmpty(_www.error))
             {
-                assetBundle = _www.assetBundle;
                 isLoadComplete = true;
             }
             else

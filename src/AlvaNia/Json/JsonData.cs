@@ -1,5 +1,3 @@
-using LitJson;
-
 namespace AlvaNia.Json
 {
     /// <summary>
@@ -15,21 +13,9 @@ namespace AlvaNia.Json
             _data = data;
         }
 
-        /// <summary>
-        /// null when the text is empty or not JSON.
-        /// </summary>
         public static JsonData ToJsonObject(string json)
         {
-            if (string.IsNullOrEmpty(json))
-                return null;
-            try
-            {
-                return new JsonData(LitJson.JsonMapper.ToObject(json));
-            }
-            catch (JsonException)
-            {
-                return null;
-            }
+            return new JsonData(LitJson.JsonMapper.ToObject(json));
         }
 
         public bool HasKey(string key)

@@ -231,8 +231,7 @@ namespace Core.Manager
         }
 
         /// <summary>
-        /// Delivers the events queued before this call, on the calling (main) thread. A failing
-        /// listener is logged and the rest are still delivered.
+        /// Delivers the events queued before this call, on the calling (main) thread.
         /// </summary>
         public void Update()
         {
@@ -262,14 +261,7 @@ namespace Core.Manager
                         break;
                     }
                 }
-                try
-                {
-                    Trigger(e.context, e.name, e.data);
-                }
-                catch (Exception ex)
-                {
-                    UnityEngine.Debug.LogError("EventManager " + e.name + ": " + ex.Message);
-                }
+                Trigger(e.context, e.name, e.data);
                 if (this.LimitQueueProcesing && this._clock.Elapsed.TotalSeconds - now >= this.QueueProcessTime)
                 {
                     break;
