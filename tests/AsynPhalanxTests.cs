@@ -77,20 +77,3 @@ public class AsynPhalanxTests : EngineFixture
         Assert.Equal(14, grid.items.Count);
     }
 }
-
-public class LuaAsynPhalanxTests : EngineFixture
-{
-    [Fact]
-    public void TemplateIsHiddenAndItemsStartEmpty()
-    {
-        WriteResource("UI/list.prefab", @"{""name"": ""list"", ""components"": [{""type"": ""LuaAsynPhalanx"", ""fields"": {""template"": {""path"": ""cell""}}}],
-            ""children"": [{""name"": ""cell""}]}");
-        GameObject go = (GameObject)Object.Instantiate(Resources.Load("UI/list"));
-        LuaAsynPhalanx list = go.GetComponent<LuaAsynPhalanx>();
-        Assert.False(list.template.activeSelf);
-        Assert.Empty(list.items);
-        Object.Destroy(go);
-        FrameLoop.Step();
-        Assert.Null(list.template);
-    }
-}

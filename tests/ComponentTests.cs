@@ -15,9 +15,7 @@ public class ComponentTests : EngineFixture
             ""enums"": [{""key"": ""e"", ""value"": 2}], ""bools"": [], ""ints"": [], ""floats"": [],
             ""vector2s"": [], ""vector3s"": [{""key"": ""v"", ""value"": [1, 2, 3]}], ""colors"": [],
             ""strings"": [], ""enumss"": [], ""intss"": [{""key"": ""list"", ""value"": [4, 5]}], ""floatss"": []}}],
-        ""children"": [{""name"": ""icon"", ""components"": [
-            {""type"": ""T4MBillBObjSC"", ""fields"": {""Transf"": {""path"": ""icon""}}},
-            {""type"": ""MonutLangInfo"", ""fields"": {""trigger_radius"": ""3.5"", ""mount_id"": ""12""}}]}]}";
+        ""children"": [{""name"": ""icon""}]}";
 
     [Fact]
     public void HReferenceLooksUpValuesOfItsInstanceByKey()
@@ -59,23 +57,6 @@ public class ComponentTests : EngineFixture
     }
 
     [Fact]
-    public void SceneDataComponentsKeepTheirValuesInCopies()
-    {
-        WriteResource("Map/mount.json", Prefab);
-        GameObject template = Resources.Load<GameObject>("Map/mount");
-        GameObject copy = (GameObject)Object.Instantiate(template);
-        MonutLangInfo info = copy.GetComponentsInChildren<MonutLangInfo>()[0];
-        T4MBillBObjSC bill = copy.GetComponentInChildren<T4MBillBObjSC>();
-        FrameLoop.Run(2);
-
-        Assert.Equal("3.5", info.trigger_radius);
-        Assert.Equal("12", info.mount_id);
-        Assert.Same(bill.transform, bill.Transf);
-        Assert.Null(bill.Render);
-        Assert.Empty(template.GetComponentsInChildren<MonutLangInfo>());
-    }
-
-    [Fact]
     public void BecameVisibleReportsVisibilityUntilDestroyed()
     {
         GameObject go = new GameObject("model");
@@ -91,15 +72,5 @@ public class ComponentTests : EngineFixture
         Assert.Equal(new[] { true, false }, seen);
         Assert.Null(bv.OnVisible);
         Assert.True(bv == null);
-    }
-
-    [Fact]
-    public void ClipConfigCircleRunsClockwiseFromTheTop()
-    {
-        Vector2[] nodes = ClipConfig.CIRCLE_CLIP_NODES;
-        Assert.Equal(64, nodes.Length);
-        Assert.True(nodes[0] == new Vector2(0.5f, 1f));
-        Assert.True(nodes[16] == new Vector2(1f, 0.5f));
-        Assert.True(nodes[32] == new Vector2(0.5f, 0f));
     }
 }

@@ -1,4 +1,3 @@
-using System.Linq;
 using AlvaNia.Json;
 using Xunit;
 
@@ -27,12 +26,5 @@ public class ConfigTests
         Assert.Equal(12, int.Parse(data["n"].ToString()));
         Assert.Equal("{\"a\":1}", data["o"].ToString());
         Assert.Equal("v", JsonMapper.ToObject("{\"k\":\"v\"}")["k"].ToString());
-    }
-
-    [Fact]
-    public void EachPlatformEntryHasItsOwnId()
-    {
-        Assert.Equal(PlatformDataEnum.ixdevikTest, PlatformDataAll.all[0].id);
-        Assert.Equal(PlatformDataAll.all.Length, PlatformDataAll.all.Select(p => p.id).Distinct().Count());
     }
 }

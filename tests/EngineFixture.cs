@@ -46,7 +46,7 @@ public class EngineFixture : IDisposable
         LanguageConfigs languages = ScriptableObject.CreateInstance<LanguageConfigs>();
         languages.tpls = new[] {
             new LanguageConfig { language = Language.ZH_CN, fonts = new[] { "cn" }, datas = new[] {
-                new LanguageData { id = LanguageId.ExitGameHint, value = "退出游戏?" }, new LanguageData { id = LanguageId.Notice, value = "" } } },
+                new LanguageData { id = LanguageId.ExitGameHint, value = "退出游戏?" } } },
             new LanguageConfig { language = Language.KR, fonts = new[] { "kr", "kr2" }, datas = new[] {
                 new LanguageData { id = LanguageId.ExitGameHint, value = "종료?" } } } };
         GameObject go = new GameObject("GameConfig");

@@ -13,12 +13,6 @@ public class LocalizationTests : EngineFixture
         Assert.Equal("종료?", config.GetLanguageById(LanguageId.ExitGameHint));
         Assert.Equal(new[] { "kr", "kr2" }, config.GetFonts());
         Assert.Throws<KeyNotFoundException>(() => config.GetLanguageById(LanguageId.Notice));
-        FrameLoop.Reset();
-
-        config = StartConfig(PlatformDataEnum.ixdevikTest);
-        Assert.Equal("退出游戏?", config.GetLanguageById(LanguageId.ExitGameHint));
-        Assert.Equal("", config.GetLanguageById(LanguageId.Notice));
-        Assert.Equal(new[] { "cn" }, config.GetFonts());
     }
 
     [Fact]

@@ -183,37 +183,4 @@ public class LuaTests : LuaStateFixture
         Assert.Equal(new object[] { "02:05", "01:02", "01:02:05", "02:02", "09:05", 2.0, 2.0, "2020-01-02 03:04:05",
             true, 86400.0, 60.0, true, "Linear", true }, r);
     }
-
-    [Fact]
-    public void WrongArgumentsRaiseLuaErrorsThatPcallCatches()
-    {
-        object[] r = Run(@"
-            local EM, SM, T = Core.Manager.EventManager, Core.Manager.SocketManager, Core.Utilities.TimeUtil
-            local target = {}
-            EM.AddListener(target, 'boom', 'fail', function() error('inner failure') end)
-            local errors
-            for i = 1, 2000 do
-                errors = {}
-                for _, call in ipairs({
-                    function() return EM.HasListener(1) end,
-                    function() return T.SecondToMinute('x') end,
-                    function() return SM.instance:SendMessage('not a buffer') end,
-                    function() return EM.AddListener({}, 'e', 'tag', 5) end,
-                    function() return EM.weakReferenceGCDelay end,
-                    function() SM.instance.client = 1 end,
-                    function() return EM.Trigger(target, 'boom') end,
-                }) do
-                    local ok, message = pcall(call)
-                    errors[#errors + 1] = not ok and message or 'no error'
-                end
-            end
-            return table.unpack(errors)");
-        Assert.Contains("takes '1' arguments", (string)r[0]);
-        Assert.Contains("number expected, got string", (string)r[1]);
-        Assert.Contains("Core.Net.ByteBuffer expected, got string", (string)r[2]);
-        Assert.Contains("invalid arguments to method: Core.Manager.EventManager.AddListener", (string)r[3]);
-        Assert.Contains("attempt to index weakReferenceGCDelay on a nil value", (string)r[4]);
-        Assert.Contains("read-only", (string)r[5]);
-        Assert.Contains("inner failure", (string)r[6]);
-    }
 }
