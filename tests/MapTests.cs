@@ -51,8 +51,8 @@ public class MapTests : EngineFixture
         Assert.Equal("800,0,700,900,0,600", map.FindPath(new Vector3(3, 0, 7), new Vector3(9, 0, 6)));
         Assert.Equal("300,0,500,500,0,700,800,0,700,900,0,800", map.FindPath(new Vector3(3, 0, 2), new Vector3(9, 0, 8)));
         Assert.Equal("", map.FindPath(new Vector3(3, 0, 2), new Vector3(3.2f, 0, 2.1f)));
-        Assert.True(map.IsWalkPath(new Vector3(3, 0, 7), new Vector3(9, 0, 6)));
-        Assert.False(map.IsWalkPath(new Vector3(3, 0, 8), new Vector3(9, 0, 8)));
+        Assert.False(map.IsWalkPath(new Vector3(3, 0, 7), new Vector3(9, 0, 6)));
+        Assert.True(map.IsWalkPath(new Vector3(3, 0, 8), new Vector3(9, 0, 8)));
 
         Assert.False(map.IsWalkable(new Vector3(6, 0, 2)));
         Assert.True(map.IsWalkable(new Vector3(6, 0, 8)));
@@ -66,6 +66,7 @@ public class MapTests : EngineFixture
         Assert.Equal(180, map.GetCanMoveAngel(new Vector3(5, 0, 2), 100, 1));
         Assert.Equal(0, map.GetCanMoveAngel(new Vector3(5, 0, 2), 80, 1));
         Assert.Equal(90, map.GetCanMoveAngel(new Vector3(3, 0, 8), 100, 1));
+        Assert.Equal(180, map.GetCanMoveAngel(new Vector3(3, 0, 8), 140, 1));
         Vector3 moved = map.GetOffsetEnable(new Vector3(3, 0, 8), 90, 1);
         Assert.Equal(3 + Mathf.Sin(85 * Mathf.Deg2Rad), moved.x, 4);
         Assert.Equal(8 + Mathf.Cos(85 * Mathf.Deg2Rad), moved.z, 4);

@@ -235,15 +235,14 @@ namespace AlvaNia.Scene
 		Vector2 GetNodePosByAngelEx(int row, int col, float angle)
 		{
 			angle = _StandardAngle(angle);
-			// Maps a heading to one of four neighbour cells; the upper bound 153 is asymmetric
-			// with the others.
+			// Maps a heading to one of four neighbour cells, in quarters centred on 0, 90, 180 and -90.
 			if (angle < -135)
 				--row;
 			else if (angle < -45)
 				--col;
 			else if (angle < 45)
 				++row;
-			else if (angle < 153)
+			else if (angle < 135)
 				++col;
 			else if (angle <= 180)
 				--row;

@@ -140,7 +140,7 @@ namespace AlvaNia.Scene
         {
             if (_grid != null)
             {
-                return _grid.isBalkPath(spt.z, spt.x, tpt.z, tpt.x);
+                return !_grid.isBalkPath(spt.z, spt.x, tpt.z, tpt.x);
             }
             return false;
         }
