@@ -31,10 +31,12 @@ public class SceneTests : LuaGameFixture
         GameObject old = new GameObject("OldScene");
         List<float> progress = new List<float>();
         int loaded = 0;
+        bool before = false;
 
-        SceneManager.GetIns().GotoScene("5", 2, "town01", null, id => loaded = id, progress.Add, 1);
+        SceneManager.GetIns().GotoScene("5", 2, "town01", () => before = true, id => loaded = id, progress.Add, 1);
         Assert.Equal("5,2,1", Lua("asked"));
         SceneManager.GetIns().LuaOnRsp0x0302("1001", "town01");
+        Assert.True(before);
         Assert.False(MapTerrain.GetInstance().IsWalkable(new Vector3(1, 0, 1)));
         Assert.True(MapTerrain.GetInstance().IsWalkable(new Vector3(2, 0, 1)));
 

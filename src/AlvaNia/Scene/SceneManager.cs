@@ -50,6 +50,8 @@ namespace AlvaNia.Scene
         /// </summary>
         void InitScene(string id)
         {
+            if (beforeSceneChangeCallback != null)
+                beforeSceneChangeCallback();
             MapTerrain.GetInstance().InitTerrain(_curMapSceneId);
             SceneLoader.instance.GotoScene(_curMapSceneId, afterSceneChangeCallback, onSceneChangeProgress, int.Parse(_curMapId));
             afterSceneChangeCallback = null;
