@@ -190,6 +190,14 @@ public class AssetMgrTests : EngineFixture
         Assert.Null(am.GetAssetsAB("Scenes/town01"));
         Assert.Null(am.GetAssetsAB("Scenes/town_com/town_com"));
         Assert.Null(am.GetSceneLevel());
+
+        // A group that preloadFiles.txt keeps loaded: the next change finds it and goes on to the level.
+        AssetConst.GetComFileList("Scenes/town_com/town_com");
+        am.GetAsset<UnityEngine.Object>("Scenes/town_com/town_com", AssetType.def);
+        AssetConst.www_localCacheURI = "file://" + cache;
+        bool again = false;
+        am.LoadUpdateScene("town01", null, o => again = true);
+        StepUntil(() => again);
     }
 
     [Fact]

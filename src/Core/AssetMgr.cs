@@ -135,8 +135,11 @@ namespace Core {
 			AssetType t = AssetConst.GetAssetType(path);
             AssetInfo assetInfo = GetAssetIn(path);
             if (isPack || AssetConst.IsPackBundle(t)) {
-                if (assetInfo != null)
+                if (assetInfo != null) {
+                    if (cb != null)
+                        cb(null);
                     return;
+                }
             }
 			T res = (assetInfo != null) ? assetInfo.obj as T : null;
             if (res == null) {
