@@ -38,6 +38,11 @@ public class ResourcerTests : EngineFixture
         FrameLoop.Step();
         Assert.True(first == null);
         Assert.Null(Resourcer.Get("GUI", "Missing", parent));
+
+        // A restart destroys what waits in the pool and releases its prefab.
+        Resourcer.Recycle(Resourcer.Get("GUI", "Panel"), true);
+        new GameObject("Engine").AddComponent<Engine>().ClearGame(0);
+        Assert.DoesNotContain("GUI/Panel", AssetMgr.instance.GetCacheInfo());
     }
 
     [Fact]

@@ -194,10 +194,10 @@ namespace Core.Utilities
 
         public static void Clear()
         {
-            foreach (List<PoolItem> pool in _pools.Values)
+            foreach (KeyValuePair<string, List<PoolItem>> kv in _pools)
             {
-                foreach (PoolItem item in pool)
-                    Object.Destroy(item.go);
+                foreach (PoolItem item in kv.Value)
+                    Destroy(item.go, kv.Key);
             }
             _pools.Clear();
             _instances.Clear();
