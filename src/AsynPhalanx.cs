@@ -21,8 +21,7 @@ public class AsynPhalanx : MonoBehaviour
     int _curBuildingIndex;
     Vector3 _homePosition;
     /// <summary>
-    /// Never set to true in the shown code, so every Align call re-reads the current local position
-    /// as the home position.
+    /// Set by the first Align call, which takes the local position then as the home position.
     /// </summary>
     bool _isAligned = false;
 
@@ -379,6 +378,7 @@ public class AsynPhalanx : MonoBehaviour
         if (!_isAligned)
         {
             _homePosition = this.transform.localPosition;
+            _isAligned = true;
         }
         this.transform.localPosition = _homePosition;
     }
@@ -391,6 +391,7 @@ public class AsynPhalanx : MonoBehaviour
         if (!_isAligned)
         {
             _homePosition = this.transform.localPosition;
+            _isAligned = true;
         }
 
         Vector3 tmpPos = this.transform.localPosition;
@@ -416,6 +417,7 @@ public class AsynPhalanx : MonoBehaviour
         if (!_isAligned)
         {
             _homePosition = this.transform.localPosition;
+            _isAligned = true;
         }
 
         Vector3 tmpPos = this.transform.localPosition;
@@ -438,6 +440,7 @@ public class AsynPhalanx : MonoBehaviour
         if (!_isAligned)
         {
             _homePosition = this.transform.localPosition;
+            _isAligned = true;
         }
 
         Vector3 tmpPos = this.transform.localPosition;
@@ -462,6 +465,7 @@ public class AsynPhalanx : MonoBehaviour
         if (!_isAligned)
         {
             _homePosition = this.transform.localPosition;
+            _isAligned = true;
         }
 
         Vector3 tmpPos = this.transform.localPosition;

@@ -53,7 +53,10 @@ public class AsynPhalanxTests : EngineFixture
         Assert.Equal("cell(Clone)_1_1", grid.items[4].name);
         Assert.Equal("d4", grid.items[4].GetComponent<AsynPhalanxItem>().data);
         grid.AlignMiddle();
+        grid.AlignMiddle();
         Assert.Equal(-50f, grid.transform.localPosition.x);
+        grid.AlignHomePosition();
+        Assert.Equal(0f, grid.transform.localPosition.x);
     }
 
     [Fact]
