@@ -208,8 +208,8 @@ public class UIScrollViewEx : MonoBehaviour {
         _iCurrentItemIdx = idx;
         // Positions must be rebuilt first, because ResetPostion reads _posList.
         InitPositionData();
-        UpdateItem();
         ResetPostion(idx);
+        UpdateItem();
         _scrollView.ResetPosition();
     }
 

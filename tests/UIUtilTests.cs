@@ -230,5 +230,12 @@ public class UIUtilTests : LuaGameFixture
         list.transform.localPosition = Vector3.zero;
         FrameLoop.Step();
         Assert.Equal("3:3,2:2,1:1,0:0", string.Join(",", bound));
+
+        // Shrunk to three while scrolled: the views go back to the top and show its rows.
+        list.transform.localPosition = new Vector3(0, 200, 0);
+        FrameLoop.Step();
+        bound.Clear();
+        list.GetComponent<UIScrollViewEx>().UpdateItem(3);
+        Assert.Equal("0:0,1:1,2:2", string.Join(",", bound));
     }
 }
