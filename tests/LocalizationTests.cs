@@ -26,8 +26,8 @@ public class LocalizationTests : EngineFixture
     {
         StartConfig(PlatformDataEnum.ixdevikKoreaTest);
         OTManager.instance.Clear();
-        OTManager.instance.LoadOT("title\t제목\nhint\t입력\n", "ui");
-        HLocalize.Init(OTManager.instance);
+        OTManager.instance.AddOT("ui", "title\t제목\nhint\t입력\n");
+        OTManager.instance.LoadDefaultOT();
 
         GameObject box = new GameObject("box");
         UISprite background = box.AddComponent<UISprite>();
@@ -62,7 +62,6 @@ public class LocalizationTests : EngineFixture
         Assert.Equal("typed", input.label.text);
 
         OTManager.instance.LoadOT("title\t새 제목\n", "ui");
-        title.UpdateContent();
         Assert.Equal("새 제목", label.text);
         HLocalize.Init(null);
     }

@@ -58,6 +58,8 @@ namespace Core.Manager
             this.AddOT(tName);
             this._tables[tName].Clear();
             _Parse(localStr, this._tables[tName]);
+            HLocalize.Init(this);
+            HLocalize.Refresh();
         }
 
         public void LoadDefaultOT()
@@ -71,6 +73,8 @@ namespace Core.Manager
                     _Parse(text, this._default);
                 }
             }
+            HLocalize.Init(this);
+            HLocalize.Refresh();
         }
 
         private static void _Parse(string text, Dictionary<string, string> table)
