@@ -230,11 +230,13 @@ public class ZIPHelper
                 {
                     continue;
                 }
-                // Directory entries get a path ending in a separator; opening that path as a file
-                // throws.
+                // Directory entries get a path ending in a separator: the folder is made and
+                // nothing is written.
                 dirtopath = Path.GetDirectoryName(tempFileToAssets);
                 if (!Directory.Exists(dirtopath))
                     Directory.CreateDirectory(dirtopath);
+                if (entry.IsDirectory)
+                    continue;
 
                 // FileMode.Create overwrites existing files, and duplicate entry names end with
                 // the last one.

@@ -58,6 +58,18 @@ public class CompressionTests : EngineFixture
     }
 
     [Fact]
+    public void ZipDecompressMakesTheFolderEntriesOfAnArchive()
+    {
+        Write("tree/sub/a.txt", Data);
+        Directory.CreateDirectory(Path.Combine(temp, "tree", "empty"));
+        string zip = Path.Combine(temp, "tree.zip"), output = Path.Combine(temp, "out") + "/";
+        ZipFile.CreateFromDirectory(Path.Combine(temp, "tree"), zip);
+        ZIPHelper.ZipDecompress(zip, output);
+        Assert.Equal(Data, File.ReadAllBytes(output + "sub/a.txt"));
+        Assert.True(Directory.Exists(output + "empty"));
+    }
+
+    [Fact]
     public void Lz4RoundTripsWithAndWithoutKnownSize()
     {
         string src = Write("a.txt", Data);
