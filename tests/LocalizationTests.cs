@@ -20,8 +20,8 @@ public class LocalizationTests : EngineFixture
     {
         StartConfig(PlatformDataEnum.ixdevikKoreaTest);
         OTManager.instance.Clear();
-        OTManager.instance.LoadOT("title\t제목\nhint\t입력\n", "ui");
-        HLocalize.Init(OTManager.instance);
+        OTManager.instance.AddOT("ui", "title\t제목\nhint\t입력\n");
+        OTManager.instance.LoadDefaultOT();
 
         GameObject box = new GameObject("box");
         UISprite background = box.AddComponent<UISprite>();
@@ -56,7 +56,6 @@ public class LocalizationTests : EngineFixture
         Assert.Equal("typed", input.label.text);
 
         OTManager.instance.LoadOT("title\t새 제목\n", "ui");
-        title.UpdateContent();
         Assert.Equal("새 제목", label.text);
         HLocalize.Init(null);
     }
