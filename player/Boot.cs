@@ -21,17 +21,24 @@ public static class Boot
         new GameObject("LogHelp").AddComponent<LogHelp>();
         GameObject engine = new GameObject("Engine");
         engine.AddComponent<Engine>();
+        // The main camera draws all but the UI layer; the UI camera, NGUI's, draws the UI layer alone.
         GameObject mainCamera = new GameObject("Main Camera") { tag = "MainCamera" };
-        mainCamera.AddComponent<Camera>();
-        GameObject uiRoot = new GameObject("UI Root");
+        mainCamera.AddComponent<Camera>().cullingMask = ~LayerMask.GetMask("UI");
+        mainCamera.AddComponent<Skybox>();
+        GameObject uiRoot = new GameObject("UIRootPrefab");
         uiRoot.AddComponent<UIRoot>();
         GameObject uiCamera = new GameObject("Camera") { tag = SplashPanelHelper.UICamera2D };
         uiCamera.transform.parent = uiRoot.transform;
-        uiCamera.AddComponent<Camera>();
+        Camera camera = uiCamera.AddComponent<Camera>();
+        camera.orthographic = true;
+        camera.orthographicSize = 1;
+        camera.cullingMask = LayerMask.GetMask("UI");
         uiCamera.AddComponent<UICamera>();
         new GameObject("Scene").AddComponent<Scene>();
         // On the game root, which Engine keeps across level loads: its Update drives the updater and the asset
-        // loads, also after the Loading scene.
+        // loads, also after the Loading scene; the scene loader and the file log live as long.
         engine.AddComponent<SplashPanel>();
+        engine.AddComponent<SceneLoader>();
+        engine.AddComponent<Logger>();
     }
 }

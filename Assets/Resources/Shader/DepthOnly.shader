@@ -1,0 +1,1 @@
+Shader "DepthOnly" { SubShader { Pass { ColorMask 0 } } }
