@@ -46,10 +46,11 @@ public class BootFixture : EngineFixture
         Loader.Reset();
     }
 
-    // A new start of the game: the engine's objects gone, the game fresh, then the boot scene.
-    protected void Restart()
+    // A new start of the game: the engine's objects gone, the game fresh, then the boot scene on the platform.
+    protected void Restart(RuntimePlatform platform = RuntimePlatform.LinuxPlayer)
     {
         FrameLoop.Reset();
+        Application.platform = platform;
         // Short frames: VersionMgr's 5 s request timeouts are counted in frame time.
         FrameLoop.deltaTime = 0.001f;
         FreshGame();

@@ -11,6 +11,18 @@ public class BootSceneTests : BootFixture
 {
     const BindingFlags Private = BindingFlags.Instance | BindingFlags.Static | BindingFlags.NonPublic;
 
+    public override void Dispose()
+    {
+        SDKHelper.liveness = true;
+        base.Dispose();
+    }
+
+    static void Escape()
+    {
+        Input.PressKey(KeyCode.Escape);
+        FrameLoop.Step();
+    }
+
     [Fact]
     public void TheGameFindsItsCamerasAndSkyboxAndChangesScene()
     {
@@ -50,5 +62,37 @@ public class BootSceneTests : BootFixture
         Assert.Contains("Error:VersionBehaviour.error:", shown[0]);
         string log = (string)typeof(Logger).GetField("_logPath", Private).GetValue(null);
         Assert.Contains("\nVersionBehaviour.error:", File.ReadAllText(Path.Combine(log, "Error")));
+    }
+
+    [Fact]
+    public void OnAndroidTheBackKeyGoesToLuaOrClosesTheExitPanelThatOpensOnce()
+    {
+        Restart(RuntimePlatform.Android);
+        StartServer(serverRoot);
+        Assert.True(FrameLoop.RunUntil(MainRan, 20));
+        LuaClient.GetMainState().DoString("PanelManager = { OnBackDown = function() backs = (backs or 0) + 1 end }");
+        Escape();
+        Assert.Equal(1.0, Lua("backs"));
+
+        SDKHelper.liveness = false;
+        SDKHelper.instance.GetExitPanel();
+        SDKHelper.instance.GetExitPanel();
+        FrameLoop.Step();
+        GameObject panel = SDKHelper.showExitPanelObject;
+        Assert.Single(Scene.instance.uiLayer2D.GetComponentsInChildren<ExitPanel>());
+        Assert.Equal(GameConfig.instance.GetLanguageById(LanguageId.ExitGameHint), panel.transform.Find("trsContent/txt_label").GetComponent<UILabel>().text);
+        panel.transform.Find("trsContent/btn_cancel").SendMessage("OnClick");
+        FrameLoop.Step();
+        Assert.True(panel == null && !SDKHelper.showExitPanel);
+
+        SDKHelper.instance.GetExitPanel();
+        FrameLoop.Step();
+        Escape();
+        Assert.True(SDKHelper.showExitPanelObject == null && !SDKHelper.showExitPanel);
+        Assert.Equal(1.0, Lua("backs"));
+        SDKHelper.instance.GetExitPanel();
+        FrameLoop.Step();
+        SDKHelper.showExitPanelObject.transform.Find("trsContent/btn_ok").SendMessage("OnClick");
+        Assert.True(FrameLoop.RunUntilQuit(0));
     }
 }

@@ -9,13 +9,6 @@ using Xunit;
 // The native side's answers arrive as messages sent to SDKHelper's GameObject; here only the test sends them.
 public class SdkTests : EngineFixture
 {
-    const string ExitPanelPrefab = @"{""name"": ""UI_ExitPanel"", ""components"": [{""type"": ""ExitPanel"", ""fields"": {
-        ""btnOk"": {""path"": ""trsContent/btn_ok""}, ""btnCancle"": {""path"": ""trsContent/btn_cancel""}}}],
-        ""children"": [{""name"": ""trsContent"", ""children"": [
-            {""name"": ""txt_label"", ""components"": [{""type"": ""UILabel"", ""fields"": {""text"": ""prefab""}}]},
-            {""name"": ""btn_ok"", ""components"": [{""type"": ""UIButton""}, {""type"": ""UIEventListener""}]},
-            {""name"": ""btn_cancel"", ""components"": [{""type"": ""UIButton""}, {""type"": ""UIEventListener""}]}]}]}";
-
     // A native side that has the asked method.
     class NativeReply : SDKParent
     {
@@ -23,12 +16,6 @@ public class SdkTests : EngineFixture
         {
             return "{\"exist\":\"true\",\"result\":\"6.00\"}";
         }
-    }
-
-    public override void Dispose()
-    {
-        SDKHelper.liveness = true;
-        base.Dispose();
     }
 
     static SDKHelper StartSdk(PlatformDataEnum tag)
@@ -108,34 +95,5 @@ public class SdkTests : EngineFixture
         Assert.False(TcpGameClientForLua.ins.dotCutNet);
         Assert.Equal(new[] { "Tracking.init YOUR_TRACKING_APP_KEY _default_", "Tracking.register r7", "Tracking.login r7",
             "Tracking.setOrder o1 CNY 6", "Tracking.setOrder o2 CNY 6" }, tracked);
-    }
-
-    [Fact]
-    public void TheBackKeyIsNotPolledOnTheDesktopAndTheExitPanelOpensOnceUntilClosed()
-    {
-        WriteResource("MAIN/UI_ExitPanel.prefab", ExitPanelPrefab);
-        StartScene();
-        SDKHelper.liveness = false;
-        SDKHelper sdk = StartSdk(PlatformDataEnum.ixdevikTest);
-        Input.PressKey(KeyCode.Escape);
-        FrameLoop.Step();
-        Assert.False(SDKHelper.showExitPanel);
-
-        sdk.GetExitPanel();
-        sdk.GetExitPanel();
-        FrameLoop.Step();
-        GameObject panel = SDKHelper.showExitPanelObject;
-        Assert.Equal(2, Scene.instance.uiLayer2D.childCount);
-        Assert.Same(Scene.instance.uiLayer2D, panel.transform.parent);
-        Assert.Equal("退出游戏?", panel.transform.Find("trsContent/txt_label").GetComponent<UILabel>().text);
-        panel.transform.Find("trsContent/btn_cancel").SendMessage("OnClick");
-        FrameLoop.Step();
-        Assert.True(panel == null);
-        Assert.False(SDKHelper.showExitPanel);
-
-        sdk.GetExitPanel();
-        FrameLoop.Step();
-        SDKHelper.showExitPanelObject.transform.Find("trsContent/btn_ok").SendMessage("OnClick");
-        Assert.True(FrameLoop.RunUntilQuit(0));
     }
 }

@@ -1,4 +1,4 @@
-// Engine stand-in: Application paths (settable, from environment variables by default), platform, quit, log callbacks and level loads.
+// Engine stand-in: Application paths and platform (settable, from environment variables by default), quit, log callbacks and level loads.
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
@@ -28,6 +28,7 @@ namespace UnityEngine
         public delegate void LogCallback(string condition, string stackTrace, LogType type);
 
         static string _dataPath, _persistentDataPath, _temporaryCachePath;
+        static RuntimePlatform? _platform;
         static LogCallback _registered;
         static readonly List<string> _openedUrls = new List<string>();
 
@@ -64,9 +65,14 @@ namespace UnityEngine
 
         public static string streamingAssetsPath { get { return dataPath + "/StreamingAssets"; } }
 
-        public static RuntimePlatform platform { get { return RuntimePlatform.LinuxPlayer; } }
+        // Default $GAME_PLATFORM (a RuntimePlatform name, e.g. Android), else the desktop player.
+        public static RuntimePlatform platform
+        {
+            get { return _platform ?? (Enum.TryParse(Environment.GetEnvironmentVariable("GAME_PLATFORM"), out RuntimePlatform p) ? p : RuntimePlatform.LinuxPlayer); }
+            set { _platform = value; }
+        }
 
-        public static bool isEditor { get { return false; } }
+        public static bool isEditor { get { return platform == RuntimePlatform.OSXEditor || platform == RuntimePlatform.WindowsEditor; } }
 
         public static bool isPlaying { get { return true; } }
 
@@ -153,6 +159,7 @@ namespace UnityEngine
         internal static void ResetState()
         {
             _registered = null;
+            _platform = null;
             logMessageReceived = null;
             _openedUrls.Clear();
             isLoadingLevel = false;
