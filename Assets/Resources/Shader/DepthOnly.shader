@@ -1,1 +1,0 @@
-Shader "DepthOnly" { SubShader { Pass { ColorMask 0 } } }
