@@ -1,4 +1,6 @@
+using Core.Manager;
 using LuaInterface;
+using UnityEngine;
 using Xunit;
 
 // The Lua host as the game starts it, and C# calling into Lua.
@@ -21,5 +23,20 @@ public class LuaGameTests : LuaGameFixture
         Assert.Equal("true", Util.GetString("disposed"));
         Assert.Null(LuaClient.Instance);
         Assert.Null(Call("Net.Rsp.add", 2, 3));
+    }
+
+    [Fact]
+    public void UpdateBeatDeliversEventsDispatchedFromCSharpAfterMainReturned()
+    {
+        StartGame(@"
+            local EM = Core.Manager.EventManager
+            pings = {}
+            UpdateBeat:Add(function(self, dt) self.dt = dt EM.instance:Update() end, pings)
+            EM.AddListener('net', 'ping', 'count', function(n) pings[#pings + 1] = n end)
+            function Pings() return table.concat(pings, ','), pings.dt end");
+
+        EventManager.Dispatch("net", "ping", 7);
+        FrameLoop.Step();
+        Assert.Equal(new object[] { "7", (double)Time.deltaTime }, Call("Pings"));
     }
 }

@@ -101,12 +101,38 @@ namespace LuaInterface
     }
 
     /// <summary>
-    /// Runs beside the client while its Lua state is open.
+    /// Runs beside the client while its Lua state is open: each frame it fires the global UpdateBeat with the frame's
+    /// delta time; scripts add handlers with UpdateBeat:Add(func, self).
     /// </summary>
     public class LuaLooper : MonoBehaviour
     {
+        const string Beat = @"
+UpdateBeat = {}
+function UpdateBeat:Add(func, obj) self[#self + 1] = {func, obj} end
+return function(dt)
+    for _, h in ipairs(UpdateBeat) do
+        if h[2] ~= nil then h[1](h[2], dt) else h[1](dt) end
+    end
+end";
+
+        LuaFunction update;
+
+        void Awake()
+        {
+            update = (LuaFunction)LuaClient.GetMainState().DoString(Beat)[0];
+        }
+
+        void Update()
+        {
+            if (update != null)
+                update.Call(Time.deltaTime);
+        }
+
         public void Destroy()
         {
+            if (update != null)
+                update.Dispose();
+            update = null;
         }
     }
 }
