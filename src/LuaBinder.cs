@@ -26,6 +26,9 @@ public static class LuaBinder
         Core_Utilities_TimeUtilWrap.Register(L);
         Core_Utilities_UIUtilWrap.Register(L);
         L.EndModule();
+        L.BeginModule("Net");
+        Core_Net_ByteBufferWrap.Register(L);
+        L.EndModule();
         L.EndModule();
         L.EndModule();
     }

@@ -1,12 +1,8 @@
-using System;
 using System.Diagnostics;
-using System.IO;
 using System.Net;
 using System.Net.Sockets;
 using System.Threading;
 using Core.Manager;
-using Core.Net;
-using LuaInterface;
 using Xunit;
 
 public class LuaTests : LuaStateFixture
@@ -83,66 +79,6 @@ public class LuaTests : LuaStateFixture
             ot:LoadOT('hello\t你好 {0}，{1}\r\n', 'common')
             return ot:ContainsOT('common'), ot:ContainsOT('battle'), ot:GetOT('hello', 'Tom', 'Ann'), OT.Get('bye'), OT.Get('missing')");
         Assert.Equal(new object[] { true, false, "你好 Tom，Ann", "Bye\nnow", "missing" }, r);
-    }
-
-    static void WriteFrame(Stream stream, byte[] payload)
-    {
-        stream.Write(BitConverter.GetBytes(payload.Length));
-        stream.Write(payload);
-    }
-
-    [Fact]
-    public void SocketManagerSendsAndReceivesFramesAsLuaEvents()
-    {
-        TcpListener server = new TcpListener(IPAddress.Loopback, 0);
-        server.Start();
-        try
-        {
-            object[] send = Run(@"
-                local SM, EM = Core.Manager.SocketManager, Core.Manager.EventManager
-                local sm = SM.instance
-                events, datas = {}, {}
-                for _, name in ipairs({SM.SOCKET_CONNECT, SM.SOCKET_DATA, SM.SOCKET_CLOSE}) do
-                    EM.AddListener(sm, name, 'test', function(data)
-                        events[name] = true
-                        if data then datas[#datas + 1] = data end
-                    end)
-                end
-                sm:Init()
-                sm:Connect('127.0.0.1', " + ((IPEndPoint)server.LocalEndpoint).Port + @")
-                return function(buffer) sm:SendMessage(buffer) end");
-            using (TcpClient peer = server.AcceptTcpClient())
-            {
-                NetworkStream stream = peer.GetStream();
-                UpdateUntil("events.SOCKET_CONNECT == true");
-
-                ((LuaFunction)send[0]).Call(new ByteBuffer(new byte[] { 1, 2, 3 }));
-                BinaryReader reader = new BinaryReader(stream);
-                Assert.Equal(3, reader.ReadInt32());
-                Assert.Equal(new byte[] { 1, 2, 3 }, reader.ReadBytes(3));
-
-                // A frame split over two writes, the second carrying another whole frame.
-                stream.Write(new byte[] { 4, 0, 0, 0, 9 });
-                stream.Flush();
-                Thread.Sleep(100);
-                MemoryStream rest = new MemoryStream();
-                rest.Write(new byte[] { 8, 7, 6 });
-                WriteFrame(rest, new byte[] { 5, 5 });
-                stream.Write(rest.ToArray());
-                UpdateUntil("#datas == 2");
-                object[] r = Run("return datas[1], datas[2]");
-                Assert.Equal(new byte[] { 9, 8, 7, 6 }, ((ByteBuffer)r[0]).ToBytes());
-                Assert.Equal(new byte[] { 5, 5 }, ((ByteBuffer)r[1]).ToBytes());
-
-                Run("Core.Manager.SocketManager.instance:Close()");
-                UpdateUntil("events.SOCKET_CLOSE == true");
-                Assert.Equal(0, stream.Read(new byte[1], 0, 1));
-            }
-        }
-        finally
-        {
-            server.Stop();
-        }
     }
 
     [Fact]

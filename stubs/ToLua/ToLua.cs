@@ -50,6 +50,19 @@ namespace LuaInterface
             return LuaState.ToStr(l, index);
         }
 
+        /// <summary>
+        /// Bytes are a Lua string, read as they are.
+        /// </summary>
+        public static byte[] CheckByteBuffer(IntPtr L, int index)
+        {
+            Lua l = Lua.FromIntPtr(L);
+            if (l.IsNil(index))
+                return null;
+            if (!l.IsString(index))
+                throw ArgError(l, index, "string");
+            return l.ToBuffer(index, false);
+        }
+
         public static LuaFunction CheckLuaFunction(IntPtr L, int index)
         {
             Lua l = Lua.FromIntPtr(L);
@@ -228,6 +241,15 @@ namespace LuaInterface
                 LuaState.PushNumber(l, c.ToDouble(null));
             else
                 State(l).PushObject(l, o);
+        }
+
+        public static void Push(IntPtr L, byte[] buffer)
+        {
+            Lua l = Lua.FromIntPtr(L);
+            if (buffer == null)
+                l.PushNil();
+            else
+                l.PushBuffer(buffer);
         }
 
         public static void PushObject(IntPtr L, object o)
