@@ -1,3 +1,4 @@
+using System;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
@@ -23,6 +24,8 @@ public class SocketTests : LuaGameFixture
         sm:Init()
         function Net.Connect(port) sm:Connect('127.0.0.1', port) end
         function Net.Send() sm:SendMessage(Core.Net.ByteBuffer.New(string.char(0, 255, 7))) end
+        function Net.Close() sm:Close() end
+        function Net.Reconnect() sm:Reconnect() end
         function Net.Events() return table.concat(Net.events, ',') end";
 
     readonly TcpListener server = new TcpListener(IPAddress.Loopback, 0);
@@ -54,6 +57,12 @@ public class SocketTests : LuaGameFixture
         Assert.Equal(events, Call("Net.Events")[0]);
     }
 
+    static void WriteFrame(Stream stream, params byte[] payload)
+    {
+        stream.Write(BitConverter.GetBytes(payload.Length));
+        stream.Write(payload);
+    }
+
     [Fact]
     public void AScriptSendsAMessageBuiltFromBytesAndReadsTheFramesThePeerAnswers()
     {
@@ -71,6 +80,40 @@ public class SocketTests : LuaGameFixture
             Thread.Sleep(100);
             stream.Write(new byte[] { 8, 7, 6, 2, 0, 0, 0, 5, 5 });
             AssertEvents("SOCKET_CONNECT,SOCKET_DATA 9 8 7 6,SOCKET_DATA 5 5");
+        }
+    }
+
+    [Fact]
+    public void SocketConnectReachesLuaBeforeThePeersFirstFrame()
+    {
+        // Busy pool threads hold the connect's callback back until the peer's first frame is there to read.
+        ManualResetEventSlim busy = new ManualResetEventSlim();
+        for (int i = 0; i < 64; i++)
+            ThreadPool.QueueUserWorkItem(_ => busy.Wait());
+        using (TcpClient peer = Connect())
+        {
+            WriteFrame(peer.GetStream(), 1);
+            Thread.Sleep(100);
+            busy.Set();
+            AssertEvents("SOCKET_CONNECT,SOCKET_DATA 1");
+        }
+    }
+
+    [Fact]
+    public void CloseGivesOneSocketCloseAndTheClosedReadLeavesTheReconnectedSocketAlone()
+    {
+        using (TcpClient first = Connect())
+        {
+            AssertEvents("SOCKET_CONNECT");
+            Call("Net.Close");
+            Assert.Equal(0, first.GetStream().Read(new byte[1], 0, 1));
+            Call("Net.Reconnect");
+            using (TcpClient second = server.AcceptTcpClient())
+            {
+                AssertEvents("SOCKET_CONNECT,SOCKET_CLOSE,SOCKET_CONNECT");
+                WriteFrame(second.GetStream(), 1);
+                AssertEvents("SOCKET_CONNECT,SOCKET_CLOSE,SOCKET_CONNECT,SOCKET_DATA 1");
+            }
         }
     }
 }

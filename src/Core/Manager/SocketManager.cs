@@ -118,7 +118,7 @@ namespace Core.Manager
         }
 
         /// <summary>
-        /// Runs on a callback thread. The read loop starts before SOCKET_CONNECT is dispatched.
+        /// Runs on a callback thread. SOCKET_CONNECT is dispatched before the read loop starts.
         /// </summary>
         private void _OnConnect(IAsyncResult asr)
         {
@@ -134,8 +134,8 @@ namespace Core.Manager
                 return;
             }
             this._outStream = this._client.GetStream();
-            this._client.GetStream().BeginRead(this._byteBuffer, 0, MAX_READ, new AsyncCallback(this._OnRead), null);
             EventManager.Dispatch(this, SOCKET_CONNECT);
+            this._client.GetStream().BeginRead(this._byteBuffer, 0, MAX_READ, new AsyncCallback(this._OnRead), this._client);
         }
 
         private void _WriteMessage(byte[] message)
@@ -169,6 +169,8 @@ namespace Core.Manager
         {
             int bytesRead = 0;
 
+            // A closed connection's late read leaves the current one alone.
+            if (asr.AsyncState != this._client) return;
             try
             {
                 lock (this._client.GetStream())
@@ -190,7 +192,7 @@ namespace Core.Manager
                 lock (this._client.GetStream())
                 {
                     Array.Clear(this._byteBuffer, 0, this._byteBuffer.Length);
-                    this._client.GetStream().BeginRead(this._byteBuffer, 0, MAX_READ, new AsyncCallback(this._OnRead), null);
+                    this._client.GetStream().BeginRead(this._byteBuffer, 0, MAX_READ, new AsyncCallback(this._OnRead), this._client);
                 }
             }
             catch (Exception e)
@@ -295,8 +297,9 @@ namespace Core.Manager
         {
             if (this._client != null)
             {
-                if (_client.Connected) this._client.Close();
+                TcpClient client = this._client;
                 this._client = null;
+                if (client.Connected) client.Close();
                 EventManager.Dispatch(this, SOCKET_CLOSE);
             }
             isLogin = false;
