@@ -306,6 +306,7 @@ public class VoiceInterface : AlvaNia.Utils.Tick
 
         if (nRet == 0)
         {
+            isRecording = true;
             return filePath;
         }
         else

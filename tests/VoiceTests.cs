@@ -22,14 +22,16 @@ public class VoiceTests : LuaGameFixture
                     function(ok) log('play', ok) end)
                 local login = v:Login('user', 2, 30000)
                 Voice.path = v:RecordStart()
+                local again = v:RecordStart()
                 local stop = v:RecordStop()
                 v:UnloadVoice(stop[0])
-                return login, stop[0] == Voice.path, stop.Length
+                return login, again, stop[0] == Voice.path, stop.Length
             end
             function Voice.Play(id) v:TranslateVoice(Voice.id) return v:PlayVoice(id or Voice.id) end
             function Voice.Events() local e = table.concat(Voice.events, ',') Voice.events = {} return e end");
 
-        Assert.Equal(new object[] { 0.0, true, 2.0 }, Call("Voice.Start"));
+        // A second RecordStart while recording is refused and the first recording is kept.
+        Assert.Equal(new object[] { 0.0, null, true, 2.0 }, Call("Voice.Start"));
         Assert.Equal("", Call("Voice.Events")[0]);
         FrameLoop.Step();
         Assert.Equal("upload true", Call("Voice.Events")[0]);
