@@ -2,6 +2,8 @@
 
 function Main(debug)
     isDebug = debug
+    -- Events that C# dispatches (the socket's among them) reach their Lua listeners each frame.
+    UpdateBeat:Add(function() Core.Manager.EventManager.instance:Update() end)
     Log("Main: the game's Lua is running, debug " .. tostring(debug))
 end
 
