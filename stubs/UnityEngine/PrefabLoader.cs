@@ -29,23 +29,27 @@ namespace UnityEngine
 
         internal static bool IsPrefab(byte[] bytes)
         {
+            JsonElement? r = Json(bytes);
+            return r.HasValue && r.Value.TryGetProperty("name", out _)
+                && (r.Value.TryGetProperty("components", out _) || r.Value.TryGetProperty("children", out _));
+        }
+
+        // The JSON object that the bytes hold (after a BOM and blanks), else null.
+        internal static JsonElement? Json(byte[] bytes)
+        {
             int i = 0;
             while (i < bytes.Length && (bytes[i] <= 32 || bytes[i] == 0xEF || bytes[i] == 0xBB || bytes[i] == 0xBF))
                 i++;
             if (i >= bytes.Length || bytes[i] != '{')
-                return false;
+                return null;
             try
             {
                 using (JsonDocument doc = JsonDocument.Parse(new ReadOnlyMemory<byte>(bytes, i, bytes.Length - i)))
-                {
-                    JsonElement r = doc.RootElement;
-                    return r.ValueKind == JsonValueKind.Object && r.TryGetProperty("name", out _)
-                        && (r.TryGetProperty("components", out _) || r.TryGetProperty("children", out _));
-                }
+                    return doc.RootElement.Clone();
             }
             catch (JsonException)
             {
-                return false;
+                return null;
             }
         }
 

@@ -103,21 +103,10 @@ namespace UnityEngine
         // The blank asset of a placeholder description, else null.
         static Object Described(byte[] b)
         {
-            if (b.Length == 0 || b[0] != '{')
-                return null;
-            try
-            {
-                using (JsonDocument doc = JsonDocument.Parse(b))
-                {
-                    JsonElement r = doc.RootElement, type, name;
-                    Type t = r.TryGetProperty("type", out type) && type.ValueKind == JsonValueKind.String ? Array.Find(Placeholders, p => p.Name == type.GetString()) : null;
-                    return t != null && r.TryGetProperty("name", out name) && name.ValueKind == JsonValueKind.String ? Blank(Placeholder(t), name.GetString()) : null;
-                }
-            }
-            catch (JsonException)
-            {
-                return null;
-            }
+            JsonElement? r = PrefabLoader.Json(b);
+            JsonElement type, name;
+            Type t = r.HasValue && r.Value.TryGetProperty("type", out type) && type.ValueKind == JsonValueKind.String ? Array.Find(Placeholders, p => p.Name == type.GetString()) : null;
+            return t != null && r.Value.TryGetProperty("name", out name) && name.ValueKind == JsonValueKind.String ? Blank(Placeholder(t), name.GetString()) : null;
         }
     }
 
