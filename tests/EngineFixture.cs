@@ -2,10 +2,11 @@ using System;
 using System.IO;
 using System.Reflection;
 using Core;
+using Core.Manager;
 using LuaInterface;
 using UnityEngine;
 
-// Base of engine-driven tests: a fresh engine, asset manager and Lua loader, and its own temporary Assets, persistent
+// Base of engine-driven tests: a fresh engine, asset manager, event bus and Lua loader, and its own temporary Assets, persistent
 // and temp folders.
 public class EngineFixture : IDisposable
 {
@@ -29,6 +30,7 @@ public class EngineFixture : IDisposable
         Application.temporaryCachePath = Path.Combine(root, "temp");
         AssetMgr.useUpdate = false;
         AssetMgr.instance.Clear();
+        Fresh(EventManager.instance);
         Loader.Reset();
     }
 

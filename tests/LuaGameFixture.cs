@@ -1,18 +1,15 @@
 using System;
-using Core.Manager;
 using LuaInterface;
 using UnityEngine;
 
-// Base of tests of the game's Lua API: the event bus as a new process has it, GameConfig and Engine as the boot scene
-// sets them up, and Engine.StartUp, whose LuaClientMTJ reads the scripts through LuaLoadFileMTJ from the temporary
-// Assets/Resources/Lua.
+// Base of tests of the game's Lua API: GameConfig and Engine as the boot scene sets them up, and
+// Engine.StartUp, whose LuaClientMTJ reads the scripts through LuaLoadFileMTJ from the temporary Assets/Resources/Lua.
 public class LuaGameFixture : EngineFixture
 {
     protected Engine engine;
 
     public LuaGameFixture()
     {
-        Fresh(EventManager.instance);
         WriteResource("Lua/Common/Global.lua", "require 'Test'");
         WriteResource("Lua/Main.lua", "function Main(debug) mainDebug = debug end");
     }

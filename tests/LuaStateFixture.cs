@@ -9,7 +9,6 @@ public class LuaStateFixture : EngineFixture
     public LuaStateFixture()
     {
         LuaBinder.Bind(lua);
-        EventManager.instance.Init();
     }
 
     public override void Dispose()
