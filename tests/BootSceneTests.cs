@@ -52,7 +52,7 @@ public class BootSceneTests : BootFixture
     }
 
     [Fact]
-    public void TheUpdatersErrorGoesToTheLogFileAndTheLogPanel()
+    public void TheUpdatersErrorGoesToTheLogFileAndTheLogPanelWhoseButtonsClearAndCloseIt()
     {
         Assert.True(FrameLoop.RunUntil(() => GameObject.Find("UI_LoadConfirmPanel2") != null, 20));
         FrameLoop.Step();
@@ -62,6 +62,16 @@ public class BootSceneTests : BootFixture
         Assert.Contains("Error:VersionBehaviour.error:", shown[0]);
         string log = (string)typeof(Logger).GetField("_logPath", Private).GetValue(null);
         Assert.Contains("\nVersionBehaviour.error:", File.ReadAllText(Path.Combine(log, "Error")));
+
+        GameObject panel = Engine.instance._logPanel;
+        panel.transform.Find("btn_clear").SendMessage("OnClick");
+        Assert.Empty(shown);
+        Assert.Equal("", Engine.instance.GetLogError());
+        panel.transform.Find("btn_close").SendMessage("OnClick");
+        FrameLoop.Step();
+        Assert.True(panel == null && Engine.instance._logPanel == null);
+        Engine.instance.ShowLogPanel();
+        Assert.NotNull(Engine.instance._logPanel);
     }
 
     [Fact]

@@ -75,13 +75,5 @@ public class LogTests : EngineFixture
         IOStream saved = IOStream.OpenStream("/log.txt", FileMode.Open);
         Assert.Equal(shown[0], saved.ReadString());
         saved.Close();
-
-        panel.ClearLog(null);
-        Assert.Empty(shown);
-        Assert.Equal("", engine.GetLogError());
-        panel._OnBtnClick(null);
-        FrameLoop.Step();
-        Assert.True(panel == null);
-        Assert.Null(engine._logPanel);
     }
 }

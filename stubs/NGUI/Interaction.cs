@@ -1,4 +1,4 @@
-// NGUI stand-in: event delegates, buttons, listeners, bars, toggles, inputs, popup lists, text lists and UICamera.
+// NGUI stand-in: event delegates, buttons, button messages, listeners, bars, toggles, inputs, popup lists, text lists and UICamera.
 // A click is the engine's SendMessage("OnClick") to the GameObject, as UICamera sends it.
 using System.Collections.Generic;
 using UnityEngine;
@@ -39,6 +39,19 @@ public class UIButton : MonoBehaviour
     {
         if (enabled)
             EventDelegate.Execute(onClick);
+    }
+}
+
+// On a click, sends functionName to target with the button's GameObject.
+public class UIButtonMessage : MonoBehaviour
+{
+    public GameObject target;
+    public string functionName;
+
+    void OnClick()
+    {
+        if (enabled)
+            target.SendMessage(functionName, gameObject);
     }
 }
 

@@ -303,7 +303,7 @@ namespace AlvaNia.Scene
 					}
 				}
 			}
-			int cangle = angle - sa;
+			int cangle = (int)_StandardAngle(angle - sa);
 			if(Mathf.Abs(cangle) < 10) {
 				return angle;
 			}
