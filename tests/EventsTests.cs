@@ -22,6 +22,14 @@ public class EventsTests
         dispatcher.DispatchEvent(new Event("a"));
         dispatcher.DispatchEvent(new Event("b"));
         Assert.Equal(new[] { "first:a" }, calls);
+
+        // A handler that drops all of its target's handlers, itself among them, leaves the older ones to run.
+        calls.Clear();
+        owner.dispatcher = dispatcher;
+        dispatcher.AddEventListener("a", owner.OnEvent);
+        dispatcher.AddEventListener("a", owner.OnLeave);
+        dispatcher.DispatchEvent(new Event("a"));
+        Assert.Equal(new[] { "leave:a", "first:a" }, calls);
     }
 
     [Fact]
@@ -46,6 +54,7 @@ public class EventsTests
     class Listener
     {
         readonly List<string> _calls;
+        public EventDispatcher dispatcher;
 
         public Listener(List<string> calls)
         {
@@ -55,6 +64,12 @@ public class EventsTests
         public void OnEvent(Event e)
         {
             _calls.Add("owner:" + e.type);
+        }
+
+        public void OnLeave(Event e)
+        {
+            _calls.Add("leave:" + e.type);
+            dispatcher.RemoveEventListener(this);
         }
     }
 }

@@ -77,7 +77,8 @@ namespace AlvaNia.Events{
                 List<OnEventHandler> handlers= _listeners[evt.type];
                 for (int i = handlers.Count-1; i >=0 ; i--)
                 {
-                    handlers[i](evt);
+                    if(i < handlers.Count)
+                        handlers[i](evt);
                 }
             }
         }
