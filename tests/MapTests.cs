@@ -69,6 +69,7 @@ public class MapTests : EngineFixture
         Assert.Equal(180, map.GetCanMoveAngel(new Vector3(3, 0, 8), 140, 1));
         Assert.Equal(-180, map.GetCanMoveAngel(new Vector3(7, 0, 2), -100, 1));
         Assert.Equal(-180, map.GetCanMoveAngel(new Vector3(7, 0, 2), 260, 1));
+        Assert.Equal(-135, map.GetCanMoveAngel(new Vector3(5, 0, 1), 170, 1));
         Vector3 moved = map.GetOffsetEnable(new Vector3(3, 0, 8), 90, 1);
         Assert.Equal(3 + Mathf.Sin(85 * Mathf.Deg2Rad), moved.x, 4);
         Assert.Equal(8 + Mathf.Cos(85 * Mathf.Deg2Rad), moved.z, 4);

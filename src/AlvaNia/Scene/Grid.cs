@@ -296,7 +296,7 @@ namespace AlvaNia.Scene
 				if(_IsWalkable((int)st.x, (int)st.y)) {
 					int rsa = _GetLeanAngel(row, col, (int)st.x, (int)st.y);
 					if(rsa != sa) {
-						float ca = _StandardAngle(angle) - rsa;
+						float ca = _StandardAngle(angle - rsa);
 						if(Mathf.Abs(ca) < 90) {
 							return rsa;
 						}
