@@ -371,9 +371,9 @@ namespace AlvaNia.Scene
 
 		public bool isBalkPath(float sx, float sy, float tx, float ty) {
 			float dis = Mathf.Sqrt((sx - tx)*(sx - tx) + (sy - ty)*(sy - ty));
-			// Samples every half cell. A zero distance gives sub=0 and returns false, so the
-			// offsets are never used.
-			float sub = dis / SEARCH_UNIT;
+			// Samples at most every half cell, the last sample on the target. A zero distance
+			// gives sub=0 and returns false, so the offsets are never used.
+			float sub = Mathf.CeilToInt(dis / SEARCH_UNIT);
 			float xoffset = (tx-sx)/sub;
 			float yoffset = (ty-sy)/sub;
 			float tmpx = sx; float tmpy = sy;
