@@ -181,10 +181,9 @@ namespace AlvaNia.Scene
                     GridNode node = grid.getNode(pt.z, pt.x);
                     if (node != null && node.walkable)
                     {
-                        // The cell's point is stored as (z, x), so point.x is the world x here
-                        // only if that order is reversed. This matches the (t.y, 0, t.x) swaps
-                        // used elsewhere.
-                        if (Physics.Raycast(new Vector3(node.point.x, 200, node.point.y), direction, out hit, 200, AssetConst.PHY_LAYER))
+                        // The cell's point is stored as (z, x), so it is swapped back here, as
+                        // in the (t.y, 0, t.x) swaps used elsewhere.
+                        if (Physics.Raycast(new Vector3(node.point.y, 200, node.point.x), direction, out hit, 200, AssetConst.PHY_LAYER))
                         {
                             pt.y = hit.point.y;
                         }
