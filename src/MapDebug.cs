@@ -112,9 +112,7 @@ public class MapDebug : MonoBehaviour
                 var infos = obstacle.infos.Values;
                 foreach (var info in infos)
                 {
-                    // Random.Range(int, int) excludes its maximum, so the red channel of Range(0,
-                    // 1) is always 0.
-                    Gizmos.color = new Color(UnityEngine.Random.Range(0, 1), UnityEngine.Random.Range(0, 0.5f), UnityEngine.Random.Range(0, 0.5f), 0.6f);
+                    Gizmos.color = new Color(UnityEngine.Random.Range(0, 1f), UnityEngine.Random.Range(0, 0.5f), UnityEngine.Random.Range(0, 0.5f), 0.6f);
                     foreach (GridNode node in info.obstacles)
                     {
                         Vector2 pt = node.point;
@@ -129,8 +127,8 @@ public class MapDebug : MonoBehaviour
             for (int ii = 0; ii < paths2.Count; ii++)
             {
                 GridNode node = paths2[ii];
-                // The point is read before the null check, so a null entry in paths2 throws here.
-                Vector2 t = paths2[ii].point;
+                // A null entry has no point, and is drawn at the origin in the fallback colour.
+                Vector2 t = node != null ? node.point : Vector2.zero;
                 Gizmos.color = Color.yellow;
                 if (node != null && node.walkable)
                 {
