@@ -26,6 +26,7 @@ namespace AlvaNia.Events{
 			}else{
 				// Bytes become lowercase hex with no separators, e.g. {0x1A, 0xFF} gives "1aff".
 				body_str=BitConverter.ToString(body,0).Replace("-",string.Empty).ToLower();
+				_body=null;
 			}
 			
 			return this;
