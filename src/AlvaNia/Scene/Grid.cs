@@ -296,7 +296,7 @@ namespace AlvaNia.Scene
 				if(_IsWalkable((int)st.x, (int)st.y)) {
 					int rsa = _GetLeanAngel(row, col, (int)st.x, (int)st.y);
 					if(rsa != sa) {
-						float ca = _StandardAngle(angle) - rsa;
+						float ca = _StandardAngle(angle - rsa);
 						if(Mathf.Abs(ca) < 90) {
 							return rsa;
 						}
@@ -371,9 +371,9 @@ namespace AlvaNia.Scene
 
 		public bool isBalkPath(float sx, float sy, float tx, float ty) {
 			float dis = Mathf.Sqrt((sx - tx)*(sx - tx) + (sy - ty)*(sy - ty));
-			// Samples every half cell. A zero distance gives sub=0 and returns false, so the
-			// offsets are never used.
-			float sub = dis / SEARCH_UNIT;
+			// Samples at most every half cell, the last sample on the target. A zero distance
+			// gives sub=0 and returns false, so the offsets are never used.
+			float sub = Mathf.CeilToInt(dis / SEARCH_UNIT);
 			float xoffset = (tx-sx)/sub;
 			float yoffset = (ty-sy)/sub;
 			float tmpx = sx; float tmpy = sy;
