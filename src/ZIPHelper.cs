@@ -96,9 +96,7 @@ public class ZIPHelper
             using (MemoryStream memoryOut = new MemoryStream())
             {
                 Compress(memoryIn, memoryOut);
-                // GetBuffer returns the whole backing array, which can have unused bytes past the
-                // data, so the result may be longer than the archive.
-                outDa = memoryOut.GetBuffer();
+                outDa = memoryOut.ToArray();
             }
         }
         return outDa;
@@ -127,7 +125,7 @@ public class ZIPHelper
             using (MemoryStream memoryOut = new MemoryStream(1024))
             {
                 Compress(inputFS, memoryOut);
-                outDa = memoryOut.GetBuffer();
+                outDa = memoryOut.ToArray();
             }
         }
         return outDa;
@@ -216,16 +214,16 @@ public class ZIPHelper
         int size = BufferSize;
         byte[] buffers = new byte[BufferSize];
         ZipEntry entry = null;
-        string rootPath = Path.GetFullPath(targetPath);
+        string rootPath = Path.GetFullPath(targetPath).TrimEnd(Path.DirectorySeparatorChar, Path.AltDirectorySeparatorChar) + Path.DirectorySeparatorChar;
         using (ZipInputStream zipStream = new ZipInputStream(File.OpenRead(zipFile)))
         {
             while ((entry = zipStream.GetNextEntry()) != null)
             {
                 // Plain concatenation, so targetPath needs a trailing separator; otherwise "out" +
-                // "a.txt" becomes "outa.txt".
+                // "a.txt" becomes "outa.txt", which is outside the root and skipped.
                 tempFileToAssets = targetPath + entry.Name;
-                // Entries resolving outside the target root are skipped. rootPath has no trailing
-                // separator, so a sibling folder with the same prefix still passes.
+                // Entries resolving outside the target root are skipped. rootPath ends in a
+                // separator, so a sibling folder with the same prefix does not pass.
                 if (!Path.GetFullPath(tempFileToAssets).StartsWith(rootPath, StringComparison.Ordinal))
                 {
                     continue;

@@ -55,6 +55,9 @@ public class CompressionTests : EngineFixture
         Assert.Equal(Data, ZIPHelper.DeCompress(ZIPHelper.Compress(Data), Data.Length));
         ZIPHelper.DeCompress(ZIPHelper.Compress(src), Path.Combine(temp, "c.txt"));
         Assert.Equal(Data, File.ReadAllBytes(Path.Combine(temp, "c.txt")));
+        // The arrays hold the archive alone, as long as its file.
+        Assert.Equal(new FileInfo(zip).Length, ZIPHelper.Compress(Data).Length);
+        Assert.Equal(new FileInfo(zip).Length, ZIPHelper.Compress(src).Length);
     }
 
     [Fact]
@@ -67,6 +70,9 @@ public class CompressionTests : EngineFixture
         ZIPHelper.ZipDecompress(zip, output);
         Assert.Equal(Data, File.ReadAllBytes(output + "sub/a.txt"));
         Assert.True(Directory.Exists(output + "empty"));
+        // Without its trailing separator no entry lands beside the folder.
+        ZIPHelper.ZipDecompress(zip, Path.Combine(temp, "out"));
+        Assert.False(Directory.Exists(Path.Combine(temp, "outsub")));
     }
 
     [Fact]
