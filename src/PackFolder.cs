@@ -59,7 +59,7 @@ public class PackFolder
                     filepath = files[i];
                     // Strips the folder prefix. For example, "C:\a" and "C:\a\b\c.txt" give
                     // "\b\c.txt".
-                    string resPath = filepath.Replace(folderpath, string.Empty);
+                    string resPath = filepath.Substring(folderpath.Length);
                     writer.Write(resPath);
                     byte[] bs = File.ReadAllBytes(filepath);
                     int len = bs.Length;
@@ -238,7 +238,7 @@ public class PackFolder
                 for (int i = 0; i < fileCount; i++)
                 {
                     filepath = files[i];
-                    string resPath = filepath.Replace(folderpath, string.Empty);
+                    string resPath = filepath.Substring(folderpath.Length);
                     writer.Write(resPath);
                     byte[] bs = null;
                     if (isCompress)

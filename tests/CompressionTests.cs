@@ -138,6 +138,23 @@ public class CompressionTests : EngineFixture
             AssertUnpacked(output);
         }
         Assert.Equal(0, PackFolder.Pack(folder, Path.Combine(temp, "none.upk"), new[] { ".txt", ".bin", ".meta" }));
+
+        // The folder named from the working folder: "in", a part of "sub/b.bin" too.
+        string cwd = Directory.GetCurrentDirectory();
+        Directory.SetCurrentDirectory(temp);
+        try
+        {
+            PackFolder.Pack("in", Path.Combine(temp, "rel.upk"), new[] { ".meta" });
+            PackFolder.Pack2("in", Path.Combine(temp, "rel2.upk"), new[] { ".meta" }, null);
+        }
+        finally
+        {
+            Directory.SetCurrentDirectory(cwd);
+        }
+        PackFolder.Unpack(Path.Combine(temp, "rel.upk"), Path.Combine(temp, "rel") + "/", null, null);
+        AssertUnpacked(Path.Combine(temp, "rel"));
+        PackFolder.Unpack2(Path.Combine(temp, "rel2.upk"), Path.Combine(temp, "rel2") + "/", null, null);
+        AssertUnpacked(Path.Combine(temp, "rel2"));
     }
 
     [Fact]
