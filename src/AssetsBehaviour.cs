@@ -134,7 +134,6 @@ public class AssetsBehaviour {
             Logger.LogError("GetAppUrl.error:" + vm.appUpdateURL + ":" + err);
 			string tipLang = GameConfig.instance.GetLanguageById(LanguageId.Reconnet);
 			Alert(GameConfig.instance.GetLanguageById(LanguageId.Notice), tipLang, AppUpdateGetConfig, true);
-            Application.Quit();
             return;
         }
 

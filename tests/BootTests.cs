@@ -94,12 +94,16 @@ public class BootTests : BootFixture
     public void NewerAppVersionAsksAndHandsTheSubChannelsUrlToUpdateApp()
     {
         ServerFile("And/versionData.txt", "{\"appVersion\": 2, \"appShowVersion\": \"2.0.0\", \"updateVersion\": 1, \"updateShowVersion\": \"2.0.0\", \"updates\": []}");
-        ServerFile("And/appUrlConfig.txt", "05=http://127.0.0.1/other.apk\n0=http://127.0.0.1/game.apk\n");
         StartServer(serverRoot);
 
         GameObject confirm = WaitDialog("UI_LoadConfirmPanel2");
         Assert.Equal(GameConfig.instance.GetLanguageById(LanguageId.NeedUpdate), Text(confirm, "trsContent/txt_label"));
         Click(confirm, "trsContent/btn_ok");
+        // No URL list yet: the alert's OK asks again.
+        GameObject alert = WaitDialog("UI_LoadConfirmPanel");
+        Assert.Equal(GameConfig.instance.GetLanguageById(LanguageId.Reconnet), Text(alert, "trsContent/txt_label"));
+        ServerFile("And/appUrlConfig.txt", "05=http://127.0.0.1/other.apk\n0=http://127.0.0.1/game.apk\n");
+        Click(alert, "trsContent/btn_ok");
         Assert.True(FrameLoop.RunUntilQuit(20));
         Assert.Equal(new[] { "http://127.0.0.1/game.apk" }, Application.openedUrls);
         Assert.Null(LuaClient.Instance);
