@@ -184,6 +184,8 @@ public class GameConfig : MonoBehaviour
         if (_curConfig == null)
         {
             Debug.Log("找不到配置文件" + platformData.language);
+            // A language without its own table takes the first one.
+            _curConfig = languageConfig.tpls[0];
         }
 
         _languageDic = new Dictionary<LanguageId, string>();

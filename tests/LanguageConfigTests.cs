@@ -24,4 +24,13 @@ public class LanguageConfigTests : EngineFixture
         Assert.Equal("通知", configs.tpls[0].datas[0].value);
         Assert.Equal(new[] { "cn" }, configs.tpls[0].fonts);
     }
+
+    [Fact]
+    public void APlatformLanguageWithoutATableStartsOnTheFirstTable()
+    {
+        GameConfig config = StartConfig(PlatformDataEnum.ixdevikKoreaTest, c => c.platformData = new PlatformData { language = Language.VN });
+        Assert.Same(config, GameConfig.instance);
+        Assert.Equal("退出游戏?", config.GetLanguageById(LanguageId.ExitGameHint));
+        Assert.Equal(new[] { "cn" }, config.GetFonts());
+    }
 }
