@@ -71,8 +71,7 @@ public abstract class DecodeApp
 
     protected void OnError(string msg)
     {
-        // After an error, Update does nothing more. Pending downloads are neither finished nor
-        // disposed.
+        // After an error, Update does nothing more.
         _isEnd = true;
         if (_onError != null)
             _onError(VersionMgr.ErrorType.io, msg);
@@ -145,9 +144,14 @@ public class DecodeAppUnity: DecodeApp
                 www.Dispose();
                 www = null;
                 _wwwdic.Remove(key);
-                // The failed file is counted as done, but the run ends here through OnError.
+                // The failed file is counted as done, but the run ends here through OnError; the
+                // other downloads are dropped, and a new Start begins them again.
                 _decodeNum++;
+                foreach (WWW other in _wwwdic.Values)
+                    other.Dispose();
+                _wwwdic.Clear();
                 OnError(string.Format("{0};{1}",key,error));
+                return;
             }
             else
             {

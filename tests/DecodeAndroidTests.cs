@@ -2,7 +2,9 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.IO.Compression;
+using System.Linq;
 using System.Reflection;
+using System.Threading;
 using UnityEngine;
 using Xunit;
 
@@ -38,6 +40,26 @@ public class DecodeAndroidTests : EngineFixture
         decode.Update();
         Assert.Equal(new string[] { null }, errors);
         Assert.Empty(progress);
+        Assert.False(complete);
+    }
+
+    [Fact]
+    public void CopyEndsAtAFileThatFailsAndStartsAgain()
+    {
+        Directory.CreateDirectory(Application.streamingAssetsPath);
+        File.WriteAllText(Path.Combine(Application.streamingAssetsPath, "a.unity3d"), "a");
+        var decode = new DecodeAppUnity();
+        var requests = (Dictionary<string, WWW>)typeof(DecodeAppUnity).GetField("_wwwdic", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(decode);
+        for (int run = 0; run < 2; run++)
+        {
+            // "b" and "c" are not packaged; all three requests end before the update that sees them.
+            decode.Start(new List<string> { "a.unity3d", "b.unity3d", "c.unity3d" }, null, () => complete = true, (type, msg) => errors.Add(msg));
+            Assert.True(SpinWait.SpinUntil(() => requests.Values.All(w => w.isDone), 5000));
+            decode.Update();
+            decode.Update();
+            Assert.Equal(run + 1, errors.Count);
+        }
+        Assert.False(File.Exists(AssetConst.localCacheURI + "a.unity3d"));
         Assert.False(complete);
     }
 
