@@ -96,7 +96,7 @@ public class VersionManager : IVersionManager
 		// A cache that is missing or fails to parse gives null and falls through to the built-in
 		// config.
 		var cacheConfig = _Read(_LOCAL_CACHE_CONFIG);
-		if(null != cacheConfig && cacheConfig.versionValue >= _version.versionValue)
+		if(null != cacheConfig && new Version(cacheConfig.version) >= new Version(_version.version))
 		{
             _shouldLoadBundles = cacheConfig.bundles;
 			onComplete();
@@ -108,7 +108,7 @@ public class VersionManager : IVersionManager
             if (bundle != null && !string.IsNullOrEmpty(bundle.text))
             {
                 var textConfig = AlvaNia.Json.JsonMapper.ToObject<VersionBundleConfig>(bundle.text);
-                if (textConfig.versionValue >= version.versionValue)
+                if (new Version(textConfig.version) >= new Version(version.version))
                 {
                     _shouldLoadBundles = textConfig.bundles;
                     onComplete();

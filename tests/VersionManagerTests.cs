@@ -71,7 +71,8 @@ public class VersionManagerTests : LuaGameFixture
         Assert.NotNull(vm.GetVersionBundle("cached"));
         Assert.Null(vm.GetVersionBundle("ui"));
 
-        // Both older than the server: the list is downloaded, and cached.
+        // Both older than the server, the cache's 1.3.10 too: the list is downloaded, and cached.
+        File.WriteAllText(GameConfig.instance.cachePath + "version_config.dat", Config("1.3.10", ("cached", "c.unity3d", 0, 10)));
         ServerVersion("1.4.0");
         vm.LoadConfig(() => ok++, () => err++);
         Assert.True(FrameLoop.RunUntil(() => ok == 4, 10));
