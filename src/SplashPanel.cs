@@ -6,8 +6,7 @@ using UnityEngine;
 using Core;
 
 /// <summary>
-/// Localized splash strings; _localize must be assigned before any of the error texts or tips are
-/// read.
+/// Localized splash strings, read by SplashPanel's Awake from the MAIN/splash_localize text asset.
 /// </summary>
 public class SplashLocalize
 {
@@ -24,7 +23,7 @@ public class SplashPanel : MonoBehaviour
     public const string BUNDLE_CONFIG_VERSION = "bundle_config_version";
     public const float BUNDLE_PROGRESS_DELAY = 1f;
     /// <summary>
-    /// These wrappers throw if _localize is still null.
+    /// These wrappers throw when there is no splash_localize text asset.
     /// </summary>
     private string[] _tips { get { return _localize.tips;} }
     private string _loadingConfigError { get { return _localize.loadingConfigError;} }
@@ -40,6 +39,11 @@ public class SplashPanel : MonoBehaviour
         // Unlit alpha-blended material with depth test and culling off, so the fade quad draws
         // over everything.
         _material = new Material("Shader \"Plane/No zTest\" { SubShader { Pass { Blend SrcAlpha OneMinusSrcAlpha ZWrite Off Cull Off Fog { Mode Off } BindChannels { Bind \"Color\",color } } } }");
+        TextAsset localize = SplashPanelHelper.GetTextAsset(SPLASH_LOCALIZE);
+        if (localize != null)
+        {
+            _localize = AlvaNia.Json.JsonMapper.ToObject<SplashLocalize>(localize.text);
+        }
     }
 
     // Use this for initialization
@@ -199,10 +203,10 @@ public class SplashPanel : MonoBehaviour
     IEnumerator _FadeOut()
     {
         float t = 0;
-        while (t < fadeInOutTime)
+        while (t < 1)
         {
             yield return new WaitForEndOfFrame();
-            // Clamping to 1 means a fadeInOutTime below 1 never ends this loop.
+            // Clamped to 1, so the loop ends after fadeInOutTime seconds.
             t = Mathf.Clamp01(t + Time.deltaTime / fadeInOutTime);
             _DrawQuad(Color.black, t);
         }

@@ -81,6 +81,38 @@ public class VersionManagerTests : LuaGameFixture
     }
 
     [Fact]
+    public void SplashPanelErrorAlertsShowItsTextsAndOkRetries()
+    {
+        WriteResource("MAIN/splash_localize.txt", "{\"language\":\"ZH_CN\",\"loadingConfigError\":\"配置加载失败\",\"loadingBundleError\":\"资源加载失败\",\"tips\":[]}");
+        WriteResource("GUI_ALERT_OK.prefab", "{\"name\": \"GUI_ALERT_OK\", \"components\": [{\"type\": \"UIPanel\"}], \"children\": [" +
+            "{\"name\": \"txtContent\", \"components\": [{\"type\": \"UILabel\"}]}, {\"name\": \"btnOK\", \"components\": [{\"type\": \"UIButton\"}]}]}");
+        FieldInfo alert = typeof(SplashPanel).GetField("_alertPanel", BindingFlags.NonPublic | BindingFlags.Instance);
+        Func<string, string> text = child => SplashPanelHelper.GetChildByName<UILabel>((GameObject)alert.GetValue(splash), child).text;
+        Splash("Awake");
+        Splash("_OnBundleError");
+        Assert.Equal("资源加载失败", text("txtContent"));
+        Splash("_OnConfigError");
+        Assert.Equal("配置加载失败", text("txtContent"));
+
+        // No version server: the retry fails and opens the alert again.
+        GameObject first = (GameObject)alert.GetValue(splash);
+        SplashPanelHelper.GetChildByName<UIButton>(first, "btnOK").gameObject.SendMessage("OnClick");
+        Assert.True(FrameLoop.RunUntil(() => alert.GetValue(splash) != null && first == null, 10));
+        Assert.Equal("配置加载失败", text("txtContent"));
+    }
+
+    [Fact]
+    public void SplashPanelFadeOutOfTwoSecondsEnds()
+    {
+        splash.fadeInOutTime = 2;
+        var fade = (System.Collections.IEnumerator)Splash("_FadeOut");
+        int frames = 0;
+        for (; fade.MoveNext() && frames < 1000; frames++)
+            FrameLoop.Step();
+        Assert.InRange(frames, 2 / FrameLoop.deltaTime, 2 / FrameLoop.deltaTime + 2);
+    }
+
+    [Fact]
     public void SplashPanelLoadsTheFirstLevelBundlesAndWeighsTheirProgress()
     {
         string file = Path.Combine(root, "a.unity3d");
