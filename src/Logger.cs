@@ -173,6 +173,7 @@ public class Logger : MonoBehaviour
 		data.type = type;
 		data.msg = msg + string.Empty;
 		data.stackTrace = stackTrace;
+		data.time = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
 		_logs.Add(data);
 	}
 

@@ -55,7 +55,7 @@ public class LoggerTests : EngineFixture
             Debug.LogError("boom");
             FrameLoop.Step();
             string text = File.ReadAllText(Path.Combine(logPath, "Error"));
-            Assert.StartsWith("\nboom\n", text);
+            Assert.Matches(@"^\d{4}-\d\d-\d\d \d\d:\d\d:\d\d\nboom\n", text);
             Assert.Contains("LoggerTests", text);
             Assert.False(File.Exists(Path.Combine(logPath, "Log")));
             Assert.StartsWith("Error:boom\n", engine.GetLogError());
