@@ -107,7 +107,7 @@ public class RarCompress
                     // keeps the reported value at or under maxSize.
                     if (curSize > maxSize)
                     {
-                        curSize = curSize - 1;
+                        curSize = maxSize - 1;
                     }
                     if (curSize < 0)
                     {

@@ -64,7 +64,11 @@ public class SplashPanelHelper
         {
             go = Resources.Load<GameObject>(string.Concat("MAIN/", name));
         }
-        // Throws when neither the bundle nor Resources has the asset.
+        // Null when neither the bundle nor Resources has the asset.
+        if (go == null)
+        {
+            return null;
+        }
         return Object.Instantiate(go) as GameObject;
     }
 
