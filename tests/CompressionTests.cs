@@ -55,6 +55,9 @@ public class CompressionTests : EngineFixture
         Assert.Equal(Data, ZIPHelper.DeCompress(ZIPHelper.Compress(Data), Data.Length));
         ZIPHelper.DeCompress(ZIPHelper.Compress(src), Path.Combine(temp, "c.txt"));
         Assert.Equal(Data, File.ReadAllBytes(Path.Combine(temp, "c.txt")));
+        // The arrays hold the archive alone, as long as its file.
+        Assert.Equal(new FileInfo(zip).Length, ZIPHelper.Compress(Data).Length);
+        Assert.Equal(new FileInfo(zip).Length, ZIPHelper.Compress(src).Length);
     }
 
     [Fact]
@@ -67,6 +70,9 @@ public class CompressionTests : EngineFixture
         ZIPHelper.ZipDecompress(zip, output);
         Assert.Equal(Data, File.ReadAllBytes(output + "sub/a.txt"));
         Assert.True(Directory.Exists(output + "empty"));
+        // Without its trailing separator no entry lands beside the folder.
+        ZIPHelper.ZipDecompress(zip, Path.Combine(temp, "out"));
+        Assert.False(Directory.Exists(Path.Combine(temp, "outsub")));
     }
 
     [Fact]
@@ -132,6 +138,23 @@ public class CompressionTests : EngineFixture
             AssertUnpacked(output);
         }
         Assert.Equal(0, PackFolder.Pack(folder, Path.Combine(temp, "none.upk"), new[] { ".txt", ".bin", ".meta" }));
+
+        // The folder named from the working folder: "in", a part of "sub/b.bin" too.
+        string cwd = Directory.GetCurrentDirectory();
+        Directory.SetCurrentDirectory(temp);
+        try
+        {
+            PackFolder.Pack("in", Path.Combine(temp, "rel.upk"), new[] { ".meta" });
+            PackFolder.Pack2("in", Path.Combine(temp, "rel2.upk"), new[] { ".meta" }, null);
+        }
+        finally
+        {
+            Directory.SetCurrentDirectory(cwd);
+        }
+        PackFolder.Unpack(Path.Combine(temp, "rel.upk"), Path.Combine(temp, "rel") + "/", null, null);
+        AssertUnpacked(Path.Combine(temp, "rel"));
+        PackFolder.Unpack2(Path.Combine(temp, "rel2.upk"), Path.Combine(temp, "rel2") + "/", null, null);
+        AssertUnpacked(Path.Combine(temp, "rel2"));
     }
 
     [Fact]
