@@ -91,6 +91,11 @@ public class AsynPhalanx : MonoBehaviour
         _curBuildingIndex++;
         this.maxRows = maxRows;
         this.maxColumns = maxColumns;
+        // Items kept from the last build move to their cells in the new grid.
+        for (int i = 0; i < _items.Count; i++)
+        {
+            _PlaceItem(i);
+        }
         _Refresh<TItem, TData>(datas);
     }
 
@@ -371,6 +376,16 @@ public class AsynPhalanx : MonoBehaviour
     }
 
     /// <summary>
+    /// Puts the existing item at index i where _BuildItem puts that cell, row-first or column-first.
+    /// </summary>
+    void _PlaceItem(int i)
+    {
+        int x = isRowFirst ? i % maxColumns : i / maxRows;
+        int y = isRowFirst ? i / maxColumns : i % maxRows;
+        _items[i].transform.localPosition = new Vector3(template.transform.localPosition.x + x * spacing.x, template.transform.localPosition.y - y * spacing.y, 0);
+    }
+
+    /// <summary>
     /// 把容器位置归位到初始位置
     /// </summary>
     public void AlignHomePosition()
@@ -444,15 +459,15 @@ public class AsynPhalanx : MonoBehaviour
         }
 
         Vector3 tmpPos = this.transform.localPosition;
-        // The row count check compares against maxColumns, and the vertical offset is half the
-        // height taken up by the rows.
+        // Rows grow downward, so the container moves up by half the height taken up by the rows;
+        // a single row needs no offset.
         if (_items.Count > maxColumns)
         {
-            tmpPos.y = _homePosition.y - spacing.y * (maxRows - 1) / 2;
+            tmpPos.y = _homePosition.y + spacing.y * ((_items.Count - 1) / maxColumns) / 2;
         }
         else
         {
-            tmpPos.y = _homePosition.y - spacing.y * (_items.Count - 1) / 2;
+            tmpPos.y = _homePosition.y;
         }
         this.transform.localPosition = tmpPos;
     }
@@ -471,11 +486,11 @@ public class AsynPhalanx : MonoBehaviour
         Vector3 tmpPos = this.transform.localPosition;
         if (_items.Count > maxColumns)
         {
-            tmpPos.y = _homePosition.y - spacing.y * (maxRows - 1);
+            tmpPos.y = _homePosition.y + spacing.y * ((_items.Count - 1) / maxColumns);
         }
         else
         {
-            tmpPos.y = _homePosition.y - spacing.y * (_items.Count - 1);
+            tmpPos.y = _homePosition.y;
         }
         this.transform.localPosition = tmpPos;
     }

@@ -43,6 +43,19 @@ public class AsynPhalanxTests : EngineFixture
         Assert.Same(first, grid.items[0]);
         Assert.Equal("y", grid.items[1].GetComponent<AsynPhalanxItem>().data);
         Assert.True(last == null);
+
+        // One column now: the kept items move into it. Rows grow down, so centring lifts the grid by half their height.
+        grid.Build<AsynPhalanxItem, object>(4, 1, Data(3));
+        Assert.True(grid.items[1].transform.localPosition == new Vector3(10, -30, 0));
+        grid.AlignCenter();
+        Assert.Equal(50f, grid.transform.localPosition.y);
+        grid.AlignBottom();
+        Assert.Equal(100f, grid.transform.localPosition.y);
+        grid.Build<AsynPhalanxItem, object>(4, 4, Data(3));
+        grid.AlignCenter();
+        Assert.Equal(0f, grid.transform.localPosition.y);
+        grid.AlignBottom();
+        Assert.Equal(0f, grid.transform.localPosition.y);
     }
 
     [Fact]
