@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using Core;
 using LuaInterface;
@@ -76,7 +77,11 @@ public class EffectsTests : LuaStateFixture
         BuildScene();
         GameObject button = new GameObject("button"), other = new GameObject("other");
         button.transform.position = new Vector3(1, 2, 0);
-        GuideMaskEffect.ApplyGuideMaskEffect(Table(button, "not an object"), true, 0.6f);
+        // On a device that writes a decimal comma.
+        CultureInfo culture = CultureInfo.CurrentCulture;
+        CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+        try { GuideMaskEffect.ApplyGuideMaskEffect(Table(button, "not an object"), true, 0.6f); }
+        finally { CultureInfo.CurrentCulture = culture; }
         FrameLoop.Step();
 
         Assert.True(button.transform.position == new Vector3(1, 2, -11));
@@ -149,7 +154,7 @@ public class EffectsTests : LuaStateFixture
         Drawn();
         FrameLoop.Step();
         Assert.Equal("", Drawn());
-        Assert.Equal((0, 0), (npc.layer, body.layer));
+        Assert.Equal((0, 0, -1), (npc.layer, body.layer, mainCam.eventMask));
         Assert.Null(GameObject.Find("xx"));
         Assert.Null(mainCam.GetComponent<GuideSceneMaskEffect>());
     }

@@ -178,12 +178,12 @@ namespace CAMERA_EFFECT
                     NGUITools.AddMissingComponent<FocusUIObject>(guideTargetObjArr[i]);
                 }
             }
-            // The alpha is baked into the shader text, e.g. 0.6 gives "Color (0,0,0,0.6)". The
-            // material is built once, so a later call's alpha is ignored until OnDisable destroys
-            // it.
+            // The alpha is baked into the shader text, e.g. 0.6 gives "Color (0,0,0,0.6)" whatever
+            // the device's number format. The material is built once, so a later call's alpha is
+            // ignored until OnDisable destroys it.
             if (!maskMat)
             {
-                maskMat = new Material("Shader \"Hidden/uiGrayMask\" {   SubShader {       Pass {       ZTest Always Cull Off ZWrite Off       Blend SrcAlpha OneMinusSrcAlpha       Color (0,0,0," + alpha + ")       }   }}");
+                maskMat = new Material("Shader \"Hidden/uiGrayMask\" {   SubShader {       Pass {       ZTest Always Cull Off ZWrite Off       Blend SrcAlpha OneMinusSrcAlpha       Color (0,0,0," + alpha.ToString(System.Globalization.CultureInfo.InvariantCulture) + ")       }   }}");
             }
         }
 
@@ -307,6 +307,7 @@ public class GuideSceneMaskEffect : PostRenderEffectBase
 	static GuideSceneMaskEffect instance = null;
 
 	Camera cacheCamera;
+	int cacheEventMask;
 	Material cutoutMaskMat;
 	GameObject targetObj;
 
@@ -349,7 +350,9 @@ public class GuideSceneMaskEffect : PostRenderEffectBase
 
 		cacheCamera = GuideMainCamera.current;
 
-		// Clicks reach only objects on DISPLAY_LAYER, and that layer must also be rendered.
+		// Clicks reach only objects on DISPLAY_LAYER until OnDestroy gives the camera its own mask
+		// back, and that layer must also be rendered.
+		cacheEventMask = cacheCamera.eventMask;
 		cacheCamera.eventMask = 1 << DISPLAY_LAYER;
 		cacheCamera.cullingMask |= 1 << DISPLAY_LAYER;
 
@@ -408,6 +411,9 @@ public class GuideSceneMaskEffect : PostRenderEffectBase
 
 		if (CopyCamera)
 		    Destroy(CopyCamera.gameObject);
+
+		if (cacheCamera)
+		    cacheCamera.eventMask = cacheEventMask;
 
 		// Sets the target's layers to 0, not to the layers they had before.
 		Util.RecursiveSetLayer(targetObj, 0);

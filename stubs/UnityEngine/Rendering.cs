@@ -114,11 +114,14 @@ namespace UnityEngine
 
         Material() { }
 
-        // The shader is named after the source's `Shader "name"`.
+        // The shader is named after the source's `Shader "name"`. A source whose fixed `Color (r,g,b,a)` is not four
+        // numbers does not compile: the material gets the error shader.
         public Material(string contents)
         {
             Match m = Regex.Match(contents ?? "", "Shader\\s*\"([^\"]*)\"");
-            shader = Shader.Find(m.Success ? m.Groups[1].Value : "");
+            Match c = Regex.Match(contents ?? "", "Color\\s*\\(([^)]*)\\)");
+            bool compiles = !c.Success || Regex.IsMatch(c.Groups[1].Value, "^\\s*-?[0-9.]+\\s*(,\\s*-?[0-9.]+\\s*){3}$");
+            shader = Shader.Find(!compiles ? "Hidden/InternalErrorShader" : m.Success ? m.Groups[1].Value : "");
         }
 
         public Material(Shader shader)
