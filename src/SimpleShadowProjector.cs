@@ -8,10 +8,11 @@ public class SimpleShadowProjector : MonoBehaviour
 {
     public Transform trfTarget;
     /// <summary>
-    /// These defaults are taken when the component is created, not when it starts.
+    /// Left at 0, these take the screen size in Awake: the screen may not be read while the
+    /// component is created.
     /// </summary>
-    public int projectorWidth = Screen.width;
-    public int projectorHeight = Screen.height;
+    public int projectorWidth;
+    public int projectorHeight;
     public Vector3 projectorAngle = new Vector3(145, 45, 0);
     public Vector3 offsetPos = Vector3.back * 10;
     private Transform _trf;
@@ -24,6 +25,8 @@ public class SimpleShadowProjector : MonoBehaviour
     void Awake()
     {
         _trf = transform;
+        if (projectorWidth == 0) projectorWidth = Screen.width;
+        if (projectorHeight == 0) projectorHeight = Screen.height;
         _projector = gameObject.GetComponent<Projector>();
         _pjMaterial = _projector.material;
         // Disabled so it renders only through the explicit Render call in Update.

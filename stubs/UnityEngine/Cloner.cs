@@ -62,7 +62,7 @@ namespace UnityEngine
             {
                 if (c is Transform || c.destroyed)
                     continue;
-                Component cc = (Component)Activator.CreateInstance(c.GetType(), true);
+                Component cc = GameObject.Construct(c.GetType());
                 cc.Attach(dst);
                 dst.components.Add(cc);
                 if (cc is MonoBehaviour mb)

@@ -98,7 +98,7 @@ namespace UnityEngine
             foreach (RequireComponent rc in type.GetCustomAttributes(typeof(RequireComponent), true))
                 if (GetComponent(rc.m_Type0) == null)
                     AddComponent(rc.m_Type0);
-            Component c = (Component)Activator.CreateInstance(type, true);
+            Component c = Construct(type);
             c.Attach(this);
             components.Add(c);
             if (c is MonoBehaviour mb)
@@ -106,6 +106,14 @@ namespace UnityEngine
             if (activeInHierarchy)
                 FrameLoop.Activate(c);
             return c;
+        }
+
+        // Constructs a component for AddComponent and Instantiate; the screen can't be read meanwhile.
+        internal static Component Construct(Type type)
+        {
+            Screen.constructing++;
+            try { return (Component)Activator.CreateInstance(type, true); }
+            finally { Screen.constructing--; }
         }
 
         public T GetComponent<T>()

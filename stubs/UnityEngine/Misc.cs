@@ -30,10 +30,21 @@ namespace UnityEngine
         public ContextMenu(string itemName) { }
     }
 
+    // As in the engine, the size may not be read while a MonoBehaviour is constructed (its field initializers).
     public static class Screen
     {
-        public static int width { get; set; } = 1280;
-        public static int height { get; set; } = 720;
+        [ThreadStatic] internal static int constructing;
+        static int _width = 1280, _height = 720;
+
+        public static int width { get { return Allowed(_width); } set { _width = value; } }
+        public static int height { get { return Allowed(_height); } set { _height = value; } }
+
+        static int Allowed(int value)
+        {
+            if (constructing > 0)
+                throw new UnityException("Screen is not allowed to be read from a MonoBehaviour constructor (or instance field initializer), read it in Awake or Start instead.");
+            return value;
+        }
     }
 
     public struct Touch
