@@ -119,13 +119,17 @@ public class SymbolLabel : MonoBehaviour
         public int index;
         public SymbolInfo Init(string spriteName, Transform parent, int symbolSize, int depth, int index, UIAtlas atlas)
         {
-            // The sprite queue is static and shared by every label. A reused sprite gets a new
-            // sprite name but keeps its old atlas.
+            // The sprite queue is static and shared by every label, so sprites destroyed meanwhile
+            // (a scene change) are passed over. A reused sprite gets this label's atlas and a new
+            // sprite name.
+            while (mTempUISprites.Count > 0 && !mTempUISprites.Peek())
+                mTempUISprites.Dequeue();
             if (mTempUISprites.Count > 0)
             {
                 sprite = mTempUISprites.Dequeue();
                 go = sprite.gameObject;
                 trf = sprite.transform;
+                sprite.atlas = atlas;
                 sprite.spriteName = spriteName;
             }
             if (!go)
@@ -209,6 +213,11 @@ public class SymbolLabel : MonoBehaviour
     public bool UpdateLabel()
     {
         ClearSymbols();
+        // Init comes first: after Clear, or with no label assigned, it fetches the label.
+        if (symbolNames == null)
+        {
+            Init();
+        }
         string str = label.text;
         MatchCollection allMatch = Regex.Matches(str, pattern);
         int matchCount = allMatch.Count;
@@ -216,10 +225,6 @@ public class SymbolLabel : MonoBehaviour
         if (matchCount == 0)
         {
             return false;
-        }
-        if (symbolNames == null)
-        {
-            Init();
         }
         Match m;
         int len = 0;
@@ -287,7 +292,7 @@ public class SymbolLabel : MonoBehaviour
             {
                 if (item == lineBeforeChild[0])
                 {
-                    if (lineBeforeChild[0] == 8)
+                    if (lineBeforeChild[0] == 0)
                     {
                         lastIndex = 0;
                         continue;

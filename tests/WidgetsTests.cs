@@ -40,6 +40,15 @@ public class WidgetsTests : EngineFixture
         Assert.False(symbols.UpdateLabel());
         Assert.Equal("x#07#", label.text);
         Assert.Empty(go.GetComponentsInChildren<UISprite>());
+
+        // Another label, its SymbolLabel given only an atlas: it finds its label, and the returned sprite takes that atlas.
+        GameObject other = new GameObject("other");
+        other.AddComponent<UILabel>().text = "#05#";
+        SymbolLabel otherSymbols = other.AddComponent<SymbolLabel>();
+        otherSymbols.atlas = Object.Instantiate(atlas);
+        FrameLoop.Step();
+        Assert.True(otherSymbols.UpdateLabel());
+        Assert.Same(otherSymbols.atlas, other.GetComponentInChildren<UISprite>().atlas);
     }
 
     [Fact]
