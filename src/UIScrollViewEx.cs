@@ -137,7 +137,10 @@ public class UIScrollViewEx : MonoBehaviour {
         _iCurrentNums = currentNums;
         _dataChangedUpdateDel = del;
         _iCurrentItemIdx = 0;
-        // Started by name so OnDestroy can stop it with StopCoroutine("Init").
+        // Started by name so that a new SetData and OnDestroy can stop it with StopCoroutine("Init"),
+        // and the views it is still making with StopCoroutine("CreateItems").
+        StopCoroutine("Init");
+        StopCoroutine("CreateItems");
         StartCoroutine("Init");
     }
 
@@ -162,8 +165,9 @@ public class UIScrollViewEx : MonoBehaviour {
                 _itemList[i].gameObject.SetActive(false);
             } else {
                 if (isInit) {
-                    _itemList[i].localPosition = _posList[i + idx];
-                    dataIndexMap[i] = i + idx;
+                    // Data i + idx goes to slot (i + idx) % count, the ring the scrolling below keeps.
+                    _itemList[(i + idx) % itemCnt].localPosition = _posList[i + idx];
+                    dataIndexMap[(i + idx) % itemCnt] = i + idx;
                 }
                 _itemList[i].gameObject.SetActive(true);
             }
@@ -231,12 +235,13 @@ public class UIScrollViewEx : MonoBehaviour {
 
     public void UpdateItem(int maxNums) {
         // Shrinking restarts at index 0, since views may point past the new end. Growing keeps the
-        // current index.
+        // current index and places the views there again, as views hidden by a shrink come back.
         if (maxNums < _iMaxNums) {
             ResetNumAndPosition(maxNums, 0);
         } else {
             _iMaxNums = maxNums;
             InitPositionData();
+            ResetPostion(_iCurrentItemIdx);
             UpdateItem();
         }
     }
@@ -275,7 +280,7 @@ public class UIScrollViewEx : MonoBehaviour {
 
     IEnumerator Init() {
         InitPositionData();
-        yield return StartCoroutine(CreateItems());
+        yield return StartCoroutine("CreateItems");
         if (_itemCreatedDelForLua != null) {
             _itemCreatedDelForLua(_itemList.ToArray());
         }

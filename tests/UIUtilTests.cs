@@ -222,7 +222,10 @@ public class UIUtilTests : LuaGameFixture
         StartGame(Script);
         GameObject list = (GameObject)Call("T.Get", "List", Scene.instance.uiLayer2D)[0];
         List<string> bound = new List<string>();
-        list.GetComponent<UIScrollViewEx>().SetData(null, 20, 6, (item, data, slot) => bound.Add(slot + ":" + data));
+        UIScrollViewEx ex = list.GetComponent<UIScrollViewEx>();
+        // Set twice before the views are made: one set of six.
+        ex.SetData(null, 20, 6, (item, data, slot) => bound.Add(slot + ":" + data));
+        ex.SetData(null, 20, 6, (item, data, slot) => bound.Add(slot + ":" + data));
         FrameLoop.Run(3);
         Transform root = list.transform.Find("ROOT");
         Assert.False(list.transform.Find("Item").gameObject.activeSelf);
@@ -249,7 +252,18 @@ public class UIUtilTests : LuaGameFixture
         list.transform.localPosition = new Vector3(0, 200, 0);
         FrameLoop.Step();
         bound.Clear();
-        list.GetComponent<UIScrollViewEx>().UpdateItem(3);
+        ex.UpdateItem(3);
         Assert.Equal("0:0,1:1,2:2", string.Join(",", bound));
+
+        // Grown again: the views hidden by the shrink come back in place with their own rows.
+        bound.Clear();
+        ex.UpdateItem(20);
+        Assert.Equal("0:0,1:1,2:2,3:3,4:4,5:5", string.Join(",", bound));
+        Assert.Equal(new Vector3(55, -130, 0), root.GetChild(3).localPosition);
+
+        // Started at data 2: data 6 and 7 take views 0 and 1, where scrolling on looks for them.
+        bound.Clear();
+        ex.ResetNumAndPosition(20, 2);
+        Assert.Equal("0:6,1:7,2:2,3:3,4:4,5:5", string.Join(",", bound));
     }
 }
