@@ -159,7 +159,10 @@ public class UtilWrap {
 		try {
 			int count = LuaInterface.LuaDLL.lua_gettop(L);
 			
-			if (count == 2 && LuaInterface.TypeChecker.CheckTypes(L, 1, typeof(System.Single), typeof(System.Single)))
+			// Any number passes both type checks: two whole numbers, such as Random(1, 3), take the
+			// integer overload below and a fraction in either bound takes this one.
+			if (count == 2 && LuaInterface.TypeChecker.CheckTypes(L, 1, typeof(System.Single), typeof(System.Single))
+				&& (LuaInterface.LuaDLL.lua_tonumber(L, 1) % 1 != 0 || LuaInterface.LuaDLL.lua_tonumber(L, 2) % 1 != 0))
 			{
 				float arg0 = (float)LuaInterface.LuaDLL.lua_tonumber(L, 1);
 				float arg1 = (float)LuaInterface.LuaDLL.lua_tonumber(L, 2);
@@ -169,8 +172,7 @@ public class UtilWrap {
 			}
 			else if (count == 2 && LuaInterface.TypeChecker.CheckTypes(L, 1, typeof(System.Int32), typeof(System.Int32)))
 			{
-				// The (int) cast truncates toward zero, so 2.9 becomes 2 and -2.9 becomes -2
-				// before Util.Random sees them.
+				// Both bounds are whole numbers here, so the (int) cast loses nothing.
 				int arg0 = (int)LuaInterface.LuaDLL.lua_tonumber(L, 1);
 				int arg1 = (int)LuaInterface.LuaDLL.lua_tonumber(L, 2);
 				int o = Util.Random(arg0,arg1);

@@ -114,12 +114,12 @@ public class UtilGameTests : LuaGameFixture
                     pcall(Util.AddComponent, go, 'Game', 'NoSuchClass'), Util.AddComponent(go, 'Game', 'Core.Common.LuaPanel')
             end
             function U.Values()
-                local low, high = 3, 1
+                local low, high, whole = 3, 1, true
                 for i = 1, 100 do
                     local r = Util.Random(1, 3)
-                    low, high = math.min(low, r), math.max(high, r)
+                    low, high, whole = math.min(low, r), math.max(high, r), whole and math.type(r) == 'integer'
                 end
-                return low >= 1 and high <= 3 and low < high, math.abs(Util.GetTime() - os.time() * 1000) < 5000,
+                return low >= 1 and high <= 3 and low < high and whole and math.type(Util.Random(0.5, 1)) == 'float', math.abs(Util.GetTime() - os.time() * 1000) < 5000,
                     Util.GetCurrTime():match('^%d%d%d%d%-%d%d%-%d%d %d%d:%d%d:%d%d$') ~= nil, Util.GetPlatForm(),
                     Util.isApplePlatform, Util.DataPath, Util.AppContentPath(), Util.NetAvailable, Util.IsWifi, Util.CheckEnvironment()
             end");
