@@ -122,6 +122,10 @@ public class Avtar : MonoBehaviour
     private GameObject _skeleton;
     private Transform[] _allChildTs;
     private List<SkinMeshInfo> _skmrInfos = new List<SkinMeshInfo>();
+    /// <summary>
+    /// The mesh that the last Generate combined from several parts; it belongs to this character.
+    /// </summary>
+    private Mesh _combinedMesh;
 
     private Animator _animator;
     private AnimatorOverrideController _controller;
@@ -176,6 +180,7 @@ public class Avtar : MonoBehaviour
             _skmrInfos[i].Clear();
         }
         _skmrInfos.Clear();
+        if (_combinedMesh) Destroy(_combinedMesh);
 
         _skeleton = null;
         _allChildTs = null;
@@ -407,6 +412,9 @@ public class Avtar : MonoBehaviour
             Material m = skSkeleton.materials[i];
             Destroy(m);
         }
+        // A mesh combined by an earlier Generate is destroyed once it is replaced.
+        if (_combinedMesh) Destroy(_combinedMesh);
+        _combinedMesh = smCount > 1 ? mesh : null;
         //更新角色网格信息
         skSkeleton.materials = materails;
         skSkeleton.bones = bonesArray;

@@ -56,6 +56,10 @@ public class AvtarTests : EngineFixture
         Assert.Equal(new[] { bip, bip.Find("Spine"), bip.Find("Head") }, sk.bones);
         Assert.Same(head.sharedMaterial, sk.sharedMaterials[1]);
         Assert.Equal(SkinQuality.Bone4, sk.quality);
+        Mesh combined = sk.sharedMesh;
+        avtar.Generate();
+        FrameLoop.Step();
+        Assert.True(combined == null);
 
         WriteResource("Texture/hero_cover.png", "");
         avtar.ChangeShader(hero);
