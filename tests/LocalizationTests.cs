@@ -57,6 +57,9 @@ public class LocalizationTests : EngineFixture
 
         OTManager.instance.LoadOT("title\t새 제목\n", "ui");
         Assert.Equal("새 제목", label.text);
+        label.text = "";
+        title.UpdateContent();
+        Assert.Equal("새 제목", label.text);
         HLocalize.Init(null);
     }
 }
