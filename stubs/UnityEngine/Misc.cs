@@ -42,7 +42,7 @@ namespace UnityEngine
         static int Allowed(int value)
         {
             if (constructing > 0)
-                throw new UnityException("Screen is not allowed to be read from a MonoBehaviour constructor (or instance field initializer), read it in Awake or Start instead.");
+                throw new UnityException("the screen size can't be read while a component is constructed");
             return value;
         }
     }
