@@ -87,6 +87,23 @@ public class AssetMgrTests : EngineFixture
     }
 
     [Fact]
+    public void AsyncLoadsFromResourcesCompleteAndOpenLuaBundleBytesInUpdateMode()
+    {
+        WriteResource("GUI/Panel.prefab", Panel);
+        GameObject panel = null;
+        am.GetAssetAsync<GameObject>("GUI/Panel", AssetType.def, go => panel = go);
+        StepUntil(() => panel != null);
+
+        WriteResource("Lua/Main.bytes", "return 'packed'");
+        UseUpdate();
+        TextAsset main = null;
+        am.GetAssetAsync<TextAsset>("Lua/Main", AssetType.lua, t => main = t);
+        StepUntil(() => main != null);
+        Assert.Equal("return 'packed'", main.text);
+        Assert.NotNull(am.GetAssetsAB("Lua/Main"));
+    }
+
+    [Fact]
     public void LoadsAreCountedAndReleasedAtZeroUnlessTheyStayInMemory()
     {
         WriteCache("GUI/Panel.unity3d", Panel.Replace("%", "A"));
@@ -174,6 +191,9 @@ public class AssetMgrTests : EngineFixture
         Assert.Equal("Panel", c.name);
         am.GetAssetAsync<GameObject>("GUI/Panel", AssetType.def, go => a = go);
         Assert.Same(c, a);
+        // The removed callers hold no reference: c's and the last caller's unloads free the bundle.
+        am.UnLoadAsset("GUI/Panel", true, 2);
+        Assert.Null(am.GetAssetsAB("GUI/Panel"));
     }
 
     [Fact]

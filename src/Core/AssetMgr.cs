@@ -193,11 +193,12 @@ namespace Core {
                         _loadInfo.www = new WWW(fileName);
                      } else if(!useUpdate || AssetConst.InResoures(t)){//Resources
                         err = "Resources.LoadAsync not found:type={0},path={1},resType={2}";
-                        _loadInfo.isTextAsset = false;
-                        _loadInfo.rr = Resources.LoadAsync<T>(path);
-                        // Activation is held back because onDone reads the asset as soon as the
-                        // request reports done.
-                        _loadInfo.rr.allowSceneActivation = false;
+                        // In update mode the file holds bundle bytes as text, which onDone opens.
+                        _loadInfo.isTextAsset = useUpdate;
+                        _loadInfo.rr = useUpdate ? Resources.LoadAsync<TextAsset>(path) : Resources.LoadAsync<T>(path);
+                        // Activation stays allowed: a request held back never reports done, and
+                        // onDone waits for done.
+                        _loadInfo.rr.allowSceneActivation = true;
                     }else{//streamingAssets
                         err = "www_localCacheURI not found:type={0},path={1},resType={2}";
                         string www_url = AssetConst.www_localCacheURI;
@@ -649,9 +650,9 @@ namespace Core {
                 }
                 cbs.Clear();
                 uids.Clear();
-                // Bundle-only unload. The num argument has no effect when full is false.
+                // The references counted for removed callers are dropped.
                 if (removeCount > 0) {
-                    AssetMgr.instance.UnLoadAsset(path, false, removeCount);
+                    AssetMgr.instance.UnLoadAsset(path, true, removeCount);
                 }
             }
             public void Step() {

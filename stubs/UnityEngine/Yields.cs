@@ -33,9 +33,10 @@ namespace UnityEngine
         internal volatile bool done;
         internal float progressValue;
 
-        public bool isDone { get { return done; } }
+        // An operation held by allowSceneActivation = false stops at 0.9 and is not done.
+        public bool isDone { get { return done && allowSceneActivation; } }
 
-        public float progress { get { return done ? 1f : progressValue; } }
+        public float progress { get { return isDone ? 1f : done ? 0.9f : progressValue; } }
 
         public bool allowSceneActivation { get; set; } = true;
     }
