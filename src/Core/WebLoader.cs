@@ -141,9 +141,9 @@ namespace Core
             }
             catch (WebException we)
             {
-                // Any HTTP error status is treated as an already complete file, and
-                // onComplete(true) is raised at once.
-                if (we.Status == WebExceptionStatus.ProtocolError)
+                // A range past the end (416) means the file is already complete, and
+                // onComplete(true) is raised at once. Any other error status is an error.
+                if (we.Status == WebExceptionStatus.ProtocolError && ((HttpWebResponse)we.Response).StatusCode == HttpStatusCode.RequestedRangeNotSatisfiable)
                 {
                     Logger.LogWarning(string.Format("load completed:uri={0},fileLen={1}", uri, fileLen));
                     isDone = true;
@@ -173,10 +173,16 @@ namespace Core
                 // starts from zero.
                 if ((fileLen > 0 && (((int)_response.StatusCode) != 206) && ((int)_response.StatusCode) != 200) || countLength < 0)
                 {
-                    if (File.Exists(saveFile)) File.Delete(saveFile);
                     Close();
+                    if (File.Exists(saveFile)) File.Delete(saveFile);
                     Err("--ContentLength=" + countLength + ",fileLen=" + fileLen, null, true);
                     return;
+                }
+                // A 200 reply to a resume carries the whole file, so it replaces the bytes on disk.
+                if (((int)_response.StatusCode) == 200)
+                {
+                    fileLen = 0;
+                    _fileStream.SetLength(0);
                 }
 
                 _responesStream = _response.GetResponseStream();
@@ -273,6 +279,12 @@ namespace Core
                 currentLength = _fileStream.Length;
                 if (this.OnUpdateProcess != null)
                     this.OnUpdateProcess((int)currentLength, (int)countLength);
+                // The body ended before its announced length.
+                if (readSize < 1 && currentLength < countLength)
+                {
+                    Close();
+                    Err("--read--currentLength=" + currentLength + ",countLength=" + countLength, null);
+                }
             }
             else
             {
