@@ -2,6 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
 using Core;
 using UnityEngine;
 using Xunit;
@@ -108,7 +110,15 @@ public class SplitTests : BootFixture
         FrameLoop.Step();
         Assert.False(panelShown());
 
-        // A new patch: the game is cleared, the Loading scene loaded and the update runs again.
+        // A new patch: the game is cleared, the Loading scene loaded and the update runs again; the patch comes from a
+        // server address with a port.
+        TcpListener free = new TcpListener(IPAddress.Loopback, 0);
+        free.Start();
+        int port = ((IPEndPoint)free.LocalEndpoint).Port;
+        free.Stop();
+        UpdateServer sources = new UpdateServer(serverRoot, port, 0, null);
+        sources.Start();
+        VersionMgr.sourcesUpdateURL = "http://127.0.0.1:" + port + "/";
         Pack("update.upk1", ("UI/new.unity3d", new byte[] { 7 }));
         ServerFile("And/versionData.txt", "{\"appVersion\": 1, \"appShowVersion\": \"1.0.0\", \"updateVersion\": 2, \"updateShowVersion\": \"1.0.2\", "
             + "\"updates\": [{\"version\": 2, \"size\": 100}]}");
@@ -125,5 +135,6 @@ public class SplitTests : BootFixture
         Assert.True(VersionMgr.instance.HasUpdate("UI/new"));
         Assert.Equal(2, VersionMgr.instance.localUpdateVer);
         Assert.Equal("1.0.2", VersionMgr.instance.GetShowVersion());
+        sources.Stop();
     }
 }

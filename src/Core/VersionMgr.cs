@@ -216,7 +216,7 @@ namespace Core
         private string FormatUrl(string format, params string[] args)
         {
             string url = string.Format(format, args);
-            string[] ss = url.Split(':');
+            string[] ss = url.Split(new char[] { ':' }, 2);
             url = string.Format(stringFormat3, ss[0], ":/", ss[1].Replace("//", "/"));
             return url;
         }
@@ -718,7 +718,8 @@ namespace Core
            
             if (Time.realtimeSinceStartup - timeOutTime > 5)
             {
-                _www.Dispose();
+                // A reply that failed to parse has already let go of _www.
+                if (_www != null) _www.Dispose();
                 _www = null;
                 OnError(ErrorType.net, remoteVersionURL + ":load timeout");
                 return;
