@@ -116,4 +116,21 @@ public class SocketTests : LuaGameFixture
             }
         }
     }
+
+    [Fact]
+    public void AReconnectWhileTheConnectWaitsLeavesTheNewConnectionAlone()
+    {
+        // A server whose backlog is full: a connect to it waits until the server accepts.
+        TcpListener full = new TcpListener(IPAddress.Loopback, 0);
+        full.Start(0);
+        using (TcpClient queued = new TcpClient())
+        {
+            queued.Connect((IPEndPoint)full.LocalEndpoint);
+            Call("Net.Connect", ((IPEndPoint)full.LocalEndpoint).Port);
+            Call("Net.Reconnect");
+            full.AcceptTcpClient().Dispose();
+            AssertEvents("SOCKET_CLOSE,SOCKET_CONNECT");
+        }
+        full.Stop();
+    }
 }

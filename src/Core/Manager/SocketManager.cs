@@ -99,6 +99,7 @@ namespace Core.Manager
 
         private void _Connect()
         {
+            if (_client != null) _client.Close();
             _client = null;
             this._client = new TcpClient();
             _client.SendTimeout = 1000;
@@ -108,7 +109,7 @@ namespace Core.Manager
             try
             {
                 // Only exceptions thrown while starting the connect attempt are caught here.
-                this._client.BeginConnect(this._ip, this._port, new AsyncCallback(this._OnConnect), null);
+                this._client.BeginConnect(this._ip, this._port, new AsyncCallback(this._OnConnect), this._client);
             }
             catch (Exception e)
             {
@@ -122,6 +123,8 @@ namespace Core.Manager
         /// </summary>
         private void _OnConnect(IAsyncResult asr)
         {
+            // A closed connection's late connect leaves the current one alone.
+            if (asr.AsyncState != this._client) return;
             try
             {
                 this._client.EndConnect(asr);
@@ -299,7 +302,7 @@ namespace Core.Manager
             {
                 TcpClient client = this._client;
                 this._client = null;
-                if (client.Connected) client.Close();
+                client.Close();
                 EventManager.Dispatch(this, SOCKET_CLOSE);
             }
             isLogin = false;
