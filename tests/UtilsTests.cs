@@ -27,6 +27,10 @@ public class UtilsTests
     public void ThreaderRunsQueuedWorkAndClearStopsItsWorker()
     {
         var done = new ManualResetEventSlim();
+        var running = new ManualResetEventSlim();
+        // Work queued while the worker runs a batch runs after it.
+        Threader.RunFunc(() => { running.Set(); Thread.Sleep(100); });
+        Assert.True(running.Wait(2000));
         Threader.RunFunc(() => done.Set());
         Assert.True(done.Wait(2000));
 

@@ -74,9 +74,12 @@ namespace Core
 
         public void Add(ThreadStart func)
         {
-            // A delegate can't be queued twice until the current batch runs.
-            if (!_funcs.Contains(func))
-                _funcs.Add(func);
+            // A delegate can't be queued twice while it waits for its batch.
+            lock (_funcs)
+            {
+                if (!_funcs.Contains(func))
+                    _funcs.Add(func);
+            }
         }
 
         public void Run()
@@ -87,9 +90,16 @@ namespace Core
                 // can wait that long before it starts.
                 if (_funcs.Count > 0)
                 {
-                    for (int i = 0, imax = _funcs.Count; i < imax; i++)
-                        _funcs[i]();
-                    _funcs.Clear();
+                    // The batch is taken out of the list, so delegates added while it runs wait
+                    // for the next one.
+                    ThreadStart[] funcs;
+                    lock (_funcs)
+                    {
+                        funcs = _funcs.ToArray();
+                        _funcs.Clear();
+                    }
+                    for (int i = 0, imax = funcs.Length; i < imax; i++)
+                        funcs[i]();
                     Thread.Sleep(theadSleepFunc);
                 }
                 else
@@ -102,7 +112,8 @@ namespace Core
 
         public void Destroy()
         {
-            _funcs.Clear();
+            lock (_funcs)
+                _funcs.Clear();
             _thread = null;
         }
 
