@@ -16,7 +16,7 @@ public class TimeManagerTests : EngineFixture
 
         Assert.Equal(1000900, tm.startupTime);
         Assert.Equal(1003400, tm.nowMillisecond);
-        Assert.Equal(1002, tm.nowSecond);
+        Assert.Equal(1003, tm.nowSecond);
         Assert.Equal(3, tm.GetNowSecondSince(tm.nowMillisecond - 3999));
         Assert.Equal(100, tm.GetMillisecondSinceStartup(1001000));
         Assert.Equal(new DateTime(1970, 1, 1, 0, 16, 43, 400, DateTimeKind.Utc), tm.GetServerDateTime().ToUniversalTime());

@@ -38,7 +38,7 @@ namespace Core.Manager
         {
             // Elapsed seconds are scaled to milliseconds. For example, 2.5 s elapsed with
             // startupTime 1,000,000 gives 1,002,500.
-            get { return (int)((Time.realtimeSinceStartup - this._startupRunTime) * 1000) + this._startupTime; }
+            get { return (long)((Time.realtimeSinceStartup - this._startupRunTime) * 1000) + this._startupTime; }
         }
 
         /// <summary>
@@ -46,9 +46,9 @@ namespace Core.Manager
         /// </summary>
         public long nowSecond
         {
-            // Elapsed time and startupTime are truncated separately. For example, 2.5 s and
-            // 1,000,900 ms give 2 + 1000 = 1002.
-            get { return (long)(Time.realtimeSinceStartup - this._startupRunTime) + this._startupTime / 1000; }
+            // The current millisecond truncated to seconds. For example, 2.5 s and 1,000,900 ms
+            // give 1,003,400 / 1000 = 1003.
+            get { return this.nowMillisecond / 1000; }
         }
 
         /// <summary>
