@@ -130,7 +130,7 @@ namespace Core
             {
                 GameObject item = gs[ii];
                 int count = 0;
-                string name = item.name;
+                string name = item ? item.name : "null";
                 if (mapCountName.TryGetValue(name, out count))
                 {
                     mapCountName[name] = count + 1;
@@ -165,7 +165,7 @@ namespace Core
                 return;
             }
 
-            if (_gos.Count == maxActive)
+            if (_gos.Count >= maxActive)
             {
                 return;
             }
