@@ -28,8 +28,10 @@ namespace Core{
 			}
 			o.Clear();
 			List<object> list = null;
-			if(!_pool.TryGetValue(type, out list)){
-				list = AddType(type) ;
+			lock (_pool){
+				if(!_pool.TryGetValue(type, out list)){
+					list = AddType(type) ;
+				}
 			}
 			if(list.Count > maxNum){
 				return;
@@ -62,9 +64,12 @@ namespace Core{
 				type = typeof(T);
 			}
 			List<object> list = null;
-			if(!_pool.TryGetValue(type, out list))
+			lock (_pool)
 			{
-				list = AddType(type);
+				if(!_pool.TryGetValue(type, out list))
+				{
+					list = AddType(type);
+				}
 			}
 			object obj;
 			lock (list)
