@@ -136,5 +136,15 @@ public class SplitTests : BootFixture
         Assert.Equal(2, VersionMgr.instance.localUpdateVer);
         Assert.Equal("1.0.2", VersionMgr.instance.GetShowVersion());
         sources.Stop();
+
+        // A re-check that meets the server down and is retried keeps the patched files.
+        server.Stop();
+        bool retried = false;
+        AssetsBehaviour.instance.RecheckUpdate(() => retried = true);
+        Assert.True(FrameLoop.RunUntil(() => GameObject.Find("UI_LoadConfirmPanel2") != null, 20));
+        StartServer(serverRoot);
+        GameObject.Find("UI_LoadConfirmPanel2").transform.Find("trsContent/btn_ok").gameObject.SendMessage("OnClick");
+        Assert.True(FrameLoop.RunUntil(() => retried, 20));
+        Assert.True(VersionMgr.instance.HasUpdate("UI/new"));
     }
 }

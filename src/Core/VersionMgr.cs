@@ -899,6 +899,8 @@ namespace Core
                 onError(type,error);
             }
             Clear();
+            // Clear also drops the patched paths, which a retry still needs: they are read back.
+            InitLocalVer();
         }
 
         void OnError(string error)
