@@ -91,10 +91,13 @@ public class AsynPhalanx : MonoBehaviour
         _curBuildingIndex++;
         this.maxRows = maxRows;
         this.maxColumns = maxColumns;
-        // Items kept from the last build move to their cells in the new grid.
+        // Items kept from the last build move to their cells in the new grid, where _BuildItem
+        // puts them.
         for (int i = 0; i < _items.Count; i++)
         {
-            _PlaceItem(i);
+            int x = isRowFirst ? i % maxColumns : i / maxRows;
+            int y = isRowFirst ? i / maxColumns : i % maxRows;
+            _items[i].transform.localPosition = new Vector3(template.transform.localPosition.x + x * spacing.x, template.transform.localPosition.y - y * spacing.y, 0);
         }
         _Refresh<TItem, TData>(datas);
     }
@@ -373,16 +376,6 @@ public class AsynPhalanx : MonoBehaviour
         go.SetActive(true);
         item.data = data;
         _items.Add(go);
-    }
-
-    /// <summary>
-    /// Puts the existing item at index i where _BuildItem puts that cell, row-first or column-first.
-    /// </summary>
-    void _PlaceItem(int i)
-    {
-        int x = isRowFirst ? i % maxColumns : i / maxRows;
-        int y = isRowFirst ? i / maxColumns : i % maxRows;
-        _items[i].transform.localPosition = new Vector3(template.transform.localPosition.x + x * spacing.x, template.transform.localPosition.y - y * spacing.y, 0);
     }
 
     /// <summary>
