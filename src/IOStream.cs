@@ -34,7 +34,7 @@ public class IOStream
 		bool value = false;
 		byte[] bytes = BitConverter.GetBytes(value);
 
-		if (fileStream.Length >= bytes.Length) {
+		if (fileStream.Length - fileStream.Position >= bytes.Length) {
 			fileStream.Read(bytes, 0, bytes.Length);
 			value = BitConverter.ToBoolean(bytes, 0);
 		}
@@ -46,7 +46,7 @@ public class IOStream
 		int value = 0;
 		byte[] bytes = BitConverter.GetBytes(value);
 
-		if (fileStream.Length >= bytes.Length) {
+		if (fileStream.Length - fileStream.Position >= bytes.Length) {
 			fileStream.Read(bytes, 0, bytes.Length);
 			value = BitConverter.ToInt32(bytes, 0);
 	   }
@@ -58,7 +58,7 @@ public class IOStream
 		float value = 0;
 		byte[] bytes = BitConverter.GetBytes(value);
 
-		if (fileStream.Length >= bytes.Length) {
+		if (fileStream.Length - fileStream.Position >= bytes.Length) {
 			fileStream.Read(bytes, 0, bytes.Length);
 			value = BitConverter.ToSingle(bytes, 0);
 		}

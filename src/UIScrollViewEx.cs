@@ -28,7 +28,7 @@ public class UIScrollViewEx : MonoBehaviour {
     private ScrollViewItemCreateDelForLua _itemCreatedDelForLua; // 创建后通知回调（提供给Lua使用）
 
     private int _iMaxNums; // 最大数据数量
-    private int _iCurrentNums; // 当前预制件数量
+    private int _iCurrentNums; // 当前预制件数量（数据不足时为请求数量）
     private GameObject _gItemPrefab; // 预制件
     private int _iCurrentItemIdx; // 当前数据首位下表
     private UIScrollView _scrollView; // 滑动框
@@ -235,13 +235,17 @@ public class UIScrollViewEx : MonoBehaviour {
 
     public void UpdateItem(int maxNums) {
         // Shrinking restarts at index 0, since views may point past the new end. Growing keeps the
-        // current index and places the views there again, as views hidden by a shrink come back.
+        // current index, held where all views still have data, and places the views there again, as
+        // views hidden by a shrink come back. A list that started shorter than its view count made
+        // fewer views; it is set again, at index 0 as it never scrolled, to make the rest.
         if (maxNums < _iMaxNums) {
             ResetNumAndPosition(maxNums, 0);
+        } else if (_itemList.Count < Mathf.Min(maxNums, _iCurrentNums)) {
+            SetData(_gItemPrefab, maxNums, _iCurrentNums, _dataChangedUpdateDel);
         } else {
             _iMaxNums = maxNums;
             InitPositionData();
-            ResetPostion(_iCurrentItemIdx);
+            ResetPostion(Mathf.Min(_iCurrentItemIdx, Mathf.Max(0, _iMaxNums - _itemList.Count)));
             UpdateItem();
         }
     }
@@ -356,10 +360,11 @@ public class UIScrollViewEx : MonoBehaviour {
             };
         }
         // Creates up to min(data count, requested count) views. Existing views are kept, so
-        // _iCurrentNums never falls below the number already made.
+        // _iCurrentNums never falls below the number already made; nor below the requested count,
+        // which a list that grows later makes up to.
         int needChildItemCount = _iMaxNums > _iCurrentNums ? _iCurrentNums : _iMaxNums;
         int childCount = _itemList.Count;
-        _iCurrentNums = childCount > needChildItemCount ? childCount : needChildItemCount;
+        _iCurrentNums = childCount > _iCurrentNums ? childCount : _iCurrentNums;
         for (int i = childCount; i < needChildItemCount; i++) {
             GameObject go = Resourcer.Clone(_gItemPrefab, _tItemRoot);
             go.SetActive(true);

@@ -22,9 +22,16 @@ public class SettingsTests : EngineFixture
         Assert.Equal(File.ReadAllBytes(Application.persistentDataPath + "/data/values.bytes"), r.ReadAll());
         r.Close();
 
-        // A file that holds exactly one value.
+        // A file that holds exactly one value, then one that holds a value and two bytes.
         w = IOStream.OpenStream("/one.bytes", FileMode.Create);
         w.WriteInt(42);
+        w.Close();
+        r = IOStream.OpenStream("/one.bytes", FileMode.Open);
+        Assert.Equal(42, r.ReadInt());
+        r.Close();
+        w = IOStream.OpenStream("/one.bytes", FileMode.Append);
+        w.WriteBool(true);
+        w.WriteBool(true);
         w.Close();
         r = IOStream.OpenStream("/one.bytes", FileMode.Open);
         Assert.Equal(42, r.ReadInt());

@@ -265,5 +265,23 @@ public class UIUtilTests : LuaGameFixture
         bound.Clear();
         ex.ResetNumAndPosition(20, 2);
         Assert.Equal("0:6,1:7,2:2,3:3,4:4,5:5", string.Join(",", bound));
+
+        // Scrolled to the end of eleven, the same count again binds the rows in view.
+        ex.UpdateItem(11);
+        list.transform.localPosition = new Vector3(0, 270, 0);
+        FrameLoop.Step();
+        bound.Clear();
+        ex.UpdateItem(11);
+        Assert.Equal("5:5,0:6,1:7,2:8,3:9,4:10,5:5", string.Join(",", bound));
+
+        // Three data in six views, grown to eleven: the three views it never made are made and bound.
+        GameObject shortList = (GameObject)Call("T.Get", "List", Scene.instance.uiLayer2D)[0];
+        shortList.GetComponent<UIScrollViewEx>().SetData(null, 3, 6, (item, data, slot) => bound.Add(slot + ":" + data));
+        FrameLoop.Run(3);
+        bound.Clear();
+        shortList.GetComponent<UIScrollViewEx>().UpdateItem(11);
+        FrameLoop.Run(3);
+        Assert.Equal("0:0,1:1,2:2,3:3,4:4,5:5", string.Join(",", bound));
+        Assert.Equal(new Vector3(55, -220, 0), shortList.transform.Find("ROOT").GetChild(5).localPosition);
     }
 }
