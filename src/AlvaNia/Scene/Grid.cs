@@ -201,8 +201,8 @@ namespace AlvaNia.Scene
 				// to columns.
 				GridNode node = getNode(colZ, rowX);
 				if(node!=null && node.walkable && !balkRound(node.row, node.col)) {
-					Vector3 _op = new Vector3(node.y, pt.y, node.x);
-					pt.y = MapTerrain.SampleTerrainPosition(_op).y;
+					Vector3 cellPos = new Vector3(node.y, pt.y, node.x);
+					pt.y = MapTerrain.SampleTerrainPosition(cellPos).y;
 					pt.x = pt.x + sins*speed;
 					pt.z = pt.z + coss*speed;
 					return pt;
@@ -214,8 +214,8 @@ namespace AlvaNia.Scene
 				rowX = pt.x + sins*SIDE_LENGTH*2;
 				node = getNode(colZ, rowX);
 				if(node!=null && node.walkable && !balkRound(node.row, node.col)) {
-					Vector3 _op = new Vector3(node.y, pt.y, node.x);
-					pt.y = MapTerrain.SampleTerrainPosition(_op).y;
+					Vector3 cellPos = new Vector3(node.y, pt.y, node.x);
+					pt.y = MapTerrain.SampleTerrainPosition(cellPos).y;
 					pt.x = pt.x + sins*speed;
 					pt.z = pt.z + coss*speed;
 					return pt;
@@ -319,19 +319,19 @@ namespace AlvaNia.Scene
 				return angle;
 			}
 		}
-		Vector3 opt = new Vector3(0, 100, 0);
-		Vector3 st = new Vector3(0, -1, 0);
+		Vector3 rayOrigin = new Vector3(0, 100, 0);
+		Vector3 rayDirection = new Vector3(0, -1, 0);
 		public bool CheckInTerrain(Vector3 pt) {
 			return CheckInTerrain(pt.x, pt.z);
 		}
 
 		public bool CheckInTerrain(float x, float y) {
-			opt.x = x;
-			opt.z = y;
+			rayOrigin.x = x;
+			rayOrigin.z = y;
 			RaycastHit htinfo;
 			// Casts downward from height 100 over 200 units, so it hits ground between y=100 and
 			// y=-100.
-			Physics.Raycast(opt, st, out htinfo, 200f, AssetConst.PHY_LAYER);
+			Physics.Raycast(rayOrigin, rayDirection, out htinfo, 200f, AssetConst.PHY_LAYER);
 			if(htinfo.collider != null) {
 				return true;
 			}
@@ -349,12 +349,12 @@ namespace AlvaNia.Scene
 			float _c = 0;
 			float cy = spt.z;
 			float cx = spt.x;
-			bool bol = true;
-			while(bol) {
+			bool stepping = true;
+			while(stepping) {
 				rd += SEARCH_UNIT;
 				if(rd > dis) {
 					rd = dis;
-					bol = false;
+					stepping = false;
 				}
 				_r = spt.z + Mathf.Cos(rad) * rd;
 				_c = spt.x + Mathf.Sin(rad) * rd;
@@ -363,7 +363,7 @@ namespace AlvaNia.Scene
 					cy = node.x;
 					cx = node.y;
 				} else {
-					bol = false;
+					stepping = false;
 				}
 			}
 			return new Vector3(cx, 0, cy);
