@@ -80,7 +80,7 @@ public class Scene : MonoBehaviour
     {
         // Saves the current masks before zeroing them, so each call should be paired with
         // RevertCamera; a second call in a row would save the zero masks.
-        if ((uiCamera2D))
+        if (uiCamera2D)
         {
             uiCameraMask = uiCamera2D.cullingMask;
             uiCamera2D.cullingMask = 0;
@@ -97,7 +97,7 @@ public class Scene : MonoBehaviour
     /// </summary>
     public void RevertCamera()
     {
-        if ((uiCamera2D))
+        if (uiCamera2D)
         {
             uiCamera2D.cullingMask = uiCameraMask;
         }
