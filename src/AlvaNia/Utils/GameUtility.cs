@@ -13,8 +13,7 @@ namespace AlvaNia.Utils
         /// </summary>
         public static Transform FindChild(GameObject _target, string _childName)
         {
-            Transform tf = null;
-            tf = _target.transform.Find(_childName);
+            Transform tf = _target.transform.Find(_childName);
             if (tf == null)
             {
                 foreach (Transform trans in _target.transform)
@@ -76,8 +75,7 @@ namespace AlvaNia.Utils
             Vector3 b = target.position;
             // Horizontal distance only, since y is ignored. For example, (0,5,0) to (3,-2,4) gives
             // 5.
-            float c = Mathf.Sqrt(Mathf.Pow(a.x - b.x, 2) + Mathf.Pow(a.z - b.z, 2));
-            return c;
+            return Mathf.Sqrt(Mathf.Pow(a.x - b.x, 2) + Mathf.Pow(a.z - b.z, 2));
         }
     }
 }
