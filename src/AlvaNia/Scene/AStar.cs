@@ -167,8 +167,7 @@ namespace AlvaNia.Scene
 		/// </summary>
 		List<GridNode> _GetPath() {
 			List<GridNode> path = new List<GridNode>();
-			AStarNode pNode = _endNode;
-			pNode = _endNode.parent;
+			AStarNode pNode = _endNode.parent;
 			while(pNode != _startNode) {
 				path.Add(pNode.node);
 				AStarNode nextNode = pNode.parent;
