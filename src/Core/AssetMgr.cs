@@ -411,7 +411,7 @@ namespace Core {
         public string GetCacheInfo() {
             var sb = new System.Text.StringBuilder();
             foreach (var kv in _assets) {
-                sb.Append(kv.Key).Append(':').Append((kv.Value)).Append('\n');
+                sb.Append(kv.Key).Append(':').Append(kv.Value).Append('\n');
             }
             return sb.ToString();
         }
@@ -602,16 +602,15 @@ namespace Core {
                     mAssetObject = rr.asset;
                     rr = null;
                     if (isTextAsset) {
-                        TextAsset text = null;
-                        text = mAssetObject as TextAsset;
+                        TextAsset text = mAssetObject as TextAsset;
                         byte[] bytes = text!=null?text.bytes:null;
                         // The cache may have gained this path through a synchronous load during
                         // the wait. That entry is reused so two bundles are not opened for one
                         // file. The lookup counts a reference.
-                        AssetInfo tmp = AssetMgr.instance.GetAssetIn(path);
-                        if (tmp != null) {
-                            ab = tmp.ab;
-                            mAssetObject = tmp.obj;
+                        AssetInfo cached = AssetMgr.instance.GetAssetIn(path);
+                        if (cached != null) {
+                            ab = cached.ab;
+                            mAssetObject = cached.obj;
                         } else {
                             ab = (bytes!=null)? AssetBundle.CreateFromMemoryImmediate(bytes):null;
                             if (ab != null)
@@ -624,10 +623,10 @@ namespace Core {
                     // On a download error ab and the object stay null, and every callback reports
                     // the path as missing.
                     if (www.error == null) {
-                        AssetInfo tmp = AssetMgr.instance.GetAssetIn(path);
-                        if (tmp != null) {
-                            ab = tmp.ab;
-                            mAssetObject = tmp.obj;
+                        AssetInfo cached = AssetMgr.instance.GetAssetIn(path);
+                        if (cached != null) {
+                            ab = cached.ab;
+                            mAssetObject = cached.obj;
                         } else {
                             ab = www.assetBundle;
                             if (ab != null)
