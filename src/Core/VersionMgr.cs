@@ -742,7 +742,6 @@ namespace Core
                 string res = _www.text;
                 _www.Dispose();
                 _www = null;
-                string text = res;
                 Debug.Log("查询服务器状态" + res);
                 JsonData result = JsonMapper.ToObject(res);
                 _isDeliverServer = Int32.Parse(result["s"].ToString());
@@ -1048,15 +1047,13 @@ namespace Core
                 AssetBundle ab = CreateFromCache(comUrl);
                 if (ab != null)
                 {
-                    var text = (ab.mainAsset as TextAsset).text;
-                    res = text;
+                    res = (ab.mainAsset as TextAsset).text;
                     ab.Unload(true);
                 }
             }
             if (string.IsNullOrEmpty(res))
             {
-                var text = Resources.Load<TextAsset>(comUrl).text;
-                res = text;
+                res = Resources.Load<TextAsset>(comUrl).text;
             }
 
             _comFiles = AssetConst.GetComFileList(res);
@@ -1166,7 +1163,6 @@ namespace Core
 
         void GetAssetAsycn<T>(string subPath, string dir, AssetType type, System.Action<AssetBundle, T> cb, System.Action<float> progress = null) where T : UnityEngine.Object
         {
-            T to = default(T);
             string url = string.Format(stringFormat3, dir, subPath, ".unity3d");
         }
 
