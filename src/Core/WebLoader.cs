@@ -171,7 +171,7 @@ namespace Core
                 // When resuming, only 200 or 206 is accepted. A negative Content-Length (unknown
                 // size) is always rejected, and the partial file is deleted so the next attempt
                 // starts from zero.
-                if ((fileLen > 0 && (((int)_response.StatusCode) != 206) && ((int)_response.StatusCode) != 200) || countLength < 0)
+                if ((fileLen > 0 && _response.StatusCode != HttpStatusCode.PartialContent && _response.StatusCode != HttpStatusCode.OK) || countLength < 0)
                 {
                     Close();
                     if (File.Exists(saveFile)) File.Delete(saveFile);
@@ -179,7 +179,7 @@ namespace Core
                     return;
                 }
                 // A 200 reply to a resume carries the whole file, so it replaces the bytes on disk.
-                if (((int)_response.StatusCode) == 200)
+                if (_response.StatusCode == HttpStatusCode.OK)
                 {
                     fileLen = 0;
                     _fileStream.SetLength(0);
