@@ -259,7 +259,7 @@ public class UIUtil
 	static public GameObject GetUIGameObject(string name)
 	{
 		// Panels with no explicit parent go under the scene's 2D UI layer.
-		return Resourcer.Get("GUI",name,Scene.instance.uiLayer2D); ;
+		return Resourcer.Get("GUI",name,Scene.instance.uiLayer2D);
 	}
 
 	static public GameObject GetUIGameObject(string name, Transform parent)
@@ -271,8 +271,7 @@ public class UIUtil
 
 	static public Texture2D GetTexture(string name)
 	{
-		Texture2D tex = Resourcer.GetTexture("Texture",name) as Texture2D;
-		return tex;
+		return Resourcer.GetTexture("Texture",name) as Texture2D;
 	}
 
 	static string textureFormat;
@@ -319,31 +318,31 @@ public class UIUtil
 	static public Vector3 WorldToUI(Vector3 val)
 	{
 		//3D space coordinate convert to UIRoot
-		Vector3 val1 = val;
+		Vector3 pos = val;
 		// Without both cameras the world position is returned unchanged.
 		if (Scene.instance.mainCamera && Scene.instance.uiCamera2D)
 		{
 			// World to screen pixels via the 3D camera, then screen back to world through the UI
 			// camera; z is cleared so the point lies on the UI plane.
-			val1 = Scene.instance.mainCamera.WorldToScreenPoint(val1);
-			val1 = Scene.instance.uiCamera2D.ScreenToWorldPoint(val1);
-			val1.z = 0.0f;
+			pos = Scene.instance.mainCamera.WorldToScreenPoint(pos);
+			pos = Scene.instance.uiCamera2D.ScreenToWorldPoint(pos);
+			pos.z = 0.0f;
 		}
-		return val1;
+		return pos;
 	}
 
 	static public Vector3 WorldToView(Vector3 val)
 	{
 		//3D space coordinate convert to ViewPort
-		Vector3 val1 = val;
+		Vector3 pos = val;
 		if (Scene.instance.mainCamera && Scene.instance.uiCamera2D)
 		{
 			// Viewport coordinates run 0..1 across the main camera's view; this branch still
 			// requires the UI camera to exist.
-			val1 = Scene.instance.mainCamera.WorldToViewportPoint(val1);
-			val1.z = 0.0f;
+			pos = Scene.instance.mainCamera.WorldToViewportPoint(pos);
+			pos.z = 0.0f;
 		}
-		return val1;
+		return pos;
 	}
 
 	static public void WorldToUI(Transform target, Transform source, float offY)
@@ -460,25 +459,25 @@ public class UIUtil
 		}
 	}
 
-	static public void SetShaderFloat(MeshRenderer skRender, string key, float value)
+	static public void SetShaderFloat(MeshRenderer renderer, string key, float value)
 	{
-		if (skRender != null)
+		if (renderer != null)
 		{
 			MaterialPropertyBlock block = new MaterialPropertyBlock();
-			skRender.GetPropertyBlock(block);
+			renderer.GetPropertyBlock(block);
 			block.SetFloat(key, value);
-			skRender.SetPropertyBlock(block);
+			renderer.SetPropertyBlock(block);
 		}
 	}
 
-	static public void SetShaderFloat(Renderer skRender, string key, float value)
+	static public void SetShaderFloat(Renderer renderer, string key, float value)
 	{
-		if (skRender != null)
+		if (renderer != null)
 		{
 			MaterialPropertyBlock block = new MaterialPropertyBlock();
-			skRender.GetPropertyBlock(block);
+			renderer.GetPropertyBlock(block);
 			block.SetFloat(key, value);
-			skRender.SetPropertyBlock(block);
+			renderer.SetPropertyBlock(block);
 		}
 	}
 
