@@ -111,10 +111,10 @@ public class SplashPanelHelper
             var child = go.transform.GetChild(i);
             if (child.gameObject.name == name)
             {
-                var r_1 = child.GetComponent<T>();
-                if (r_1 != null)
+                var component = child.GetComponent<T>();
+                if (component != null)
                 {
-                    return r_1;
+                    return component;
                 }
             }
         }
