@@ -37,7 +37,7 @@ public class RarCompress
         {
             // Compares against the full cache path with ".unity3d" appended, so callers pass the
             // bare asset name.
-            string f = Path.Combine(AssetConst.localCacheURI, $"{file}{".unity3d"}");
+            string f = Path.Combine(AssetConst.localCacheURI, file + ".unity3d");
             if (f.Equals(curCompressFile))
             {
                 return true;
