@@ -451,9 +451,9 @@ public class SDKHelper : MonoBehaviour
     {
         _sdkParent.InitCharge(table);
     }
-    public void SetSdkPayCallBack(Action<string> callBack, Action<string> callBack1)
+    public void SetSdkPayCallBack(Action<string> successCallBack, Action<string> failCallBack)
     {
-        _sdkParent.SetSdkPayCallBack(callBack, callBack1);
+        _sdkParent.SetSdkPayCallBack(successCallBack, failCallBack);
     }
 
     public struct PayCallBackParameter

@@ -186,10 +186,10 @@ public class SDKParent : MonoBehaviour {
         if (_faildCallBack != null)
             _faildCallBack(data);
     }
-    public void SetSdkPayCallBack(Action<string> callBack,Action<string> callBack1)
+    public void SetSdkPayCallBack(Action<string> successCallBack,Action<string> failCallBack)
     {
-        _successCallBack = callBack;
-        _faildCallBack = callBack1;
+        _successCallBack = successCallBack;
+        _faildCallBack = failCallBack;
     }
 
     public virtual int ChangeStoreIdToGameId(string storeId)
