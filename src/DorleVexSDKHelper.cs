@@ -142,7 +142,7 @@ public class DorleVexSDKHelper : AndriodSDKParent
         else
         {
             Debug.Log("SwitchAccount没有对应接口");
-            SDKHelper.instance.OnMessage("onSwitchAccount");
+            SDKHelper.instance.OnMessage(SDKHelper.MSG_SWITCH_ACCOUNT);
         }
     }
 

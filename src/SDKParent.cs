@@ -133,7 +133,7 @@ public class SDKParent : MonoBehaviour {
     }
 
     public virtual void SwitchAccount() {
-        SDKHelper.instance.OnMessage("onSwitchAccount");
+        SDKHelper.instance.OnMessage(SDKHelper.MSG_SWITCH_ACCOUNT);
     }
 
     public virtual void UpdateApp(string url){
