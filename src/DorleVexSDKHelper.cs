@@ -100,14 +100,14 @@ public class DorleVexSDKHelper : AndriodSDKParent
 
     public override void SubmitExtraData(string data, int type)
     {
-        // Type 2 reports role creation and type 3 reports a login; both expect a "roleID" field in
-        // the JSON.
-        if (type == 2)
+        // Role creation is reported as a registration and entering the game as a login; both
+        // expect a "roleID" field in the JSON.
+        if (type == SDKHelper.TYPE_CREATE_ROLE)
         {
             var jsonData = JsonData.ToJsonObject(data);
             Tracking.Instance.register(jsonData["roleID"].ToString());
         }
-        else if (type == 3)
+        else if (type == SDKHelper.TYPE_ENTER_GAME)
         {
             var jsonData = JsonData.ToJsonObject(data);
             Tracking.Instance.login(jsonData["roleID"].ToString());
