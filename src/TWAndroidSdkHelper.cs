@@ -37,8 +37,7 @@ public class TWAndroidSdkHelper : AndriodSDKParent
     public override string GetUserId()
     {
         // The user id is read from the Java "GetUserName" method.
-        var uid = javaObject.Call<string>("GetUserName");
-        return uid;
+        return javaObject.Call<string>("GetUserName");
     }
 
     public override void LoginOut()
