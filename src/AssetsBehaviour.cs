@@ -358,12 +358,12 @@ public class AssetsBehaviour {
 			{
 				// With state "Downloading", cur 1,048,576, total 5,242,880 and F2, this reads
 				// "Downloading1.00/5.00MB".
-				str = string.Format("{0}{1}/{2}{3}", new object[] { this.state, (cur / this.unit).ToString(this.unitDes), (total / this.unit).ToString(this.unitDes), this.totalDes });
+				str = string.Format("{0}{1}/{2}{3}", this.state, (cur / this.unit).ToString(this.unitDes), (total / this.unit).ToString(this.unitDes), this.totalDes);
 				break;
 			}
 			case VersionMgr.UpdateState.code:
 			{
-				str = string.Format("{0}{1}/{2}{3}", new object[] { this.state, (cur / this.unit).ToString(this.unitDes), (total / this.unit).ToString(this.unitDes), this.totalDes });
+				str = string.Format("{0}{1}/{2}{3}", this.state, (cur / this.unit).ToString(this.unitDes), (total / this.unit).ToString(this.unitDes), this.totalDes);
 				break;
 			}
 			case VersionMgr.UpdateState.preload:
