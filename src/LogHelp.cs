@@ -12,8 +12,8 @@ public class LogHelp : MonoBehaviour
 
     private BaseLog logIns;
     /// <summary>
-    /// Reads the channel id from config first, but line 52 replaces it with the platform log's
-    /// value, so the config value only survives if GetChannelId returns it.
+    /// Reads the channel id from config first, but the GetChannelId call below replaces it with the
+    /// platform log's value, so the config value only survives if GetChannelId returns it.
     /// </summary>
     void Awake()
     {
