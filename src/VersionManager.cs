@@ -168,9 +168,9 @@ public class VersionManager : IVersionManager
     /// <summary>
     /// Any read or parse error is logged and treated like a missing file.
     /// </summary>
-    private VersionBundleConfig _Read(string url)
+    private VersionBundleConfig _Read(string fileName)
     {
-        string curPath = GameConfig.instance.cachePath + url;
+        string curPath = GameConfig.instance.cachePath + fileName;
         try
         {
             if (File.Exists(curPath))
@@ -191,9 +191,9 @@ public class VersionManager : IVersionManager
         return null;
     }
 
-    private void _Write(string url, VersionBundleConfig config)
+    private void _Write(string fileName, VersionBundleConfig config)
     {
-        string curPath = GameConfig.instance.cachePath + url;
+        string curPath = GameConfig.instance.cachePath + fileName;
         try
         {
             StreamWriter sw;
