@@ -133,7 +133,7 @@ public class SDKParent : MonoBehaviour {
     }
 
     public virtual void SwitchAccount() {
-        SDKHelper.instance.OnMessage("onSwitchAccount");
+        SDKHelper.instance.OnMessage(SDKHelper.MSG_SWITCH_ACCOUNT);
     }
 
     public virtual void UpdateApp(string url){
@@ -186,10 +186,10 @@ public class SDKParent : MonoBehaviour {
         if (_faildCallBack != null)
             _faildCallBack(data);
     }
-    public void SetSdkPayCallBack(Action<string> callBack,Action<string> callBack1)
+    public void SetSdkPayCallBack(Action<string> successCallBack,Action<string> failCallBack)
     {
-        _successCallBack = callBack;
-        _faildCallBack = callBack1;
+        _successCallBack = successCallBack;
+        _faildCallBack = failCallBack;
     }
 
     public virtual int ChangeStoreIdToGameId(string storeId)
