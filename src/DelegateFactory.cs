@@ -1,876 +1,1911 @@
 using System;
 using System.Collections.Generic;
+using LuaInterface;
 
-//------------------DelegateFactory.CS---------------------
-public static partial class DelegateFactory {
-	/// <summary>
-	/// Wraps a script function as a Unity log callback. A null func yields a no-op, so callers can
-	/// always subscribe the result without a null check. When flag is false, self is ignored and
-	/// never stored.
-	/// </summary>
-	static public System.Delegate UnityEngine_Application_LogCallback(LuaInterface.LuaFunction func, LuaInterface.LuaTable self, bool flag)
-	{
-		// The no-op branch creates no wrapper object, so nothing on the script side is held by the
-		// returned delegate.
-		if (func == null)
-		{
-			UnityEngine.Application.LogCallback dele = (string param0, string param1, UnityEngine.LogType param2) =>
-			{
-			};
-			return dele;
-		}
+public static partial class DelegateFactory
+{
+    public delegate Delegate DelegateValue(LuaFunction func, LuaTable self, bool flag);
 
-		// flag chooses the calling convention: false calls the function with the callback
-		// arguments only; true passes self first, giving method-style calls on a script table.
-		if (!flag)
-		{
-			// The wrapper holds the script function for as long as the returned delegate is
-			// reachable, so the function stays alive at least that long.
-			UnityEngine_Application_LogCallback_Event target = new UnityEngine_Application_LogCallback_Event(func);
-			UnityEngine.Application.LogCallback dele = new UnityEngine.Application.LogCallback(target.Call);
-			// The wrapper records the MethodInfo of the delegate bound to it. This must happen
-			// after the delegate exists, because only then is dele.Method known.
-			target.method = dele.Method;        
-			return dele;
-		}
-		else
-		{
-			// Here self is stored alongside func. A null self still takes this branch, because
-			// only flag decides between Call and CallWithSelf.
-			UnityEngine_Application_LogCallback_Event target = new UnityEngine_Application_LogCallback_Event(func, self);
-			UnityEngine.Application.LogCallback dele = new UnityEngine.Application.LogCallback(target.CallWithSelf);
-			target.method = dele.Method;
-			return dele;
-		}
-	}
-	/// <summary>
-	/// Same pattern for audio PCM reads. The no-op leaves the sample buffer exactly as the caller
-	/// passed it, so no samples are written.
-	/// </summary>
-	static public System.Delegate UnityEngine_AudioClip_PCMReaderCallback(LuaInterface.LuaFunction func, LuaInterface.LuaTable self, bool flag)
-	{
-		if (func == null)
-		{
-			UnityEngine.AudioClip.PCMReaderCallback dele = (float[] param0) =>
-			{
-			};
-			return dele;
-		}
+    /// <summary>
+    /// The factory of each delegate type that a Lua function can become.
+    /// </summary>
+    public static Dictionary<Type, DelegateValue> dict = new Dictionary<Type, DelegateValue>();
 
-		if (!flag)
-		{
-			UnityEngine_AudioClip_PCMReaderCallback_Event target = new UnityEngine_AudioClip_PCMReaderCallback_Event(func);
-			UnityEngine.AudioClip.PCMReaderCallback dele = new UnityEngine.AudioClip.PCMReaderCallback(target.Call);
-			target.method = dele.Method;        
-			return dele;
-		}
-		else
-		{
-			UnityEngine_AudioClip_PCMReaderCallback_Event target = new UnityEngine_AudioClip_PCMReaderCallback_Event(func, self);
-			UnityEngine.AudioClip.PCMReaderCallback dele = new UnityEngine.AudioClip.PCMReaderCallback(target.CallWithSelf);
-			target.method = dele.Method;
-			return dele;
-		}
-	}
-	/// <summary>
-	/// Same pattern for audio position changes. The no-op ignores the new sample position.
-	/// </summary>
-	static public System.Delegate UnityEngine_AudioClip_PCMSetPositionCallback(LuaInterface.LuaFunction func, LuaInterface.LuaTable self, bool flag)
-	{
-		if (func == null)
-		{
-			UnityEngine.AudioClip.PCMSetPositionCallback dele = (int param0) =>
-			{
-			};
-			return dele;
-		}
+    static DelegateFactory()
+    {
+        Register();
+    }
 
-		if (!flag)
-		{
-			UnityEngine_AudioClip_PCMSetPositionCallback_Event target = new UnityEngine_AudioClip_PCMSetPositionCallback_Event(func);
-			UnityEngine.AudioClip.PCMSetPositionCallback dele = new UnityEngine.AudioClip.PCMSetPositionCallback(target.Call);
-			target.method = dele.Method;        
-			return dele;
-		}
-		else
-		{
-			UnityEngine_AudioClip_PCMSetPositionCallback_Event target = new UnityEngine_AudioClip_PCMSetPositionCallback_Event(func, self);
-			UnityEngine.AudioClip.PCMSetPositionCallback dele = new UnityEngine.AudioClip.PCMSetPositionCallback(target.CallWithSelf);
-			target.method = dele.Method;
-			return dele;
-		}
-	}
-	/// <summary>
-	/// Same pattern for a parameterless engine action.
-	/// </summary>
-	static public System.Delegate Engine_OnActionDelegate(LuaInterface.LuaFunction func, LuaInterface.LuaTable self, bool flag)
-	{
-		if (func == null)
-		{
-			Engine.OnActionDelegate dele = () =>
-			{
-			};
-			return dele;
-		}
+    public static void Init()
+    {
+        Register();
+    }
 
-		if (!flag)
-		{
-			Engine_OnActionDelegate_Event target = new Engine_OnActionDelegate_Event(func);
-			Engine.OnActionDelegate dele = new Engine.OnActionDelegate(target.Call);
-			target.method = dele.Method;        
-			return dele;
-		}
-		else
-		{
-			Engine_OnActionDelegate_Event target = new Engine_OnActionDelegate_Event(func, self);
-			Engine.OnActionDelegate dele = new Engine.OnActionDelegate(target.CallWithSelf);
-			target.method = dele.Method;
-			return dele;
-		}
-	}
-	/// <summary>
-	/// Same pattern for an engine log callback that carries one message string.
-	/// </summary>
-	static public System.Delegate Engine_LogCallBack(LuaInterface.LuaFunction func, LuaInterface.LuaTable self, bool flag)
-	{
-		if (func == null)
-		{
-			Engine.LogCallBack dele = (string param0) =>
-			{
-			};
-			return dele;
-		}
+    public static void Register()
+    {
+        dict.Clear();
+        dict.Add(typeof(UnityEngine.Application.LogCallback), UnityEngine_Application_LogCallback);
+        dict.Add(typeof(UnityEngine.AudioClip.PCMReaderCallback), UnityEngine_AudioClip_PCMReaderCallback);
+        dict.Add(typeof(UnityEngine.AudioClip.PCMSetPositionCallback), UnityEngine_AudioClip_PCMSetPositionCallback);
+        dict.Add(typeof(Engine.OnActionDelegate), Engine_OnActionDelegate);
+        dict.Add(typeof(Engine.LogCallBack), Engine_LogCallBack);
+        dict.Add(typeof(System.Action), System_Action);
+        dict.Add(typeof(System.Action<UnityEngine.GameObject>), System_Action_UnityEngine_GameObject);
+        dict.Add(typeof(UICamera.GetKeyStateFunc), UICamera_GetKeyStateFunc);
+        dict.Add(typeof(UICamera.GetAxisFunc), UICamera_GetAxisFunc);
+        dict.Add(typeof(UICamera.GetAnyKeyFunc), UICamera_GetAnyKeyFunc);
+        dict.Add(typeof(UICamera.GetMouseDelegate), UICamera_GetMouseDelegate);
+        dict.Add(typeof(UICamera.GetTouchDelegate), UICamera_GetTouchDelegate);
+        dict.Add(typeof(UICamera.RemoveTouchDelegate), UICamera_RemoveTouchDelegate);
+        dict.Add(typeof(UICamera.OnScreenResize), UICamera_OnScreenResize);
+        dict.Add(typeof(UICamera.OnCustomInput), UICamera_OnCustomInput);
+        dict.Add(typeof(UICamera.OnSchemeChange), UICamera_OnSchemeChange);
+        dict.Add(typeof(UICamera.VoidDelegate), UICamera_VoidDelegate);
+        dict.Add(typeof(UICamera.BoolDelegate), UICamera_BoolDelegate);
+        dict.Add(typeof(UICamera.FloatDelegate), UICamera_FloatDelegate);
+        dict.Add(typeof(UICamera.VectorDelegate), UICamera_VectorDelegate);
+        dict.Add(typeof(UICamera.ObjectDelegate), UICamera_ObjectDelegate);
+        dict.Add(typeof(UICamera.KeyCodeDelegate), UICamera_KeyCodeDelegate);
+        dict.Add(typeof(UICamera.MoveDelegate), UICamera_MoveDelegate);
+        dict.Add(typeof(UICamera.GetTouchCountCallback), UICamera_GetTouchCountCallback);
+        dict.Add(typeof(UICamera.GetTouchCallback), UICamera_GetTouchCallback);
+        dict.Add(typeof(Localization.LoadFunction), Localization_LoadFunction);
+        dict.Add(typeof(Localization.OnLocalizeNotification), Localization_OnLocalizeNotification);
+        dict.Add(typeof(UIRect.OnAnchorFinishCallBack), UIRect_OnAnchorFinishCallBack);
+        dict.Add(typeof(UIWidget.OnDimensionsChanged), UIWidget_OnDimensionsChanged);
+        dict.Add(typeof(UIWidget.OnPostFillCallback), UIWidget_OnPostFillCallback);
+        dict.Add(typeof(UIDrawCall.OnRenderCallback), UIDrawCall_OnRenderCallback);
+        dict.Add(typeof(UIWidget.HitCheck), UIWidget_HitCheck);
+        dict.Add(typeof(UILabel.ModifierFunc), UILabel_ModifierFunc);
+        dict.Add(typeof(UIToggle.OnChengpam), UIToggle_OnChengpam);
+        dict.Add(typeof(UIToggle.Validate), UIToggle_Validate);
+        dict.Add(typeof(UIProgressBar.OnDragFinished), UIProgressBar_OnDragFinished);
+        dict.Add(typeof(UIGrid.OnReposition), UIGrid_OnReposition);
+        dict.Add(typeof(System.Comparison<UnityEngine.Transform>), System_Comparison_UnityEngine_Transform);
+        dict.Add(typeof(UIInput.OnValidate), UIInput_OnValidate);
+        dict.Add(typeof(UIScrollView.OnDragNotification), UIScrollView_OnDragNotification);
+        dict.Add(typeof(UITable.OnReposition), UITable_OnReposition);
+        dict.Add(typeof(UIWrapContent.OnInitializeItem), UIWrapContent_OnInitializeItem);
+        dict.Add(typeof(UIPanel.OnGeometryUpdated), UIPanel_OnGeometryUpdated);
+        dict.Add(typeof(UIPanel.OnClippingMoved), UIPanel_OnClippingMoved);
+        dict.Add(typeof(UIPanel.OnCreateMaterial), UIPanel_OnCreateMaterial);
+        dict.Add(typeof(UIDrawCall.OnCreateDrawCall), UIDrawCall_OnCreateDrawCall);
+        dict.Add(typeof(System.Action<int>), System_Action_int);
+        dict.Add(typeof(System.Action<float>), System_Action_float);
+        dict.Add(typeof(SpringPanel.OnFinished), SpringPanel_OnFinished);
+        dict.Add(typeof(UICenterOnChild.OnCenterCallback), UICenterOnChild_OnCenterCallback);
+        dict.Add(typeof(MyUICenterOnChild.OnFinishedCallback), MyUICenterOnChild_OnFinishedCallback);
+        dict.Add(typeof(System.Action<UnityEngine.GameObject, bool>), System_Action_UnityEngine_GameObject_bool);
+        dict.Add(typeof(DG.Tweening.TweenCallback), DG_Tweening_TweenCallback);
+        dict.Add(typeof(DG.Tweening.Core.DOGetter<System.Single>), DG_Tweening_Core_DOGetter_float);
+        dict.Add(typeof(DG.Tweening.Core.DOSetter<System.Single>), DG_Tweening_Core_DOSetter_float);
+        dict.Add(typeof(DG.Tweening.Core.DOGetter<System.Double>), DG_Tweening_Core_DOGetter_double);
+        dict.Add(typeof(DG.Tweening.Core.DOSetter<System.Double>), DG_Tweening_Core_DOSetter_double);
+        dict.Add(typeof(DG.Tweening.Core.DOGetter<System.Int32>), DG_Tweening_Core_DOGetter_int);
+        dict.Add(typeof(DG.Tweening.Core.DOSetter<System.Int32>), DG_Tweening_Core_DOSetter_int);
+        dict.Add(typeof(DG.Tweening.Core.DOGetter<System.UInt32>), DG_Tweening_Core_DOGetter_uint);
+        dict.Add(typeof(DG.Tweening.Core.DOSetter<uint>), DG_Tweening_Core_DOSetter_uint);
+        dict.Add(typeof(DG.Tweening.Core.DOGetter<long>), DG_Tweening_Core_DOGetter_long);
+        dict.Add(typeof(DG.Tweening.Core.DOSetter<long>), DG_Tweening_Core_DOSetter_long);
+        dict.Add(typeof(DG.Tweening.Core.DOGetter<ulong>), DG_Tweening_Core_DOGetter_ulong);
+        dict.Add(typeof(DG.Tweening.Core.DOSetter<ulong>), DG_Tweening_Core_DOSetter_ulong);
+        dict.Add(typeof(DG.Tweening.Core.DOGetter<string>), DG_Tweening_Core_DOGetter_string);
+        dict.Add(typeof(DG.Tweening.Core.DOSetter<string>), DG_Tweening_Core_DOSetter_string);
+        dict.Add(typeof(DG.Tweening.Core.DOGetter<UnityEngine.Vector2>), DG_Tweening_Core_DOGetter_UnityEngine_Vector2);
+        dict.Add(typeof(DG.Tweening.Core.DOSetter<UnityEngine.Vector2>), DG_Tweening_Core_DOSetter_UnityEngine_Vector2);
+        dict.Add(typeof(DG.Tweening.Core.DOGetter<UnityEngine.Vector3>), DG_Tweening_Core_DOGetter_UnityEngine_Vector3);
+        dict.Add(typeof(DG.Tweening.Core.DOSetter<UnityEngine.Vector3>), DG_Tweening_Core_DOSetter_UnityEngine_Vector3);
+        dict.Add(typeof(DG.Tweening.Core.DOGetter<UnityEngine.Vector4>), DG_Tweening_Core_DOGetter_UnityEngine_Vector4);
+        dict.Add(typeof(DG.Tweening.Core.DOSetter<UnityEngine.Vector4>), DG_Tweening_Core_DOSetter_UnityEngine_Vector4);
+        dict.Add(typeof(DG.Tweening.Core.DOGetter<UnityEngine.Quaternion>), DG_Tweening_Core_DOGetter_UnityEngine_Quaternion);
+        dict.Add(typeof(DG.Tweening.Core.DOSetter<UnityEngine.Quaternion>), DG_Tweening_Core_DOSetter_UnityEngine_Quaternion);
+        dict.Add(typeof(DG.Tweening.Core.DOGetter<UnityEngine.Color>), DG_Tweening_Core_DOGetter_UnityEngine_Color);
+        dict.Add(typeof(DG.Tweening.Core.DOSetter<UnityEngine.Color>), DG_Tweening_Core_DOSetter_UnityEngine_Color);
+        dict.Add(typeof(DG.Tweening.Core.DOGetter<UnityEngine.Rect>), DG_Tweening_Core_DOGetter_UnityEngine_Rect);
+        dict.Add(typeof(DG.Tweening.Core.DOSetter<UnityEngine.Rect>), DG_Tweening_Core_DOSetter_UnityEngine_Rect);
+        dict.Add(typeof(DG.Tweening.Core.DOGetter<UnityEngine.RectOffset>), DG_Tweening_Core_DOGetter_UnityEngine_RectOffset);
+        dict.Add(typeof(DG.Tweening.Core.DOSetter<UnityEngine.RectOffset>), DG_Tweening_Core_DOSetter_UnityEngine_RectOffset);
+        dict.Add(typeof(CameraPathBezierAnimator.AnimationStartedEventHandler), CameraPathBezierAnimator_AnimationStartedEventHandler);
+        dict.Add(typeof(CameraPathBezierAnimator.AnimationPausedEventHandler), CameraPathBezierAnimator_AnimationPausedEventHandler);
+    }
 
-		if (!flag)
-		{
-			Engine_LogCallBack_Event target = new Engine_LogCallBack_Event(func);
-			Engine.LogCallBack dele = new Engine.LogCallBack(target.Call);
-			target.method = dele.Method;        
-			return dele;
-		}
-		else
-		{
-			Engine_LogCallBack_Event target = new Engine_LogCallBack_Event(func, self);
-			Engine.LogCallBack dele = new Engine.LogCallBack(target.CallWithSelf);
-			target.method = dele.Method;
-			return dele;
-		}
-	}
-	/// <summary>
-	/// Same pattern for a plain System.Action. Every branch returns a System.Action, so callers may
-	/// cast the result to that type.
-	/// </summary>
-	static public System.Delegate System_Action(LuaInterface.LuaFunction func, LuaInterface.LuaTable self, bool flag)
-	{
-		if (func == null)
-		{
-			System.Action dele = () =>
-			{
-			};
-			return dele;
-		}
+    /// <summary>
+    /// A delegate of type t that calls func; a null func gives a delegate that does nothing.
+    /// </summary>
+    public static Delegate CreateDelegate(Type t, LuaFunction func = null)
+    {
+        return Factory(t)(func, null, false);
+    }
 
-		if (!flag)
-		{
-			System_Action_Event target = new System_Action_Event(func);
-			System.Action dele = new System.Action(target.Call);
-			target.method = dele.Method;        
-			return dele;
-		}
-		else
-		{
-			System_Action_Event target = new System_Action_Event(func, self);
-			System.Action dele = new System.Action(target.CallWithSelf);
-			target.method = dele.Method;
-			return dele;
-		}
-	}
-	/// <summary>
-	/// Same pattern for an action that takes one GameObject. The no-op accepts a null GameObject as
-	/// well.
-	/// </summary>
-	static public System.Delegate System_Action_UnityEngine_GameObject(LuaInterface.LuaFunction func, LuaInterface.LuaTable self, bool flag)
-	{
-		if (func == null)
-		{
-			System.Action<UnityEngine.GameObject> dele = (UnityEngine.GameObject param0) =>
-			{
-			};
-			return dele;
-		}
+    /// <summary>
+    /// A delegate of type t that calls func with self as its first argument.
+    /// </summary>
+    public static Delegate CreateDelegate(Type t, LuaFunction func, LuaTable self)
+    {
+        return Factory(t)(func, self, true);
+    }
 
-		if (!flag)
-		{
-			System_Action_UnityEngine_GameObject_Event target = new System_Action_UnityEngine_GameObject_Event(func);
-			System.Action<UnityEngine.GameObject> dele = new System.Action<UnityEngine.GameObject>(target.Call);
-			target.method = dele.Method;        
-			return dele;
-		}
-		else
-		{
-			System_Action_UnityEngine_GameObject_Event target = new System_Action_UnityEngine_GameObject_Event(func, self);
-			System.Action<UnityEngine.GameObject> dele = new System.Action<UnityEngine.GameObject>(target.CallWithSelf);
-			target.method = dele.Method;
-			return dele;
-		}
-	}
-	/// <summary>
-	/// Getters that return a value fall back to default values when no function is given. Here
-	/// default(bool) is false, so every key reads as not pressed.
-	/// </summary>
-	static public System.Delegate UICamera_GetKeyStateFunc(LuaInterface.LuaFunction func, LuaInterface.LuaTable self, bool flag)
-	{
-		if (func == null)
-		{
-			UICamera.GetKeyStateFunc dele = (UnityEngine.KeyCode param0) =>
-			{
-				return default(System.Boolean);
-			};
-			return dele;
-		}
+    static DelegateValue Factory(Type t)
+    {
+        DelegateValue create;
+        if (!dict.TryGetValue(t, out create))
+            throw new LuaException("Delegate " + t.FullName + " not registered");
+        return create;
+    }
 
-		if (!flag)
-		{
-			UICamera_GetKeyStateFunc_Event target = new UICamera_GetKeyStateFunc_Event(func);
-			UICamera.GetKeyStateFunc dele = new UICamera.GetKeyStateFunc(target.Call);
-			target.method = dele.Method;        
-			return dele;
-		}
-		else
-		{
-			UICamera_GetKeyStateFunc_Event target = new UICamera_GetKeyStateFunc_Event(func, self);
-			UICamera.GetKeyStateFunc dele = new UICamera.GetKeyStateFunc(target.CallWithSelf);
-			target.method = dele.Method;
-			return dele;
-		}
-	}
-	/// <summary>
-	/// Axis getter: with no function, default(float) makes every axis read 0.
-	/// </summary>
-	static public System.Delegate UICamera_GetAxisFunc(LuaInterface.LuaFunction func, LuaInterface.LuaTable self, bool flag)
-	{
-		if (func == null)
-		{
-			UICamera.GetAxisFunc dele = (string param0) =>
-			{
-				return default(System.Single);
-			};
-			return dele;
-		}
+    /// <summary>
+    /// obj without the delegates that call func.
+    /// </summary>
+    public static Delegate RemoveDelegate(Delegate obj, LuaFunction func)
+    {
+        return Remove(obj, target => target.func.Equals(func));
+    }
 
-		if (!flag)
-		{
-			UICamera_GetAxisFunc_Event target = new UICamera_GetAxisFunc_Event(func);
-			UICamera.GetAxisFunc dele = new UICamera.GetAxisFunc(target.Call);
-			target.method = dele.Method;        
-			return dele;
-		}
-		else
-		{
-			UICamera_GetAxisFunc_Event target = new UICamera_GetAxisFunc_Event(func, self);
-			UICamera.GetAxisFunc dele = new UICamera.GetAxisFunc(target.CallWithSelf);
-			target.method = dele.Method;
-			return dele;
-		}
-	}
-	/// <summary>
-	/// Any-key getter: with no function, the no-op always reports false.
-	/// </summary>
-	static public System.Delegate UICamera_GetAnyKeyFunc(LuaInterface.LuaFunction func, LuaInterface.LuaTable self, bool flag)
-	{
-		if (func == null)
-		{
-			UICamera.GetAnyKeyFunc dele = () =>
-			{
-				return default(System.Boolean);
-			};
-			return dele;
-		}
+    /// <summary>
+    /// obj without dg; a dg made from a Lua function removes every delegate calling that function
+    /// on the same self.
+    /// </summary>
+    public static Delegate RemoveDelegate(Delegate obj, Delegate dg)
+    {
+        LuaDelegate other = dg.Target as LuaDelegate;
+        if (other == null)
+            return Delegate.Remove(obj, dg);
+        return Remove(obj, target => target.func.Equals(other.func) && Equals(target.self, other.self));
+    }
 
-		if (!flag)
-		{
-			UICamera_GetAnyKeyFunc_Event target = new UICamera_GetAnyKeyFunc_Event(func);
-			UICamera.GetAnyKeyFunc dele = new UICamera.GetAnyKeyFunc(target.Call);
-			target.method = dele.Method;        
-			return dele;
-		}
-		else
-		{
-			UICamera_GetAnyKeyFunc_Event target = new UICamera_GetAnyKeyFunc_Event(func, self);
-			UICamera.GetAnyKeyFunc dele = new UICamera.GetAnyKeyFunc(target.CallWithSelf);
-			target.method = dele.Method;
-			return dele;
-		}
-	}
-	/// <summary>
-	/// Mouse getter: with no function, the no-op returns default(UICamera.MouseOrTouch), which is
-	/// null if MouseOrTouch is a class. Callers then receive null rather than an object.
-	/// </summary>
-	static public System.Delegate UICamera_GetMouseDelegate(LuaInterface.LuaFunction func, LuaInterface.LuaTable self, bool flag)
-	{
-		if (func == null)
-		{
-			UICamera.GetMouseDelegate dele = (int param0) =>
-			{
-				return default(UICamera.MouseOrTouch);
-			};
-			return dele;
-		}
+    static Delegate Remove(Delegate obj, Func<LuaDelegate, bool> match)
+    {
+        if (obj == null)
+            return null;
+        foreach (Delegate d in obj.GetInvocationList())
+        {
+            LuaDelegate target = d.Target as LuaDelegate;
+            if (target != null && match(target))
+                obj = Delegate.Remove(obj, d);
+        }
+        return obj;
+    }
 
-		if (!flag)
-		{
-			UICamera_GetMouseDelegate_Event target = new UICamera_GetMouseDelegate_Event(func);
-			UICamera.GetMouseDelegate dele = new UICamera.GetMouseDelegate(target.Call);
-			target.method = dele.Method;        
-			return dele;
-		}
-		else
-		{
-			UICamera_GetMouseDelegate_Event target = new UICamera_GetMouseDelegate_Event(func, self);
-			UICamera.GetMouseDelegate dele = new UICamera.GetMouseDelegate(target.CallWithSelf);
-			target.method = dele.Method;
-			return dele;
-		}
-	}
-	/// <summary>
-	/// Touch getter taking an id and a bool. With no function, it returns the same default as the
-	/// mouse getter.
-	/// </summary>
-	static public System.Delegate UICamera_GetTouchDelegate(LuaInterface.LuaFunction func, LuaInterface.LuaTable self, bool flag)
-	{
-		if (func == null)
-		{
-			UICamera.GetTouchDelegate dele = (int param0, bool param1) =>
-			{
-				return default(UICamera.MouseOrTouch);
-			};
-			return dele;
-		}
+    public class UnityEngine_Application_LogCallback_Event : LuaDelegate
+    {
+        public UnityEngine_Application_LogCallback_Event(LuaFunction func) : base(func)
+        {
+        }
 
-		if (!flag)
-		{
-			UICamera_GetTouchDelegate_Event target = new UICamera_GetTouchDelegate_Event(func);
-			UICamera.GetTouchDelegate dele = new UICamera.GetTouchDelegate(target.Call);
-			target.method = dele.Method;        
-			return dele;
-		}
-		else
-		{
-			UICamera_GetTouchDelegate_Event target = new UICamera_GetTouchDelegate_Event(func, self);
-			UICamera.GetTouchDelegate dele = new UICamera.GetTouchDelegate(target.CallWithSelf);
-			target.method = dele.Method;
-			return dele;
-		}
-	}
-	/// <summary>
-	/// Touch removal notification: with no function, the touch id is ignored.
-	/// </summary>
-	static public System.Delegate UICamera_RemoveTouchDelegate(LuaInterface.LuaFunction func, LuaInterface.LuaTable self, bool flag)
-	{
-		if (func == null)
-		{
-			UICamera.RemoveTouchDelegate dele = (int param0) =>
-			{
-			};
-			return dele;
-		}
+        public UnityEngine_Application_LogCallback_Event(LuaFunction func, LuaTable self) : base(func, self)
+        {
+        }
 
-		if (!flag)
-		{
-			UICamera_RemoveTouchDelegate_Event target = new UICamera_RemoveTouchDelegate_Event(func);
-			UICamera.RemoveTouchDelegate dele = new UICamera.RemoveTouchDelegate(target.Call);
-			target.method = dele.Method;        
-			return dele;
-		}
-		else
-		{
-			UICamera_RemoveTouchDelegate_Event target = new UICamera_RemoveTouchDelegate_Event(func, self);
-			UICamera.RemoveTouchDelegate dele = new UICamera.RemoveTouchDelegate(target.CallWithSelf);
-			target.method = dele.Method;
-			return dele;
-		}
-	}
-	/// <summary>
-	/// Screen-resize notification: with no function, the no-op does nothing.
-	/// </summary>
-	static public System.Delegate UICamera_OnScreenResize(LuaInterface.LuaFunction func, LuaInterface.LuaTable self, bool flag)
-	{
-		if (func == null)
-		{
-			UICamera.OnScreenResize dele = () =>
-			{
-			};
-			return dele;
-		}
+        public void Call(string param0, string param1, UnityEngine.LogType param2)
+        {
+            func.Call(param0, param1, param2);
+        }
 
-		if (!flag)
-		{
-			UICamera_OnScreenResize_Event target = new UICamera_OnScreenResize_Event(func);
-			UICamera.OnScreenResize dele = new UICamera.OnScreenResize(target.Call);
-			target.method = dele.Method;        
-			return dele;
-		}
-		else
-		{
-			UICamera_OnScreenResize_Event target = new UICamera_OnScreenResize_Event(func, self);
-			UICamera.OnScreenResize dele = new UICamera.OnScreenResize(target.CallWithSelf);
-			target.method = dele.Method;
-			return dele;
-		}
-	}
-	/// <summary>
-	/// Custom-input hook: with no function, the no-op does nothing.
-	/// </summary>
-	static public System.Delegate UICamera_OnCustomInput(LuaInterface.LuaFunction func, LuaInterface.LuaTable self, bool flag)
-	{
-		if (func == null)
-		{
-			UICamera.OnCustomInput dele = () =>
-			{
-			};
-			return dele;
-		}
+        public void CallWithSelf(string param0, string param1, UnityEngine.LogType param2)
+        {
+            func.Call(self, param0, param1, param2);
+        }
+    }
 
-		if (!flag)
-		{
-			UICamera_OnCustomInput_Event target = new UICamera_OnCustomInput_Event(func);
-			UICamera.OnCustomInput dele = new UICamera.OnCustomInput(target.Call);
-			target.method = dele.Method;        
-			return dele;
-		}
-		else
-		{
-			UICamera_OnCustomInput_Event target = new UICamera_OnCustomInput_Event(func, self);
-			UICamera.OnCustomInput dele = new UICamera.OnCustomInput(target.CallWithSelf);
-			target.method = dele.Method;
-			return dele;
-		}
-	}
-	/// <summary>
-	/// Control-scheme change notification: with no function, the no-op does nothing.
-	/// </summary>
-	static public System.Delegate UICamera_OnSchemeChange(LuaInterface.LuaFunction func, LuaInterface.LuaTable self, bool flag)
-	{
-		if (func == null)
-		{
-			UICamera.OnSchemeChange dele = () =>
-			{
-			};
-			return dele;
-		}
+    public class UnityEngine_AudioClip_PCMReaderCallback_Event : LuaDelegate
+    {
+        public UnityEngine_AudioClip_PCMReaderCallback_Event(LuaFunction func) : base(func)
+        {
+        }
 
-		if (!flag)
-		{
-			UICamera_OnSchemeChange_Event target = new UICamera_OnSchemeChange_Event(func);
-			UICamera.OnSchemeChange dele = new UICamera.OnSchemeChange(target.Call);
-			target.method = dele.Method;        
-			return dele;
-		}
-		else
-		{
-			UICamera_OnSchemeChange_Event target = new UICamera_OnSchemeChange_Event(func, self);
-			UICamera.OnSchemeChange dele = new UICamera.OnSchemeChange(target.CallWithSelf);
-			target.method = dele.Method;
-			return dele;
-		}
-	}
-	/// <summary>
-	/// UI event carrying only the GameObject involved.
-	/// </summary>
-	static public System.Delegate UICamera_VoidDelegate(LuaInterface.LuaFunction func, LuaInterface.LuaTable self, bool flag)
-	{
-		if (func == null)
-		{
-			UICamera.VoidDelegate dele = (UnityEngine.GameObject param0) =>
-			{
-			};
-			return dele;
-		}
+        public UnityEngine_AudioClip_PCMReaderCallback_Event(LuaFunction func, LuaTable self) : base(func, self)
+        {
+        }
 
-		if (!flag)
-		{
-			UICamera_VoidDelegate_Event target = new UICamera_VoidDelegate_Event(func);
-			UICamera.VoidDelegate dele = new UICamera.VoidDelegate(target.Call);
-			target.method = dele.Method;        
-			return dele;
-		}
-		else
-		{
-			UICamera_VoidDelegate_Event target = new UICamera_VoidDelegate_Event(func, self);
-			UICamera.VoidDelegate dele = new UICamera.VoidDelegate(target.CallWithSelf);
-			target.method = dele.Method;
-			return dele;
-		}
-	}
-	/// <summary>
-	/// UI event carrying a GameObject and a bool state.
-	/// </summary>
-	static public System.Delegate UICamera_BoolDelegate(LuaInterface.LuaFunction func, LuaInterface.LuaTable self, bool flag)
-	{
-		if (func == null)
-		{
-			UICamera.BoolDelegate dele = (UnityEngine.GameObject param0, bool param1) =>
-			{
-			};
-			return dele;
-		}
+        public void Call(float[] param0)
+        {
+            func.Call(param0);
+        }
 
-		if (!flag)
-		{
-			UICamera_BoolDelegate_Event target = new UICamera_BoolDelegate_Event(func);
-			UICamera.BoolDelegate dele = new UICamera.BoolDelegate(target.Call);
-			target.method = dele.Method;        
-			return dele;
-		}
-		else
-		{
-			UICamera_BoolDelegate_Event target = new UICamera_BoolDelegate_Event(func, self);
-			UICamera.BoolDelegate dele = new UICamera.BoolDelegate(target.CallWithSelf);
-			target.method = dele.Method;
-			return dele;
-		}
-	}
-	/// <summary>
-	/// UI event carrying a GameObject and a float amount.
-	/// </summary>
-	static public System.Delegate UICamera_FloatDelegate(LuaInterface.LuaFunction func, LuaInterface.LuaTable self, bool flag)
-	{
-		if (func == null)
-		{
-			UICamera.FloatDelegate dele = (UnityEngine.GameObject param0, float param1) =>
-			{
-			};
-			return dele;
-		}
+        public void CallWithSelf(float[] param0)
+        {
+            func.Call(self, param0);
+        }
+    }
 
-		if (!flag)
-		{
-			UICamera_FloatDelegate_Event target = new UICamera_FloatDelegate_Event(func);
-			UICamera.FloatDelegate dele = new UICamera.FloatDelegate(target.Call);
-			target.method = dele.Method;        
-			return dele;
-		}
-		else
-		{
-			UICamera_FloatDelegate_Event target = new UICamera_FloatDelegate_Event(func, self);
-			UICamera.FloatDelegate dele = new UICamera.FloatDelegate(target.CallWithSelf);
-			target.method = dele.Method;
-			return dele;
-		}
-	}
-	/// <summary>
-	/// UI event carrying a GameObject and a 2D vector.
-	/// </summary>
-	static public System.Delegate UICamera_VectorDelegate(LuaInterface.LuaFunction func, LuaInterface.LuaTable self, bool flag)
-	{
-		if (func == null)
-		{
-			UICamera.VectorDelegate dele = (UnityEngine.GameObject param0, UnityEngine.Vector2 param1) =>
-			{
-			};
-			return dele;
-		}
+    public class UnityEngine_AudioClip_PCMSetPositionCallback_Event : LuaDelegate
+    {
+        public UnityEngine_AudioClip_PCMSetPositionCallback_Event(LuaFunction func) : base(func)
+        {
+        }
 
-		if (!flag)
-		{
-			UICamera_VectorDelegate_Event target = new UICamera_VectorDelegate_Event(func);
-			UICamera.VectorDelegate dele = new UICamera.VectorDelegate(target.Call);
-			target.method = dele.Method;        
-			return dele;
-		}
-		else
-		{
-			UICamera_VectorDelegate_Event target = new UICamera_VectorDelegate_Event(func, self);
-			UICamera.VectorDelegate dele = new UICamera.VectorDelegate(target.CallWithSelf);
-			target.method = dele.Method;
-			return dele;
-		}
-	}
-	/// <summary>
-	/// UI event carrying two GameObjects.
-	/// </summary>
-	static public System.Delegate UICamera_ObjectDelegate(LuaInterface.LuaFunction func, LuaInterface.LuaTable self, bool flag)
-	{
-		if (func == null)
-		{
-			UICamera.ObjectDelegate dele = (UnityEngine.GameObject param0, UnityEngine.GameObject param1) =>
-			{
-			};
-			return dele;
-		}
+        public UnityEngine_AudioClip_PCMSetPositionCallback_Event(LuaFunction func, LuaTable self) : base(func, self)
+        {
+        }
 
-		if (!flag)
-		{
-			UICamera_ObjectDelegate_Event target = new UICamera_ObjectDelegate_Event(func);
-			UICamera.ObjectDelegate dele = new UICamera.ObjectDelegate(target.Call);
-			target.method = dele.Method;        
-			return dele;
-		}
-		else
-		{
-			UICamera_ObjectDelegate_Event target = new UICamera_ObjectDelegate_Event(func, self);
-			UICamera.ObjectDelegate dele = new UICamera.ObjectDelegate(target.CallWithSelf);
-			target.method = dele.Method;
-			return dele;
-		}
-	}
-	/// <summary>
-	/// UI event carrying a GameObject and a key code.
-	/// </summary>
-	static public System.Delegate UICamera_KeyCodeDelegate(LuaInterface.LuaFunction func, LuaInterface.LuaTable self, bool flag)
-	{
-		if (func == null)
-		{
-			UICamera.KeyCodeDelegate dele = (UnityEngine.GameObject param0, UnityEngine.KeyCode param1) =>
-			{
-			};
-			return dele;
-		}
+        public void Call(int param0)
+        {
+            func.Call(param0);
+        }
 
-		if (!flag)
-		{
-			UICamera_KeyCodeDelegate_Event target = new UICamera_KeyCodeDelegate_Event(func);
-			UICamera.KeyCodeDelegate dele = new UICamera.KeyCodeDelegate(target.Call);
-			target.method = dele.Method;        
-			return dele;
-		}
-		else
-		{
-			UICamera_KeyCodeDelegate_Event target = new UICamera_KeyCodeDelegate_Event(func, self);
-			UICamera.KeyCodeDelegate dele = new UICamera.KeyCodeDelegate(target.CallWithSelf);
-			target.method = dele.Method;
-			return dele;
-		}
-	}
-	/// <summary>
-	/// Move event carrying only a 2D delta.
-	/// </summary>
-	static public System.Delegate UICamera_MoveDelegate(LuaInterface.LuaFunction func, LuaInterface.LuaTable self, bool flag)
-	{
-		if (func == null)
-		{
-			UICamera.MoveDelegate dele = (UnityEngine.Vector2 param0) =>
-			{
-			};
-			return dele;
-		}
+        public void CallWithSelf(int param0)
+        {
+            func.Call(self, param0);
+        }
+    }
 
-		if (!flag)
-		{
-			UICamera_MoveDelegate_Event target = new UICamera_MoveDelegate_Event(func);
-			UICamera.MoveDelegate dele = new UICamera.MoveDelegate(target.Call);
-			target.method = dele.Method;        
-			return dele;
-		}
-		else
-		{
-			UICamera_MoveDelegate_Event target = new UICamera_MoveDelegate_Event(func, self);
-			UICamera.MoveDelegate dele = new UICamera.MoveDelegate(target.CallWithSelf);
-			target.method = dele.Method;
-			return dele;
-		}
-	}
-	/// <summary>
-	/// Touch-count getter: with no function, the count is 0. Callers that loop up to the count
-	/// therefore run zero iterations.
-	/// </summary>
-	static public System.Delegate UICamera_GetTouchCountCallback(LuaInterface.LuaFunction func, LuaInterface.LuaTable self, bool flag)
-	{
-		if (func == null)
-		{
-			UICamera.GetTouchCountCallback dele = () =>
-			{
-				return default(System.Int32);
-			};
-			return dele;
-		}
+    public class Engine_OnActionDelegate_Event : LuaDelegate
+    {
+        public Engine_OnActionDelegate_Event(LuaFunction func) : base(func)
+        {
+        }
 
-		if (!flag)
-		{
-			UICamera_GetTouchCountCallback_Event target = new UICamera_GetTouchCountCallback_Event(func);
-			UICamera.GetTouchCountCallback dele = new UICamera.GetTouchCountCallback(target.Call);
-			target.method = dele.Method;        
-			return dele;
-		}
-		else
-		{
-			UICamera_GetTouchCountCallback_Event target = new UICamera_GetTouchCountCallback_Event(func, self);
-			UICamera.GetTouchCountCallback dele = new UICamera.GetTouchCountCallback(target.CallWithSelf);
-			target.method = dele.Method;
-			return dele;
-		}
-	}
-	/// <summary>
-	/// Touch getter by index. Unlike the other getters, the no-op literally returns null, so the
-	/// delegate's return type must be a reference type.
-	/// </summary>
-	static public System.Delegate UICamera_GetTouchCallback(LuaInterface.LuaFunction func, LuaInterface.LuaTable self, bool flag)
-	{
-		if (func == null)
-		{
-			UICamera.GetTouchCallback dele = (int param0) =>
-			{
-				return null;
-			};
-			return dele;
-		}
+        public Engine_OnActionDelegate_Event(LuaFunction func, LuaTable self) : base(func, self)
+        {
+        }
 
-		if (!flag)
-		{
-			UICamera_GetTouchCallback_Event target = new UICamera_GetTouchCallback_Event(func);
-			UICamera.GetTouchCallback dele = new UICamera.GetTouchCallback(target.Call);
-			target.method = dele.Method;        
-			return dele;
-		}
-		else
-		{
-			UICamera_GetTouchCallback_Event target = new UICamera_GetTouchCallback_Event(func, self);
-			UICamera.GetTouchCallback dele = new UICamera.GetTouchCallback(target.CallWithSelf);
-			target.method = dele.Method;
-			return dele;
-		}
-	}
-	/// <summary>
-	/// Localization loader: with no function, default(TextAsset) is null. Callers then see every
-	/// load as not found.
-	/// </summary>
-	static public System.Delegate Localization_LoadFunction(LuaInterface.LuaFunction func, LuaInterface.LuaTable self, bool flag)
-	{
-		if (func == null)
-		{
-			Localization.LoadFunction dele = (string param0) =>
-			{
-				return default(UnityEngine.TextAsset);
-			};
-			return dele;
-		}
+        public void Call()
+        {
+            func.Call();
+        }
 
-		if (!flag)
-		{
-			Localization_LoadFunction_Event target = new Localization_LoadFunction_Event(func);
-			Localization.LoadFunction dele = new Localization.LoadFunction(target.Call);
-			target.method = dele.Method;        
-			return dele;
-		}
-		else
-		{
-			Localization_LoadFunction_Event target = new Localization_LoadFunction_Event(func, self);
-			Localization.LoadFunction dele = new Localization.LoadFunction(target.CallWithSelf);
-			target.method = dele.Method;
-			return dele;
-		}
-	}
-	/// <summary>
-	/// Localization-change notification: with no function, the no-op does nothing.
-	/// </summary>
-	static public System.Delegate Localization_OnLocalizeNotification(LuaInterface.LuaFunction func, LuaInterface.LuaTable self, bool flag)
-	{
-		if (func == null)
-		{
-			Localization.OnLocalizeNotification dele = () =>
-			{
-			};
-			return dele;
-		}
+        public void CallWithSelf()
+        {
+            func.Call(self);
+        }
+    }
 
-		if (!flag)
-		{
-			Localization_OnLocalizeNotification_Event target = new Localization_OnLocalizeNotification_Event(func);
-			Localization.OnLocalizeNotification dele = new Localization.OnLocalizeNotification(target.Call);
-			target.method = dele.Method;        
-			return dele;
-		}
-		else
-		{
-			Localization_OnLocalizeNotification_Event target = new Localization_OnLocalizeNotification_Event(func, self);
-			Localization.OnLocalizeNotification dele = new Localization.OnLocalizeNotification(target.CallWithSelf);
-			target.method = dele.Method;
-			return dele;
-		}
-	}
-	/// <summary>
-	/// Anchor-finished notification: with no function, the no-op does nothing.
-	/// </summary>
-	static public System.Delegate UIRect_OnAnchorFinishCallBack(LuaInterface.LuaFunction func, LuaInterface.LuaTable self, bool flag)
-	{
-		if (func == null)
-		{
-			UIRect.OnAnchorFinishCallBack dele = () =>
-			{
-			};
-			return dele;
-		}
+    public class Engine_LogCallBack_Event : LuaDelegate
+    {
+        public Engine_LogCallBack_Event(LuaFunction func) : base(func)
+        {
+        }
 
-		if (!flag)
-		{
-			UIRect_OnAnchorFinishCallBack_Event target = new UIRect_OnAnchorFinishCallBack_Event(func);
-			UIRect.OnAnchorFinishCallBack dele = new UIRect.OnAnchorFinishCallBack(target.Call);
-			target.method = dele.Method;        
-			return dele;
-		}
-		else
-		{
-			UIRect_OnAnchorFinishCallBack_Event target = new UIRect_OnAnchorFinishCallBack_Event(func, self);
-			UIRect.OnAnchorFinishCallBack dele = new UIRect.OnAnchorFinishCallBack(target.CallWithSelf);
-			target.method = dele.Method;
-			return dele;
-		}
-	}
-	/// <summary>
-	/// Widget resize notification: with no function, the no-op does nothing.
-	/// </summary>
-	static public System.Delegate UIWidget_OnDimensionsChanged(LuaInterface.LuaFunction func, LuaInterface.LuaTable self, bool flag)
-	{
-		if (func == null)
-		{
-			UIWidget.OnDimensionsChanged dele = () =>
-			{
-			};
-			return dele;
-		}
+        public Engine_LogCallBack_Event(LuaFunction func, LuaTable self) : base(func, self)
+        {
+        }
 
-		if (!flag)
-		{
-			UIWidget_OnDimensionsChanged_Event target = new UIWidget_OnDimensionsChanged_Event(func);
-			UIWidget.OnDimensionsChanged dele = new UIWidget.OnDimensionsChanged(target.Call);
-			target.method = dele.Method;        
-			return dele;
-		}
-		else
-		{
-			UIWidget_OnDimensionsChanged_Event target = new UIWidget_OnDimensionsChanged_Event(func, self);
-			UIWidget.OnDimensionsChanged dele = new UIWidget.OnDimensionsChanged(target.CallWithSelf);
-			target.method = dele.Method;
-			return dele;
-		}
-	}
-	/// <summary>
-	/// Post-fill hook receives the widget, an int and the vertex, UV and color lists. The no-op
-	/// leaves all three lists unchanged.
-	/// </summary>
-	static public System.Delegate UIWidget_OnPostFillCallback(LuaInterface.LuaFunction func, LuaInterface.LuaTable self, bool flag)
-	{
-		if (func == null)
-		{
-			UIWidget.OnPostFillCallback dele = (UIWidget param0, int param1, System.Collections.Generic.List<UnityEngine.Vector3> param2, System.Collections.Generic.List<UnityEngine.Vector2> param3, System.Collections.Generic.List<UnityEngine.Color> param4) =>
-			{
-			};
-			return dele;
-		}
+        public void Call(string param0)
+        {
+            func.Call(param0);
+        }
 
-		if (!flag)
-		{
-			UIWidget_OnPostFillCallback_Event target = new UIWidget_OnPostFillCallback_Event(func);
-			UIWidget.OnPostFillCallback dele = new UIWidget.OnPostFillCallback(target.Call);
-			target.method = dele.Method;        
-			return dele;
-		}
-		else
-		{
-			UIWidget_OnPostFillCallback_Event target = new UIWidget_OnPostFillCallback_Event(func, self);
-			UIWidget.OnPostFillCallback dele = new UIWidget.OnPostFillCallback(target.CallWithSelf);
-			target.method = dele.Method;
-			return dele;
-		}
-	}
+        public void CallWithSelf(string param0)
+        {
+            func.Call(self, param0);
+        }
+    }
+
+    public class System_Action_Event : LuaDelegate
+    {
+        public System_Action_Event(LuaFunction func) : base(func)
+        {
+        }
+
+        public System_Action_Event(LuaFunction func, LuaTable self) : base(func, self)
+        {
+        }
+
+        public void Call()
+        {
+            func.Call();
+        }
+
+        public void CallWithSelf()
+        {
+            func.Call(self);
+        }
+    }
+
+    public class System_Action_UnityEngine_GameObject_Event : LuaDelegate
+    {
+        public System_Action_UnityEngine_GameObject_Event(LuaFunction func) : base(func)
+        {
+        }
+
+        public System_Action_UnityEngine_GameObject_Event(LuaFunction func, LuaTable self) : base(func, self)
+        {
+        }
+
+        public void Call(UnityEngine.GameObject param0)
+        {
+            func.Call(param0);
+        }
+
+        public void CallWithSelf(UnityEngine.GameObject param0)
+        {
+            func.Call(self, param0);
+        }
+    }
+
+    public class UICamera_GetKeyStateFunc_Event : LuaDelegate
+    {
+        public UICamera_GetKeyStateFunc_Event(LuaFunction func) : base(func)
+        {
+        }
+
+        public UICamera_GetKeyStateFunc_Event(LuaFunction func, LuaTable self) : base(func, self)
+        {
+        }
+
+        public bool Call(UnityEngine.KeyCode param0)
+        {
+            return func.Invoke<bool>(param0);
+        }
+
+        public bool CallWithSelf(UnityEngine.KeyCode param0)
+        {
+            return func.Invoke<bool>(self, param0);
+        }
+    }
+
+    public class UICamera_GetAxisFunc_Event : LuaDelegate
+    {
+        public UICamera_GetAxisFunc_Event(LuaFunction func) : base(func)
+        {
+        }
+
+        public UICamera_GetAxisFunc_Event(LuaFunction func, LuaTable self) : base(func, self)
+        {
+        }
+
+        public float Call(string param0)
+        {
+            return func.Invoke<float>(param0);
+        }
+
+        public float CallWithSelf(string param0)
+        {
+            return func.Invoke<float>(self, param0);
+        }
+    }
+
+    public class UICamera_GetAnyKeyFunc_Event : LuaDelegate
+    {
+        public UICamera_GetAnyKeyFunc_Event(LuaFunction func) : base(func)
+        {
+        }
+
+        public UICamera_GetAnyKeyFunc_Event(LuaFunction func, LuaTable self) : base(func, self)
+        {
+        }
+
+        public bool Call()
+        {
+            return func.Invoke<bool>();
+        }
+
+        public bool CallWithSelf()
+        {
+            return func.Invoke<bool>(self);
+        }
+    }
+
+    public class UICamera_GetMouseDelegate_Event : LuaDelegate
+    {
+        public UICamera_GetMouseDelegate_Event(LuaFunction func) : base(func)
+        {
+        }
+
+        public UICamera_GetMouseDelegate_Event(LuaFunction func, LuaTable self) : base(func, self)
+        {
+        }
+
+        public UICamera.MouseOrTouch Call(int param0)
+        {
+            return func.Invoke<UICamera.MouseOrTouch>(param0);
+        }
+
+        public UICamera.MouseOrTouch CallWithSelf(int param0)
+        {
+            return func.Invoke<UICamera.MouseOrTouch>(self, param0);
+        }
+    }
+
+    public class UICamera_GetTouchDelegate_Event : LuaDelegate
+    {
+        public UICamera_GetTouchDelegate_Event(LuaFunction func) : base(func)
+        {
+        }
+
+        public UICamera_GetTouchDelegate_Event(LuaFunction func, LuaTable self) : base(func, self)
+        {
+        }
+
+        public UICamera.MouseOrTouch Call(int param0, bool param1)
+        {
+            return func.Invoke<UICamera.MouseOrTouch>(param0, param1);
+        }
+
+        public UICamera.MouseOrTouch CallWithSelf(int param0, bool param1)
+        {
+            return func.Invoke<UICamera.MouseOrTouch>(self, param0, param1);
+        }
+    }
+
+    public class UICamera_RemoveTouchDelegate_Event : LuaDelegate
+    {
+        public UICamera_RemoveTouchDelegate_Event(LuaFunction func) : base(func)
+        {
+        }
+
+        public UICamera_RemoveTouchDelegate_Event(LuaFunction func, LuaTable self) : base(func, self)
+        {
+        }
+
+        public void Call(int param0)
+        {
+            func.Call(param0);
+        }
+
+        public void CallWithSelf(int param0)
+        {
+            func.Call(self, param0);
+        }
+    }
+
+    public class UICamera_OnScreenResize_Event : LuaDelegate
+    {
+        public UICamera_OnScreenResize_Event(LuaFunction func) : base(func)
+        {
+        }
+
+        public UICamera_OnScreenResize_Event(LuaFunction func, LuaTable self) : base(func, self)
+        {
+        }
+
+        public void Call()
+        {
+            func.Call();
+        }
+
+        public void CallWithSelf()
+        {
+            func.Call(self);
+        }
+    }
+
+    public class UICamera_OnCustomInput_Event : LuaDelegate
+    {
+        public UICamera_OnCustomInput_Event(LuaFunction func) : base(func)
+        {
+        }
+
+        public UICamera_OnCustomInput_Event(LuaFunction func, LuaTable self) : base(func, self)
+        {
+        }
+
+        public void Call()
+        {
+            func.Call();
+        }
+
+        public void CallWithSelf()
+        {
+            func.Call(self);
+        }
+    }
+
+    public class UICamera_OnSchemeChange_Event : LuaDelegate
+    {
+        public UICamera_OnSchemeChange_Event(LuaFunction func) : base(func)
+        {
+        }
+
+        public UICamera_OnSchemeChange_Event(LuaFunction func, LuaTable self) : base(func, self)
+        {
+        }
+
+        public void Call()
+        {
+            func.Call();
+        }
+
+        public void CallWithSelf()
+        {
+            func.Call(self);
+        }
+    }
+
+    public class UICamera_VoidDelegate_Event : LuaDelegate
+    {
+        public UICamera_VoidDelegate_Event(LuaFunction func) : base(func)
+        {
+        }
+
+        public UICamera_VoidDelegate_Event(LuaFunction func, LuaTable self) : base(func, self)
+        {
+        }
+
+        public void Call(UnityEngine.GameObject param0)
+        {
+            func.Call(param0);
+        }
+
+        public void CallWithSelf(UnityEngine.GameObject param0)
+        {
+            func.Call(self, param0);
+        }
+    }
+
+    public class UICamera_BoolDelegate_Event : LuaDelegate
+    {
+        public UICamera_BoolDelegate_Event(LuaFunction func) : base(func)
+        {
+        }
+
+        public UICamera_BoolDelegate_Event(LuaFunction func, LuaTable self) : base(func, self)
+        {
+        }
+
+        public void Call(UnityEngine.GameObject param0, bool param1)
+        {
+            func.Call(param0, param1);
+        }
+
+        public void CallWithSelf(UnityEngine.GameObject param0, bool param1)
+        {
+            func.Call(self, param0, param1);
+        }
+    }
+
+    public class UICamera_FloatDelegate_Event : LuaDelegate
+    {
+        public UICamera_FloatDelegate_Event(LuaFunction func) : base(func)
+        {
+        }
+
+        public UICamera_FloatDelegate_Event(LuaFunction func, LuaTable self) : base(func, self)
+        {
+        }
+
+        public void Call(UnityEngine.GameObject param0, float param1)
+        {
+            func.Call(param0, param1);
+        }
+
+        public void CallWithSelf(UnityEngine.GameObject param0, float param1)
+        {
+            func.Call(self, param0, param1);
+        }
+    }
+
+    public class UICamera_VectorDelegate_Event : LuaDelegate
+    {
+        public UICamera_VectorDelegate_Event(LuaFunction func) : base(func)
+        {
+        }
+
+        public UICamera_VectorDelegate_Event(LuaFunction func, LuaTable self) : base(func, self)
+        {
+        }
+
+        public void Call(UnityEngine.GameObject param0, UnityEngine.Vector2 param1)
+        {
+            func.Call(param0, param1);
+        }
+
+        public void CallWithSelf(UnityEngine.GameObject param0, UnityEngine.Vector2 param1)
+        {
+            func.Call(self, param0, param1);
+        }
+    }
+
+    public class UICamera_ObjectDelegate_Event : LuaDelegate
+    {
+        public UICamera_ObjectDelegate_Event(LuaFunction func) : base(func)
+        {
+        }
+
+        public UICamera_ObjectDelegate_Event(LuaFunction func, LuaTable self) : base(func, self)
+        {
+        }
+
+        public void Call(UnityEngine.GameObject param0, UnityEngine.GameObject param1)
+        {
+            func.Call(param0, param1);
+        }
+
+        public void CallWithSelf(UnityEngine.GameObject param0, UnityEngine.GameObject param1)
+        {
+            func.Call(self, param0, param1);
+        }
+    }
+
+    public class UICamera_KeyCodeDelegate_Event : LuaDelegate
+    {
+        public UICamera_KeyCodeDelegate_Event(LuaFunction func) : base(func)
+        {
+        }
+
+        public UICamera_KeyCodeDelegate_Event(LuaFunction func, LuaTable self) : base(func, self)
+        {
+        }
+
+        public void Call(UnityEngine.GameObject param0, UnityEngine.KeyCode param1)
+        {
+            func.Call(param0, param1);
+        }
+
+        public void CallWithSelf(UnityEngine.GameObject param0, UnityEngine.KeyCode param1)
+        {
+            func.Call(self, param0, param1);
+        }
+    }
+
+    public class UICamera_MoveDelegate_Event : LuaDelegate
+    {
+        public UICamera_MoveDelegate_Event(LuaFunction func) : base(func)
+        {
+        }
+
+        public UICamera_MoveDelegate_Event(LuaFunction func, LuaTable self) : base(func, self)
+        {
+        }
+
+        public void Call(UnityEngine.Vector2 param0)
+        {
+            func.Call(param0);
+        }
+
+        public void CallWithSelf(UnityEngine.Vector2 param0)
+        {
+            func.Call(self, param0);
+        }
+    }
+
+    public class UICamera_GetTouchCountCallback_Event : LuaDelegate
+    {
+        public UICamera_GetTouchCountCallback_Event(LuaFunction func) : base(func)
+        {
+        }
+
+        public UICamera_GetTouchCountCallback_Event(LuaFunction func, LuaTable self) : base(func, self)
+        {
+        }
+
+        public int Call()
+        {
+            return func.Invoke<int>();
+        }
+
+        public int CallWithSelf()
+        {
+            return func.Invoke<int>(self);
+        }
+    }
+
+    public class UICamera_GetTouchCallback_Event : LuaDelegate
+    {
+        public UICamera_GetTouchCallback_Event(LuaFunction func) : base(func)
+        {
+        }
+
+        public UICamera_GetTouchCallback_Event(LuaFunction func, LuaTable self) : base(func, self)
+        {
+        }
+
+        public UICamera.Touch Call(int param0)
+        {
+            return func.Invoke<UICamera.Touch>(param0);
+        }
+
+        public UICamera.Touch CallWithSelf(int param0)
+        {
+            return func.Invoke<UICamera.Touch>(self, param0);
+        }
+    }
+
+    public class Localization_LoadFunction_Event : LuaDelegate
+    {
+        public Localization_LoadFunction_Event(LuaFunction func) : base(func)
+        {
+        }
+
+        public Localization_LoadFunction_Event(LuaFunction func, LuaTable self) : base(func, self)
+        {
+        }
+
+        public UnityEngine.TextAsset Call(string param0)
+        {
+            return func.Invoke<UnityEngine.TextAsset>(param0);
+        }
+
+        public UnityEngine.TextAsset CallWithSelf(string param0)
+        {
+            return func.Invoke<UnityEngine.TextAsset>(self, param0);
+        }
+    }
+
+    public class Localization_OnLocalizeNotification_Event : LuaDelegate
+    {
+        public Localization_OnLocalizeNotification_Event(LuaFunction func) : base(func)
+        {
+        }
+
+        public Localization_OnLocalizeNotification_Event(LuaFunction func, LuaTable self) : base(func, self)
+        {
+        }
+
+        public void Call()
+        {
+            func.Call();
+        }
+
+        public void CallWithSelf()
+        {
+            func.Call(self);
+        }
+    }
+
+    public class UIRect_OnAnchorFinishCallBack_Event : LuaDelegate
+    {
+        public UIRect_OnAnchorFinishCallBack_Event(LuaFunction func) : base(func)
+        {
+        }
+
+        public UIRect_OnAnchorFinishCallBack_Event(LuaFunction func, LuaTable self) : base(func, self)
+        {
+        }
+
+        public void Call()
+        {
+            func.Call();
+        }
+
+        public void CallWithSelf()
+        {
+            func.Call(self);
+        }
+    }
+
+    public class UIWidget_OnDimensionsChanged_Event : LuaDelegate
+    {
+        public UIWidget_OnDimensionsChanged_Event(LuaFunction func) : base(func)
+        {
+        }
+
+        public UIWidget_OnDimensionsChanged_Event(LuaFunction func, LuaTable self) : base(func, self)
+        {
+        }
+
+        public void Call()
+        {
+            func.Call();
+        }
+
+        public void CallWithSelf()
+        {
+            func.Call(self);
+        }
+    }
+
+    public class UIWidget_OnPostFillCallback_Event : LuaDelegate
+    {
+        public UIWidget_OnPostFillCallback_Event(LuaFunction func) : base(func)
+        {
+        }
+
+        public UIWidget_OnPostFillCallback_Event(LuaFunction func, LuaTable self) : base(func, self)
+        {
+        }
+
+        public void Call(UIWidget param0, int param1, System.Collections.Generic.List<UnityEngine.Vector3> param2, System.Collections.Generic.List<UnityEngine.Vector2> param3, System.Collections.Generic.List<UnityEngine.Color> param4)
+        {
+            func.Call(param0, param1, param2, param3, param4);
+        }
+
+        public void CallWithSelf(UIWidget param0, int param1, System.Collections.Generic.List<UnityEngine.Vector3> param2, System.Collections.Generic.List<UnityEngine.Vector2> param3, System.Collections.Generic.List<UnityEngine.Color> param4)
+        {
+            func.Call(self, param0, param1, param2, param3, param4);
+        }
+    }
+
+    public class UIDrawCall_OnRenderCallback_Event : LuaDelegate
+    {
+        public UIDrawCall_OnRenderCallback_Event(LuaFunction func) : base(func)
+        {
+        }
+
+        public UIDrawCall_OnRenderCallback_Event(LuaFunction func, LuaTable self) : base(func, self)
+        {
+        }
+
+        public void Call(UnityEngine.Material param0)
+        {
+            func.Call(param0);
+        }
+
+        public void CallWithSelf(UnityEngine.Material param0)
+        {
+            func.Call(self, param0);
+        }
+    }
+
+    public class UIWidget_HitCheck_Event : LuaDelegate
+    {
+        public UIWidget_HitCheck_Event(LuaFunction func) : base(func)
+        {
+        }
+
+        public UIWidget_HitCheck_Event(LuaFunction func, LuaTable self) : base(func, self)
+        {
+        }
+
+        public bool Call(UnityEngine.Vector3 param0)
+        {
+            return func.Invoke<bool>(param0);
+        }
+
+        public bool CallWithSelf(UnityEngine.Vector3 param0)
+        {
+            return func.Invoke<bool>(self, param0);
+        }
+    }
+
+    public class UILabel_ModifierFunc_Event : LuaDelegate
+    {
+        public UILabel_ModifierFunc_Event(LuaFunction func) : base(func)
+        {
+        }
+
+        public UILabel_ModifierFunc_Event(LuaFunction func, LuaTable self) : base(func, self)
+        {
+        }
+
+        public string Call(string param0)
+        {
+            return func.Invoke<string>(param0);
+        }
+
+        public string CallWithSelf(string param0)
+        {
+            return func.Invoke<string>(self, param0);
+        }
+    }
+
+    public class UIToggle_OnChengpam_Event : LuaDelegate
+    {
+        public UIToggle_OnChengpam_Event(LuaFunction func) : base(func)
+        {
+        }
+
+        public UIToggle_OnChengpam_Event(LuaFunction func, LuaTable self) : base(func, self)
+        {
+        }
+
+        public void Call(UIToggle param0)
+        {
+            func.Call(param0);
+        }
+
+        public void CallWithSelf(UIToggle param0)
+        {
+            func.Call(self, param0);
+        }
+    }
+
+    public class UIToggle_Validate_Event : LuaDelegate
+    {
+        public UIToggle_Validate_Event(LuaFunction func) : base(func)
+        {
+        }
+
+        public UIToggle_Validate_Event(LuaFunction func, LuaTable self) : base(func, self)
+        {
+        }
+
+        public bool Call(bool param0)
+        {
+            return func.Invoke<bool>(param0);
+        }
+
+        public bool CallWithSelf(bool param0)
+        {
+            return func.Invoke<bool>(self, param0);
+        }
+    }
+
+    public class UIProgressBar_OnDragFinished_Event : LuaDelegate
+    {
+        public UIProgressBar_OnDragFinished_Event(LuaFunction func) : base(func)
+        {
+        }
+
+        public UIProgressBar_OnDragFinished_Event(LuaFunction func, LuaTable self) : base(func, self)
+        {
+        }
+
+        public void Call()
+        {
+            func.Call();
+        }
+
+        public void CallWithSelf()
+        {
+            func.Call(self);
+        }
+    }
+
+    public class UIGrid_OnReposition_Event : LuaDelegate
+    {
+        public UIGrid_OnReposition_Event(LuaFunction func) : base(func)
+        {
+        }
+
+        public UIGrid_OnReposition_Event(LuaFunction func, LuaTable self) : base(func, self)
+        {
+        }
+
+        public void Call()
+        {
+            func.Call();
+        }
+
+        public void CallWithSelf()
+        {
+            func.Call(self);
+        }
+    }
+
+    public class System_Comparison_UnityEngine_Transform_Event : LuaDelegate
+    {
+        public System_Comparison_UnityEngine_Transform_Event(LuaFunction func) : base(func)
+        {
+        }
+
+        public System_Comparison_UnityEngine_Transform_Event(LuaFunction func, LuaTable self) : base(func, self)
+        {
+        }
+
+        public int Call(UnityEngine.Transform param0, UnityEngine.Transform param1)
+        {
+            return func.Invoke<int>(param0, param1);
+        }
+
+        public int CallWithSelf(UnityEngine.Transform param0, UnityEngine.Transform param1)
+        {
+            return func.Invoke<int>(self, param0, param1);
+        }
+    }
+
+    public class UIInput_OnValidate_Event : LuaDelegate
+    {
+        public UIInput_OnValidate_Event(LuaFunction func) : base(func)
+        {
+        }
+
+        public UIInput_OnValidate_Event(LuaFunction func, LuaTable self) : base(func, self)
+        {
+        }
+
+        public char Call(string param0, int param1, char param2)
+        {
+            return func.Invoke<char>(param0, param1, param2);
+        }
+
+        public char CallWithSelf(string param0, int param1, char param2)
+        {
+            return func.Invoke<char>(self, param0, param1, param2);
+        }
+    }
+
+    public class UIScrollView_OnDragNotification_Event : LuaDelegate
+    {
+        public UIScrollView_OnDragNotification_Event(LuaFunction func) : base(func)
+        {
+        }
+
+        public UIScrollView_OnDragNotification_Event(LuaFunction func, LuaTable self) : base(func, self)
+        {
+        }
+
+        public void Call()
+        {
+            func.Call();
+        }
+
+        public void CallWithSelf()
+        {
+            func.Call(self);
+        }
+    }
+
+    public class UITable_OnReposition_Event : LuaDelegate
+    {
+        public UITable_OnReposition_Event(LuaFunction func) : base(func)
+        {
+        }
+
+        public UITable_OnReposition_Event(LuaFunction func, LuaTable self) : base(func, self)
+        {
+        }
+
+        public void Call()
+        {
+            func.Call();
+        }
+
+        public void CallWithSelf()
+        {
+            func.Call(self);
+        }
+    }
+
+    public class UIWrapContent_OnInitializeItem_Event : LuaDelegate
+    {
+        public UIWrapContent_OnInitializeItem_Event(LuaFunction func) : base(func)
+        {
+        }
+
+        public UIWrapContent_OnInitializeItem_Event(LuaFunction func, LuaTable self) : base(func, self)
+        {
+        }
+
+        public void Call(UnityEngine.GameObject param0, int param1, int param2)
+        {
+            func.Call(param0, param1, param2);
+        }
+
+        public void CallWithSelf(UnityEngine.GameObject param0, int param1, int param2)
+        {
+            func.Call(self, param0, param1, param2);
+        }
+    }
+
+    public class UIPanel_OnGeometryUpdated_Event : LuaDelegate
+    {
+        public UIPanel_OnGeometryUpdated_Event(LuaFunction func) : base(func)
+        {
+        }
+
+        public UIPanel_OnGeometryUpdated_Event(LuaFunction func, LuaTable self) : base(func, self)
+        {
+        }
+
+        public void Call()
+        {
+            func.Call();
+        }
+
+        public void CallWithSelf()
+        {
+            func.Call(self);
+        }
+    }
+
+    public class UIPanel_OnClippingMoved_Event : LuaDelegate
+    {
+        public UIPanel_OnClippingMoved_Event(LuaFunction func) : base(func)
+        {
+        }
+
+        public UIPanel_OnClippingMoved_Event(LuaFunction func, LuaTable self) : base(func, self)
+        {
+        }
+
+        public void Call(UIPanel param0)
+        {
+            func.Call(param0);
+        }
+
+        public void CallWithSelf(UIPanel param0)
+        {
+            func.Call(self, param0);
+        }
+    }
+
+    public class UIPanel_OnCreateMaterial_Event : LuaDelegate
+    {
+        public UIPanel_OnCreateMaterial_Event(LuaFunction func) : base(func)
+        {
+        }
+
+        public UIPanel_OnCreateMaterial_Event(LuaFunction func, LuaTable self) : base(func, self)
+        {
+        }
+
+        public UnityEngine.Material Call(UIWidget param0, UnityEngine.Material param1)
+        {
+            return func.Invoke<UnityEngine.Material>(param0, param1);
+        }
+
+        public UnityEngine.Material CallWithSelf(UIWidget param0, UnityEngine.Material param1)
+        {
+            return func.Invoke<UnityEngine.Material>(self, param0, param1);
+        }
+    }
+
+    public class UIDrawCall_OnCreateDrawCall_Event : LuaDelegate
+    {
+        public UIDrawCall_OnCreateDrawCall_Event(LuaFunction func) : base(func)
+        {
+        }
+
+        public UIDrawCall_OnCreateDrawCall_Event(LuaFunction func, LuaTable self) : base(func, self)
+        {
+        }
+
+        public void Call(UIDrawCall param0, UnityEngine.MeshFilter param1, UnityEngine.MeshRenderer param2)
+        {
+            func.Call(param0, param1, param2);
+        }
+
+        public void CallWithSelf(UIDrawCall param0, UnityEngine.MeshFilter param1, UnityEngine.MeshRenderer param2)
+        {
+            func.Call(self, param0, param1, param2);
+        }
+    }
+
+    public class System_Action_int_Event : LuaDelegate
+    {
+        public System_Action_int_Event(LuaFunction func) : base(func)
+        {
+        }
+
+        public System_Action_int_Event(LuaFunction func, LuaTable self) : base(func, self)
+        {
+        }
+
+        public void Call(int param0)
+        {
+            func.Call(param0);
+        }
+
+        public void CallWithSelf(int param0)
+        {
+            func.Call(self, param0);
+        }
+    }
+
+    public class System_Action_float_Event : LuaDelegate
+    {
+        public System_Action_float_Event(LuaFunction func) : base(func)
+        {
+        }
+
+        public System_Action_float_Event(LuaFunction func, LuaTable self) : base(func, self)
+        {
+        }
+
+        public void Call(float param0)
+        {
+            func.Call(param0);
+        }
+
+        public void CallWithSelf(float param0)
+        {
+            func.Call(self, param0);
+        }
+    }
+
+    public class SpringPanel_OnFinished_Event : LuaDelegate
+    {
+        public SpringPanel_OnFinished_Event(LuaFunction func) : base(func)
+        {
+        }
+
+        public SpringPanel_OnFinished_Event(LuaFunction func, LuaTable self) : base(func, self)
+        {
+        }
+
+        public void Call()
+        {
+            func.Call();
+        }
+
+        public void CallWithSelf()
+        {
+            func.Call(self);
+        }
+    }
+
+    public class UICenterOnChild_OnCenterCallback_Event : LuaDelegate
+    {
+        public UICenterOnChild_OnCenterCallback_Event(LuaFunction func) : base(func)
+        {
+        }
+
+        public UICenterOnChild_OnCenterCallback_Event(LuaFunction func, LuaTable self) : base(func, self)
+        {
+        }
+
+        public void Call(UnityEngine.GameObject param0)
+        {
+            func.Call(param0);
+        }
+
+        public void CallWithSelf(UnityEngine.GameObject param0)
+        {
+            func.Call(self, param0);
+        }
+    }
+
+    public class MyUICenterOnChild_OnFinishedCallback_Event : LuaDelegate
+    {
+        public MyUICenterOnChild_OnFinishedCallback_Event(LuaFunction func) : base(func)
+        {
+        }
+
+        public MyUICenterOnChild_OnFinishedCallback_Event(LuaFunction func, LuaTable self) : base(func, self)
+        {
+        }
+
+        public void Call(string param0)
+        {
+            func.Call(param0);
+        }
+
+        public void CallWithSelf(string param0)
+        {
+            func.Call(self, param0);
+        }
+    }
+
+    public class System_Action_UnityEngine_GameObject_bool_Event : LuaDelegate
+    {
+        public System_Action_UnityEngine_GameObject_bool_Event(LuaFunction func) : base(func)
+        {
+        }
+
+        public System_Action_UnityEngine_GameObject_bool_Event(LuaFunction func, LuaTable self) : base(func, self)
+        {
+        }
+
+        public void Call(UnityEngine.GameObject param0, bool param1)
+        {
+            func.Call(param0, param1);
+        }
+
+        public void CallWithSelf(UnityEngine.GameObject param0, bool param1)
+        {
+            func.Call(self, param0, param1);
+        }
+    }
+
+    public class DG_Tweening_TweenCallback_Event : LuaDelegate
+    {
+        public DG_Tweening_TweenCallback_Event(LuaFunction func) : base(func)
+        {
+        }
+
+        public DG_Tweening_TweenCallback_Event(LuaFunction func, LuaTable self) : base(func, self)
+        {
+        }
+
+        public void Call()
+        {
+            func.Call();
+        }
+
+        public void CallWithSelf()
+        {
+            func.Call(self);
+        }
+    }
+
+    public class DG_Tweening_Core_DOGetter_float_Event : LuaDelegate
+    {
+        public DG_Tweening_Core_DOGetter_float_Event(LuaFunction func) : base(func)
+        {
+        }
+
+        public DG_Tweening_Core_DOGetter_float_Event(LuaFunction func, LuaTable self) : base(func, self)
+        {
+        }
+
+        public System.Single Call()
+        {
+            return func.Invoke<System.Single>();
+        }
+
+        public System.Single CallWithSelf()
+        {
+            return func.Invoke<System.Single>(self);
+        }
+    }
+
+    public class DG_Tweening_Core_DOSetter_float_Event : LuaDelegate
+    {
+        public DG_Tweening_Core_DOSetter_float_Event(LuaFunction func) : base(func)
+        {
+        }
+
+        public DG_Tweening_Core_DOSetter_float_Event(LuaFunction func, LuaTable self) : base(func, self)
+        {
+        }
+
+        public void Call(System.Single param0)
+        {
+            func.Call(param0);
+        }
+
+        public void CallWithSelf(System.Single param0)
+        {
+            func.Call(self, param0);
+        }
+    }
+
+    public class DG_Tweening_Core_DOGetter_double_Event : LuaDelegate
+    {
+        public DG_Tweening_Core_DOGetter_double_Event(LuaFunction func) : base(func)
+        {
+        }
+
+        public DG_Tweening_Core_DOGetter_double_Event(LuaFunction func, LuaTable self) : base(func, self)
+        {
+        }
+
+        public System.Double Call()
+        {
+            return func.Invoke<System.Double>();
+        }
+
+        public System.Double CallWithSelf()
+        {
+            return func.Invoke<System.Double>(self);
+        }
+    }
+
+    public class DG_Tweening_Core_DOSetter_double_Event : LuaDelegate
+    {
+        public DG_Tweening_Core_DOSetter_double_Event(LuaFunction func) : base(func)
+        {
+        }
+
+        public DG_Tweening_Core_DOSetter_double_Event(LuaFunction func, LuaTable self) : base(func, self)
+        {
+        }
+
+        public void Call(System.Double param0)
+        {
+            func.Call(param0);
+        }
+
+        public void CallWithSelf(System.Double param0)
+        {
+            func.Call(self, param0);
+        }
+    }
+
+    public class DG_Tweening_Core_DOGetter_int_Event : LuaDelegate
+    {
+        public DG_Tweening_Core_DOGetter_int_Event(LuaFunction func) : base(func)
+        {
+        }
+
+        public DG_Tweening_Core_DOGetter_int_Event(LuaFunction func, LuaTable self) : base(func, self)
+        {
+        }
+
+        public System.Int32 Call()
+        {
+            return func.Invoke<System.Int32>();
+        }
+
+        public System.Int32 CallWithSelf()
+        {
+            return func.Invoke<System.Int32>(self);
+        }
+    }
+
+    public class DG_Tweening_Core_DOSetter_int_Event : LuaDelegate
+    {
+        public DG_Tweening_Core_DOSetter_int_Event(LuaFunction func) : base(func)
+        {
+        }
+
+        public DG_Tweening_Core_DOSetter_int_Event(LuaFunction func, LuaTable self) : base(func, self)
+        {
+        }
+
+        public void Call(System.Int32 param0)
+        {
+            func.Call(param0);
+        }
+
+        public void CallWithSelf(System.Int32 param0)
+        {
+            func.Call(self, param0);
+        }
+    }
+
+    public class DG_Tweening_Core_DOGetter_uint_Event : LuaDelegate
+    {
+        public DG_Tweening_Core_DOGetter_uint_Event(LuaFunction func) : base(func)
+        {
+        }
+
+        public DG_Tweening_Core_DOGetter_uint_Event(LuaFunction func, LuaTable self) : base(func, self)
+        {
+        }
+
+        public System.UInt32 Call()
+        {
+            return func.Invoke<System.UInt32>();
+        }
+
+        public System.UInt32 CallWithSelf()
+        {
+            return func.Invoke<System.UInt32>(self);
+        }
+    }
+
+    public class DG_Tweening_Core_DOSetter_uint_Event : LuaDelegate
+    {
+        public DG_Tweening_Core_DOSetter_uint_Event(LuaFunction func) : base(func)
+        {
+        }
+
+        public DG_Tweening_Core_DOSetter_uint_Event(LuaFunction func, LuaTable self) : base(func, self)
+        {
+        }
+
+        public void Call(uint param0)
+        {
+            func.Call(param0);
+        }
+
+        public void CallWithSelf(uint param0)
+        {
+            func.Call(self, param0);
+        }
+    }
+
+    public class DG_Tweening_Core_DOGetter_long_Event : LuaDelegate
+    {
+        public DG_Tweening_Core_DOGetter_long_Event(LuaFunction func) : base(func)
+        {
+        }
+
+        public DG_Tweening_Core_DOGetter_long_Event(LuaFunction func, LuaTable self) : base(func, self)
+        {
+        }
+
+        public long Call()
+        {
+            return func.Invoke<long>();
+        }
+
+        public long CallWithSelf()
+        {
+            return func.Invoke<long>(self);
+        }
+    }
+
+    public class DG_Tweening_Core_DOSetter_long_Event : LuaDelegate
+    {
+        public DG_Tweening_Core_DOSetter_long_Event(LuaFunction func) : base(func)
+        {
+        }
+
+        public DG_Tweening_Core_DOSetter_long_Event(LuaFunction func, LuaTable self) : base(func, self)
+        {
+        }
+
+        public void Call(long param0)
+        {
+            func.Call(param0);
+        }
+
+        public void CallWithSelf(long param0)
+        {
+            func.Call(self, param0);
+        }
+    }
+
+    public class DG_Tweening_Core_DOGetter_ulong_Event : LuaDelegate
+    {
+        public DG_Tweening_Core_DOGetter_ulong_Event(LuaFunction func) : base(func)
+        {
+        }
+
+        public DG_Tweening_Core_DOGetter_ulong_Event(LuaFunction func, LuaTable self) : base(func, self)
+        {
+        }
+
+        public ulong Call()
+        {
+            return func.Invoke<ulong>();
+        }
+
+        public ulong CallWithSelf()
+        {
+            return func.Invoke<ulong>(self);
+        }
+    }
+
+    public class DG_Tweening_Core_DOSetter_ulong_Event : LuaDelegate
+    {
+        public DG_Tweening_Core_DOSetter_ulong_Event(LuaFunction func) : base(func)
+        {
+        }
+
+        public DG_Tweening_Core_DOSetter_ulong_Event(LuaFunction func, LuaTable self) : base(func, self)
+        {
+        }
+
+        public void Call(ulong param0)
+        {
+            func.Call(param0);
+        }
+
+        public void CallWithSelf(ulong param0)
+        {
+            func.Call(self, param0);
+        }
+    }
+
+    public class DG_Tweening_Core_DOGetter_string_Event : LuaDelegate
+    {
+        public DG_Tweening_Core_DOGetter_string_Event(LuaFunction func) : base(func)
+        {
+        }
+
+        public DG_Tweening_Core_DOGetter_string_Event(LuaFunction func, LuaTable self) : base(func, self)
+        {
+        }
+
+        public string Call()
+        {
+            return func.Invoke<string>();
+        }
+
+        public string CallWithSelf()
+        {
+            return func.Invoke<string>(self);
+        }
+    }
+
+    public class DG_Tweening_Core_DOSetter_string_Event : LuaDelegate
+    {
+        public DG_Tweening_Core_DOSetter_string_Event(LuaFunction func) : base(func)
+        {
+        }
+
+        public DG_Tweening_Core_DOSetter_string_Event(LuaFunction func, LuaTable self) : base(func, self)
+        {
+        }
+
+        public void Call(string param0)
+        {
+            func.Call(param0);
+        }
+
+        public void CallWithSelf(string param0)
+        {
+            func.Call(self, param0);
+        }
+    }
+
+    public class DG_Tweening_Core_DOGetter_UnityEngine_Vector2_Event : LuaDelegate
+    {
+        public DG_Tweening_Core_DOGetter_UnityEngine_Vector2_Event(LuaFunction func) : base(func)
+        {
+        }
+
+        public DG_Tweening_Core_DOGetter_UnityEngine_Vector2_Event(LuaFunction func, LuaTable self) : base(func, self)
+        {
+        }
+
+        public UnityEngine.Vector2 Call()
+        {
+            return func.Invoke<UnityEngine.Vector2>();
+        }
+
+        public UnityEngine.Vector2 CallWithSelf()
+        {
+            return func.Invoke<UnityEngine.Vector2>(self);
+        }
+    }
+
+    public class DG_Tweening_Core_DOSetter_UnityEngine_Vector2_Event : LuaDelegate
+    {
+        public DG_Tweening_Core_DOSetter_UnityEngine_Vector2_Event(LuaFunction func) : base(func)
+        {
+        }
+
+        public DG_Tweening_Core_DOSetter_UnityEngine_Vector2_Event(LuaFunction func, LuaTable self) : base(func, self)
+        {
+        }
+
+        public void Call(UnityEngine.Vector2 param0)
+        {
+            func.Call(param0);
+        }
+
+        public void CallWithSelf(UnityEngine.Vector2 param0)
+        {
+            func.Call(self, param0);
+        }
+    }
+
+    public class DG_Tweening_Core_DOGetter_UnityEngine_Vector3_Event : LuaDelegate
+    {
+        public DG_Tweening_Core_DOGetter_UnityEngine_Vector3_Event(LuaFunction func) : base(func)
+        {
+        }
+
+        public DG_Tweening_Core_DOGetter_UnityEngine_Vector3_Event(LuaFunction func, LuaTable self) : base(func, self)
+        {
+        }
+
+        public UnityEngine.Vector3 Call()
+        {
+            return func.Invoke<UnityEngine.Vector3>();
+        }
+
+        public UnityEngine.Vector3 CallWithSelf()
+        {
+            return func.Invoke<UnityEngine.Vector3>(self);
+        }
+    }
+
+    public class DG_Tweening_Core_DOSetter_UnityEngine_Vector3_Event : LuaDelegate
+    {
+        public DG_Tweening_Core_DOSetter_UnityEngine_Vector3_Event(LuaFunction func) : base(func)
+        {
+        }
+
+        public DG_Tweening_Core_DOSetter_UnityEngine_Vector3_Event(LuaFunction func, LuaTable self) : base(func, self)
+        {
+        }
+
+        public void Call(UnityEngine.Vector3 param0)
+        {
+            func.Call(param0);
+        }
+
+        public void CallWithSelf(UnityEngine.Vector3 param0)
+        {
+            func.Call(self, param0);
+        }
+    }
+
+    public class DG_Tweening_Core_DOGetter_UnityEngine_Vector4_Event : LuaDelegate
+    {
+        public DG_Tweening_Core_DOGetter_UnityEngine_Vector4_Event(LuaFunction func) : base(func)
+        {
+        }
+
+        public DG_Tweening_Core_DOGetter_UnityEngine_Vector4_Event(LuaFunction func, LuaTable self) : base(func, self)
+        {
+        }
+
+        public UnityEngine.Vector4 Call()
+        {
+            return func.Invoke<UnityEngine.Vector4>();
+        }
+
+        public UnityEngine.Vector4 CallWithSelf()
+        {
+            return func.Invoke<UnityEngine.Vector4>(self);
+        }
+    }
+
+    public class DG_Tweening_Core_DOSetter_UnityEngine_Vector4_Event : LuaDelegate
+    {
+        public DG_Tweening_Core_DOSetter_UnityEngine_Vector4_Event(LuaFunction func) : base(func)
+        {
+        }
+
+        public DG_Tweening_Core_DOSetter_UnityEngine_Vector4_Event(LuaFunction func, LuaTable self) : base(func, self)
+        {
+        }
+
+        public void Call(UnityEngine.Vector4 param0)
+        {
+            func.Call(param0);
+        }
+
+        public void CallWithSelf(UnityEngine.Vector4 param0)
+        {
+            func.Call(self, param0);
+        }
+    }
+
+    public class DG_Tweening_Core_DOGetter_UnityEngine_Quaternion_Event : LuaDelegate
+    {
+        public DG_Tweening_Core_DOGetter_UnityEngine_Quaternion_Event(LuaFunction func) : base(func)
+        {
+        }
+
+        public DG_Tweening_Core_DOGetter_UnityEngine_Quaternion_Event(LuaFunction func, LuaTable self) : base(func, self)
+        {
+        }
+
+        public UnityEngine.Quaternion Call()
+        {
+            return func.Invoke<UnityEngine.Quaternion>();
+        }
+
+        public UnityEngine.Quaternion CallWithSelf()
+        {
+            return func.Invoke<UnityEngine.Quaternion>(self);
+        }
+    }
+
+    public class DG_Tweening_Core_DOSetter_UnityEngine_Quaternion_Event : LuaDelegate
+    {
+        public DG_Tweening_Core_DOSetter_UnityEngine_Quaternion_Event(LuaFunction func) : base(func)
+        {
+        }
+
+        public DG_Tweening_Core_DOSetter_UnityEngine_Quaternion_Event(LuaFunction func, LuaTable self) : base(func, self)
+        {
+        }
+
+        public void Call(UnityEngine.Quaternion param0)
+        {
+            func.Call(param0);
+        }
+
+        public void CallWithSelf(UnityEngine.Quaternion param0)
+        {
+            func.Call(self, param0);
+        }
+    }
+
+    public class DG_Tweening_Core_DOGetter_UnityEngine_Color_Event : LuaDelegate
+    {
+        public DG_Tweening_Core_DOGetter_UnityEngine_Color_Event(LuaFunction func) : base(func)
+        {
+        }
+
+        public DG_Tweening_Core_DOGetter_UnityEngine_Color_Event(LuaFunction func, LuaTable self) : base(func, self)
+        {
+        }
+
+        public UnityEngine.Color Call()
+        {
+            return func.Invoke<UnityEngine.Color>();
+        }
+
+        public UnityEngine.Color CallWithSelf()
+        {
+            return func.Invoke<UnityEngine.Color>(self);
+        }
+    }
+
+    public class DG_Tweening_Core_DOSetter_UnityEngine_Color_Event : LuaDelegate
+    {
+        public DG_Tweening_Core_DOSetter_UnityEngine_Color_Event(LuaFunction func) : base(func)
+        {
+        }
+
+        public DG_Tweening_Core_DOSetter_UnityEngine_Color_Event(LuaFunction func, LuaTable self) : base(func, self)
+        {
+        }
+
+        public void Call(UnityEngine.Color param0)
+        {
+            func.Call(param0);
+        }
+
+        public void CallWithSelf(UnityEngine.Color param0)
+        {
+            func.Call(self, param0);
+        }
+    }
+
+    public class DG_Tweening_Core_DOGetter_UnityEngine_Rect_Event : LuaDelegate
+    {
+        public DG_Tweening_Core_DOGetter_UnityEngine_Rect_Event(LuaFunction func) : base(func)
+        {
+        }
+
+        public DG_Tweening_Core_DOGetter_UnityEngine_Rect_Event(LuaFunction func, LuaTable self) : base(func, self)
+        {
+        }
+
+        public UnityEngine.Rect Call()
+        {
+            return func.Invoke<UnityEngine.Rect>();
+        }
+
+        public UnityEngine.Rect CallWithSelf()
+        {
+            return func.Invoke<UnityEngine.Rect>(self);
+        }
+    }
+
+    public class DG_Tweening_Core_DOSetter_UnityEngine_Rect_Event : LuaDelegate
+    {
+        public DG_Tweening_Core_DOSetter_UnityEngine_Rect_Event(LuaFunction func) : base(func)
+        {
+        }
+
+        public DG_Tweening_Core_DOSetter_UnityEngine_Rect_Event(LuaFunction func, LuaTable self) : base(func, self)
+        {
+        }
+
+        public void Call(UnityEngine.Rect param0)
+        {
+            func.Call(param0);
+        }
+
+        public void CallWithSelf(UnityEngine.Rect param0)
+        {
+            func.Call(self, param0);
+        }
+    }
+
+    public class DG_Tweening_Core_DOGetter_UnityEngine_RectOffset_Event : LuaDelegate
+    {
+        public DG_Tweening_Core_DOGetter_UnityEngine_RectOffset_Event(LuaFunction func) : base(func)
+        {
+        }
+
+        public DG_Tweening_Core_DOGetter_UnityEngine_RectOffset_Event(LuaFunction func, LuaTable self) : base(func, self)
+        {
+        }
+
+        public UnityEngine.RectOffset Call()
+        {
+            return func.Invoke<UnityEngine.RectOffset>();
+        }
+
+        public UnityEngine.RectOffset CallWithSelf()
+        {
+            return func.Invoke<UnityEngine.RectOffset>(self);
+        }
+    }
+
+    public class DG_Tweening_Core_DOSetter_UnityEngine_RectOffset_Event : LuaDelegate
+    {
+        public DG_Tweening_Core_DOSetter_UnityEngine_RectOffset_Event(LuaFunction func) : base(func)
+        {
+        }
+
+        public DG_Tweening_Core_DOSetter_UnityEngine_RectOffset_Event(LuaFunction func, LuaTable self) : base(func, self)
+        {
+        }
+
+        public void Call(UnityEngine.RectOffset param0)
+        {
+            func.Call(param0);
+        }
+
+        public void CallWithSelf(UnityEngine.RectOffset param0)
+        {
+            func.Call(self, param0);
+        }
+    }
+
+    public class CameraPathBezierAnimator_AnimationStartedEventHandler_Event : LuaDelegate
+    {
+        public CameraPathBezierAnimator_AnimationStartedEventHandler_Event(LuaFunction func) : base(func)
+        {
+        }
+
+        public CameraPathBezierAnimator_AnimationStartedEventHandler_Event(LuaFunction func, LuaTable self) : base(func, self)
+        {
+        }
+
+        public void Call()
+        {
+            func.Call();
+        }
+
+        public void CallWithSelf()
+        {
+            func.Call(self);
+        }
+    }
+
+    public class CameraPathBezierAnimator_AnimationPausedEventHandler_Event : LuaDelegate
+    {
+        public CameraPathBezierAnimator_AnimationPausedEventHandler_Event(LuaFunction func) : base(func)
+        {
+        }
+
+        public CameraPathBezierAnimator_AnimationPausedEventHandler_Event(LuaFunction func, LuaTable self) : base(func, self)
+        {
+        }
+
+        public void Call()
+        {
+            func.Call();
+        }
+
+        public void CallWithSelf()
+        {
+            func.Call(self);
+        }
+    }
 }
