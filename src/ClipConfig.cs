@@ -10,9 +10,9 @@ public class ClipConfig
         for (int i = 0; i < CIRCLE_ACCURACY; i++)
         {
 
-            // 0.017453292 turns degrees into radians. The 64 steps are 5.625 degrees each,
+            // The 64 steps are 5.625 degrees each,
             // starting at the top and running clockwise.
-            float angle = 0.017453292f * i * 360 / ClipConfig.CIRCLE_ACCURACY;
+            float angle = Mathf.Deg2Rad * i * 360 / ClipConfig.CIRCLE_ACCURACY;
             // Points lie on a circle of radius 0.5 centred in the unit square.
             Vector2 node = new Vector2(0.5f + Mathf.Sin(angle) * 0.5f, 0.5f + Mathf.Cos(angle) * 0.5f);
             nodes.Add(node);
