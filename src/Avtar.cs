@@ -510,12 +510,12 @@ public class Avtar : MonoBehaviour
             Material m = mats[i];
             // Every material is changed here, whatever its current shader; values other than 1 and
             // 2 change nothing.
-            if (shaderType == 1 ) //xray
+            if (shaderType == (int)ShaderType.XRay) //xray
             {
                 m.shader = _heroXRayShaer;
                 m.SetTexture("Base 2D", Core.Utilities.Resourcer.GetTexture("Texture", _hero_cover_textrue));
             }
-            else if(shaderType == 2)
+            else if(shaderType == (int)ShaderType.HeroShader)
             { 
                 m.shader = _heroShader;
                 m.SetTexture(_AfterTex, Core.Utilities.Resourcer.GetTexture("Texture", _hero_cover_textrue));
