@@ -49,9 +49,7 @@ public class HReference : MonoBehaviour
         ComponentPair pair = components.Find(it => { return it.key == key; });
         if (pair != null)
         {
-            Component tmpComponent;
-            tmpComponent = pair.value;
-            return tmpComponent;
+            return pair.value;
         }
         return null;
     }
