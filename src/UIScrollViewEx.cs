@@ -218,8 +218,7 @@ public class UIScrollViewEx : MonoBehaviour {
     }
 
     public void UpdateItem() {
-        int itemCnt = 0;
-        itemCnt = _itemList.Count;
+        int itemCnt = _itemList.Count;
         for (int i = 0; i < itemCnt; i++) {
             if (i >= _iMaxNums) {
                 SetDisablePosition(_itemList[i]);
