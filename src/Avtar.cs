@@ -426,8 +426,7 @@ public class Avtar : MonoBehaviour
 
     private void AddMeshTo(SkinMeshInfo sm, ref List<CombineInstance> combineInstances)
     {
-        CombineInstance ci;
-        ci = new CombineInstance();
+        CombineInstance ci = new CombineInstance();
         ci.mesh = sm.mesh;
         combineInstances.Add(ci);
     }
