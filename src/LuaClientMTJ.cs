@@ -47,8 +47,7 @@ public class LuaClientMTJ : LuaClient
         if (l_MainFunc == null) {
             return null;
         }
-        object[] result;
-        result = l_MainFunc.Call (p1, p2, p3, p4, p5, p6, p7, p8, p9);
+        object[] result = l_MainFunc.Call (p1, p2, p3, p4, p5, p6, p7, p8, p9);
         l_MainFunc.Dispose ();
         l_MainFunc = null;
         return result;
