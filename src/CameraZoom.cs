@@ -173,9 +173,7 @@ public class CameraZoom : MonoBehaviour
 
         if (isMultTouch && !_overUI)
         {
-            float mag = 0;
-
-            mag = (point1 - point2).magnitude;
+            float mag = (point1 - point2).magnitude;
 
             // The first pinch frame only records the spread, so zoom follows changes in finger
             // distance and does not jump.
