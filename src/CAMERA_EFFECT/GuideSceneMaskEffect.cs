@@ -277,7 +277,7 @@ namespace CAMERA_EFFECT
         {
             // The quad spans 0..1 in ortho space, covering the whole screen. Without the grey mask
             // the focused elements are still drawn.
-            if (useGreyMask && (bool)maskMat)
+            if (useGreyMask && maskMat)
             {
                 GL.PushMatrix();
                 GL.LoadOrtho();
