@@ -345,7 +345,7 @@ public class SymbolLabel : MonoBehaviour
         for (int i = 0; i < matchCount; i++)
         {
             len = str.IndexOf(symbolPlace, len);
-            pos = (Vector3)CalculateSinglePosition(len ,false);
+            pos = CalculateSinglePosition(len ,false);
             SymbolInfo symbol = symbols[i];
             Vector2 sympos = new Vector2(pos.x + offsetX, pos.y + offsetY);
             symbol.SetPos(sympos.x, sympos.y);
@@ -451,8 +451,8 @@ public class SymbolLabel : MonoBehaviour
 
     bool CheckIfSameLine(int firstIndex,int SecondIndex)
     {
-        Vector3 pos = (Vector3)CalculateSinglePosition(firstIndex,false);
-        Vector3 pos1 = (Vector3)CalculateSinglePosition(SecondIndex,false);
+        Vector3 pos = CalculateSinglePosition(firstIndex,false);
+        Vector3 pos1 = CalculateSinglePosition(SecondIndex,false);
         // Only an exact y match counts as the same line.
         if (pos.y==pos1.y)
         {
