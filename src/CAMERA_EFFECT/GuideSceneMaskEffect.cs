@@ -82,16 +82,15 @@ public class GuideMaskEffect : PostRenderEffectBase
             instance = UIUtil.GetMainUICamera().gameObject.AddComponent<GuideMaskEffect>();
         }
 
-        List<GameObject> tmpList = new List<GameObject>();
+        List<GameObject> targetList = new List<GameObject>();
         // Lua tables are 1-based, hence i+1. An entry that is not a GameObject becomes null and is
         // skipped in InitEffect.
         for ( int i = 0; i < guideTargets.Length;++i )
         {
-            GameObject tmpObj = guideTargets[i+1] as GameObject;
-            tmpList.Add(tmpObj);
+            GameObject target = guideTargets[i+1] as GameObject;
+            targetList.Add(target);
         }
-        GameObject[] tmpArray = tmpList.ToArray();
-        instance.InitEffect(tmpArray, useGreyMask, alpha);
+        instance.InitEffect(targetList.ToArray(), useGreyMask, alpha);
     }
 
     public static void StopGuideMaskEffect()
