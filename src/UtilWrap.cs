@@ -963,7 +963,8 @@ public class UtilWrap {
 				float arg1 = (float)LuaInterface.LuaDLL.lua_tonumber(L, 2);
 				float arg2 = (float)LuaInterface.LuaDLL.lua_tonumber(L, 3);
 				float arg3 = (float)LuaInterface.LuaDLL.lua_tonumber(L, 4);
-Util.SetLocalRotation(arg0,arg1,arg2,arg3);				return 0;
+				Util.SetLocalRotation(arg0,arg1,arg2,arg3);
+				return 0;
 			}
 			
 			return LuaInterface.LuaDLL.luaL_throw(L, "invalid arguments to method: Util.SetLocalRotation");
@@ -999,7 +1000,8 @@ Util.SetLocalRotation(arg0,arg1,arg2,arg3);				return 0;
 				float arg1 = (float)LuaInterface.LuaDLL.lua_tonumber(L, 2);
 				float arg2 = (float)LuaInterface.LuaDLL.lua_tonumber(L, 3);
 				float arg3 = (float)LuaInterface.LuaDLL.lua_tonumber(L, 4);
-Util.SetLocalPos(arg0,arg1,arg2,arg3);				return 0;
+				Util.SetLocalPos(arg0,arg1,arg2,arg3);
+				return 0;
 			}
 			else if (count == 4 && LuaInterface.TypeChecker.CheckTypes(L, 1, typeof(UnityEngine.GameObject), typeof(System.Single), typeof(System.Single), typeof(System.Single)))
 			{
